@@ -84,7 +84,7 @@ namespace Pages.Base
         /// Read once per page instance; in this mode menu and toolbar items that the subclass marks
         /// as editing are left out.
         /// </summary>
-        protected readonly bool ForensicMode = Configuration.Properties.Settings.Default.ForensicMode;
+        protected readonly bool ForensicMode = ContentManager.Configuration.Properties.Settings.Default.ForensicMode;
         #endregion
 
         #region Abstract Methods

@@ -1,4 +1,4 @@
-namespace Pages.Pages.Contacts
+namespace Pages.Contacts
 {
     using System;
     using System.Collections.Generic;

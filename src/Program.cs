@@ -1,0 +1,72 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Threading;
+using System.Windows.Forms;
+using ContentManager.Configuration;
+using ContentManager.Configuration.GlobalTypes;
+using DirectoriesManager;
+using Pages.Base;
+
+namespace Pages
+{
+    /// <summary>
+    /// The start: configures the program, registers the page types and opens the main window on a pack.
+    /// </summary>
+    public static class Program
+    {
+        /// <summary>
+        /// How the page of each type is created; each in a method of its own, so that a page
+        /// whose assemblies cannot load fails alone.
+        /// </summary>
+        public static readonly Dictionary<eType, Func<BasePage>> PageFactories = new Dictionary<eType, Func<BasePage>>();
+
+        [STAThread]
+        public static void Main(string[] args)
+        {
+            Application.EnableVisualStyles();
+            Application.SetCompatibleTextRenderingDefault(false);
+            Configure(args.Length > 0 ? args[0] : null);
+            Application.Run(new MainForm());
+        }
+
+        /// <summary>
+        /// Sets the title, the culture and the pack folder (a new empty one when none is given),
+        /// and registers the page types.
+        /// </summary>
+        public static void Configure(string packDir)
+        {
+            AppConfig.Title = "Pages";
+            var culture = CultureInfo.CreateSpecificCulture(ContentManager.Configuration.Properties.Settings.Default.UILanguage);
+            Thread.CurrentThread.CurrentCulture = Thread.CurrentThread.CurrentUICulture = culture;
+            OpenPack(packDir ?? Path.Combine(Path.GetTempPath(), "Pack-" + Guid.NewGuid().ToString("N")));
+            RegisterPageTypes();
+        }
+
+        public static void OpenPack(string packDir)
+        {
+            DirManager.Instance.WorkingDir = Directory.CreateDirectory(packDir);
+        }
+
+        public static void RegisterPageTypes()
+        {
+            GlobalInfo.Dict.Clear();
+            Register(new Attributes(eType.SMessage, "SMS", false, ".xml"));
+            Register(new Attributes(eType.CallLog, "Calls log", false, ".xml"));
+            Register(new Attributes(eType.Notes, "Notes", false, ".xml"));
+            Register(new Attributes(eType.Calendar, "Calendar", false, ".xml"));
+            Register(new Attributes(eType.MMSS_PAGE, "E-mail", false, ".xml"));
+            Register(new Attributes(eType.MMS, "MMS", false, ".xml"));
+            Register(new Attributes(eType.IMAGE, "Images", false, ".jpg", ".jpeg", ".png", ".gif", ".bmp"));
+            Register(new Attributes(eType.eRingTones, "Ringtones", false, ".mp3", ".wav", ".mid", ".amr", ".aac", ".ogg"));
+            Register(new Attributes(eType.VIDEO, "Videos", false, ".mp4", ".3gp", ".avi", ".wmv", ".mov"));
+            Register(new Attributes(eType.Backup, "Backup report", true, ".html", ".xml", ".png"));
+        }
+
+        private static void Register(Attributes attributes)
+        {
+            GlobalInfo.Dict[attributes.TypeId] = attributes;
+        }
+    }
+}
