@@ -1,0 +1,26 @@
+using System.Globalization;
+using System.Linq;
+using Outlook = Microsoft.Office.Interop.Outlook;
+
+namespace Utilities.Extensions
+{
+    public static class ExOutlook
+    {
+        /// <summary>
+        /// Major.minor version of the Outlook that the interop reaches, such as 16.0; 0 when none can be reached.
+        /// </summary>
+        public static readonly double Version = ReadVersion();
+
+        static double ReadVersion()
+        {
+            try
+            {
+                return double.Parse(string.Join(".", new Outlook.Application().Version.Split('.').Take(2)), CultureInfo.InvariantCulture);
+            }
+            catch
+            {
+                return 0;
+            }
+        }
+    }
+}
