@@ -1,13 +1,18 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
+using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
 using ContentManager.Configuration;
 using ContentManager.Configuration.GlobalTypes;
 using DirectoriesManager;
 using Pages.Base;
+using ReportManager;
+using ReportManager.ReportParsers;
+using Utilities.Extensions;
 
 namespace Pages
 {
@@ -42,6 +47,7 @@ namespace Pages
             Thread.CurrentThread.CurrentCulture = Thread.CurrentThread.CurrentUICulture = culture;
             OpenPack(packDir ?? Path.Combine(Path.GetTempPath(), "Pack-" + Guid.NewGuid().ToString("N")));
             RegisterPageTypes();
+            PackFile.Readers[eType.Backup] = ReadReport;
         }
 
         public static void OpenPack(string packDir)
@@ -62,6 +68,27 @@ namespace Pages
             Register(new Attributes(eType.eRingTones, "Ringtones", false, ".mp3", ".wav", ".mid", ".amr", ".aac", ".ogg"));
             Register(new Attributes(eType.VIDEO, "Videos", false, ".mp4", ".3gp", ".avi", ".wmv", ".mov"));
             Register(new Attributes(eType.Backup, "Backup report", true, ".html", ".xml", ".png"));
+        }
+
+        /// <summary>
+        /// The backup report page's items: the report of the pack's Backup folder and the sections the
+        /// user sets in it, with the report's HTML (and logo picture) written beside it when missing;
+        /// none when the folder has no report XML.
+        /// </summary>
+        private static IList ReadReport()
+        {
+            var files = DirManager.GetDesigFiles(eType.Backup);
+            var xml = files.FirstOrDefault(f => string.Equals(f.Extension, ".xml", StringComparison.OrdinalIgnoreCase));
+            if (xml == null)
+                return new ArrayList();
+            var report = new ReportMgr(xml.FullName);
+            var sections = XmlSettings.Load(xml.FullName);
+            if (!files.Any(f => string.Equals(f.Extension, ".html", StringComparison.OrdinalIgnoreCase)))
+            {
+                ReportMgr.GenerateLogoPngFile(sections.LogoSectWrapper, Path.Combine(xml.DirectoryName, "Logo.png"));
+                ExFiles.ToFile(Path.ChangeExtension(xml.FullName, ".html"), report.ToString());
+            }
+            return new ArrayList { report, sections };
         }
 
         private static void Register(Attributes attributes)

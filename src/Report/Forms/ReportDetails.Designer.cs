@@ -6,16 +6,13 @@ using System.Xml.Serialization;
 using System.Windows.Forms;
 using System.ComponentModel;
 using System.IO;
-using Behaviours;
 using Utilities;
 using Localization;
 using ContentManager.Configuration;
-using Calendar;
 using Logger;
 using ReportManager;
 using ContentManager;
 using Utilities.Extensions;
-using TorrinexCommonControls;
 using ReportManager.ReportParsers;
 
 namespace Pages.Report.Forms
