@@ -66,6 +66,25 @@ namespace Pages
         /// <param name="_FontColor">Цвет шрифта</param>
         /// <param name="bold">Жирный</param>
         /// <param name="italic">Наклонный</param>
+        public static void SetRangeStyle(object _RangeObj, Color _InteriorColor, Color _FontColor, bool _bBold)
+        {
+            SetRangeStyle(_RangeObj, _InteriorColor, _FontColor, _bBold, false);
+        }
+
+        public static void FormatCell(Worksheet _WorkSheet, string strCellName, string strContent,
+                                      int width, Utilities.ExcelColumnState height,
+                                      Color _InteriorColor, Color _FontColor, bool bold)
+        {
+            FormatCell(_WorkSheet, strCellName, strContent, width, (int)height, _InteriorColor, _FontColor, bold, false);
+        }
+
+        public static void FormatCell(Worksheet _WorkSheet, string strCellName, string strContent,
+                                      double width, int height,
+                                      Color _InteriorColor)
+        {
+            FormatCell(_WorkSheet, strCellName, strContent, (int)width, height, _InteriorColor);
+        }
+
         public static void FormatCell(Worksheet _WorkSheet, string strCellName, string strContent,
                                              int width, int height,
                                              Color _InteriorColor, Color _FontColor, bool bold, bool italic)

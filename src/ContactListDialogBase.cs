@@ -24,6 +24,8 @@ namespace Pages
         CheckAll = 0,
         UncheckAll = 1,
         CheckGiven = 2,
+        Mixed = CheckGiven,
+        Both = CheckGiven,
     }
 }
 

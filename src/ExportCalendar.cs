@@ -20,5 +20,7 @@ namespace Pages
     {
         ExportAll = 0,
         ExportNameRef = 1,
+        OnlyCurrent = ExportAll,
+        frontEnd = ExportAll,
     }
 }

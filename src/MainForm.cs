@@ -112,13 +112,22 @@ namespace Pages
             if (page == null)
                 return;
             _PageMenu.Text = page.LocalizedName;
-            // The page's items are the same objects each time, so they are added again on every switch.
-            if (page.DefaultPageMenuItems != null)
-                _PageMenu.DropDownItems.AddRange(page.DefaultPageMenuItems);
-            if (page.DefaultPageToolBarItems != null)
-                _ToolBar.Items.AddRange(page.DefaultPageToolBarItems);
+            // The page's items are the same objects each time, so they are moved here again on every switch.
+            MoveItems(page.DefaultPageMenuItems, _PageMenu.DropDownItems);
+            MoveItems(page.DefaultPageToolBarItems, _ToolBar.Items);
             page.IsVisible = true;
             _Status.Text = page.FormatedTotalEntries;
+        }
+
+        private static void MoveItems(ToolStripItem[] items, ToolStripItemCollection to)
+        {
+            if (items == null)
+                return;
+            // Mono leaves an added item in its old strip too: it is taken out first.
+            foreach (var item in items)
+                if (item.Owner != null)
+                    item.Owner.Items.Remove(item);
+            to.AddRange(items);
         }
 
         /// <summary>

@@ -62,6 +62,8 @@ namespace Pages
             Register(new Attributes(eType.eRingTones, "Ringtones", false, ".mp3", ".wav", ".mid", ".amr", ".aac", ".ogg"));
             Register(new Attributes(eType.VIDEO, "Videos", false, ".mp4", ".3gp", ".avi", ".wmv", ".mov"));
             Register(new Attributes(eType.Backup, "Backup report", true, ".html", ".xml", ".png"));
+            PageFactories[eType.SMessage] = () => new SMS.SMsPage();
+            PackFile.ItemTypes[eType.SMessage] = typeof(Parser.SMS.SMsDataInfo);
         }
 
         private static void Register(Attributes attributes)

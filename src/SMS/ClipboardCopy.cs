@@ -33,7 +33,7 @@ namespace Pages.SMS
                         item.SMSC,item.LocStatus,item.LocSource,item.LocType);
                     seed.Append("\r\n");
                     return seed;
-                }));
+                }).ToString());
                 // The copy flag keeps the data on the clipboard after the application exits.
                 Clipboard.SetDataObject(data, true);
             }

@@ -8,7 +8,6 @@ namespace Pages.SMS
 
     using Parser.SMS;
 
-    using XLSExport;
 
     /// <summary>
     /// A class for exporting to EXCEL format

@@ -53,11 +53,11 @@ namespace Pages.SMS
             // is valid and shown the same way in the other.
             _ToDateCalCombo.MaxDate = ContentManager.Configuration.DateTimePattern.MaxDate;
             _ToDateCalCombo.MinDate = ContentManager.Configuration.DateTimePattern.MinDate;
-            _ToDateCalCombo.DateFormat = Janus.Windows.CalendarCombo.DateFormat.LongTime;
+            _ToDateCalCombo.DateFormat = Janus.Windows.CalendarCombo.DateFormat.Custom;
             _ToDateCalCombo.CustomFormat = ContentManager.Configuration.DateTimePattern.ShortDateLongTimePattern;
             _FromDateCalCombo.MaxDate = ContentManager.Configuration.DateTimePattern.MaxDate;
             _FromDateCalCombo.MinDate = ContentManager.Configuration.DateTimePattern.MinDate;
-            _FromDateCalCombo.DateFormat = Janus.Windows.CalendarCombo.DateFormat.LongTime;
+            _FromDateCalCombo.DateFormat = Janus.Windows.CalendarCombo.DateFormat.Custom;
             _FromDateCalCombo.CustomFormat = ContentManager.Configuration.DateTimePattern.ShortDateLongTimePattern;
         }
 

@@ -8,7 +8,6 @@ using System.Linq;
 using System.Windows.Forms;
 
 using ContentManager.Configuration;
-using ContentManager.Data;
 
 using ExtendedPrint;
 
@@ -18,13 +17,13 @@ using Worksheet = Microsoft.Office.Interop.Excel.Worksheet;
 
 using Pages.BaseForms;
 using Pages.Data;
+using Pages.Search;
 
 using Parser.SMS;
 
 using Utilities;
 using Utilities.Extensions;
 
-using Wpf.Common;
 using Wpf.Other;
 
 namespace Pages.SMS

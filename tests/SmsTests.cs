@@ -1,0 +1,216 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing.Printing;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using ContentManager.Configuration.GlobalTypes;
+using Janus.Windows.GridEX;
+using Pages;
+using Pages.Search;
+using Pages.SMS;
+using Parser.SMS;
+using Utilities;
+using Xunit;
+
+namespace Tests
+{
+    public class SmsTests : IDisposable
+    {
+        private readonly MainForm form;
+        private readonly SMsPage page;
+        private readonly GridEX grid;
+
+        public SmsTests()
+        {
+            Ui.NewPack();
+            PackFile.Write(eType.SMessage, Messages(), new List<int> { 1, 3 }, TypeChecked.CheckGiven);
+            form = new MainForm();
+            form.Show();
+            page = form.Pages.OfType<SMsPage>().Single();
+            Ui.WaitFor(() => page.Count == 3);
+            grid = Ui.Find<GridEX>(page);
+        }
+
+        public void Dispose()
+        {
+            form.Dispose();
+        }
+
+        private static List<SMsDataInfo> Messages()
+        {
+            return new List<SMsDataInfo>
+            {
+                new SMsDataInfo { FolderType = SMSFolder.Inbox, Number = "+15551234", Name = "Alice", Message = "Hello there, see you", DateTime = new DateTime(2020, 3, 2, 10, 15, 0), SMSC = "+15550000" },
+                new SMsDataInfo { FolderType = SMSFolder.Outbox, SMsSource = SMSSource.SIM, Number = "+15559876", Name = "Bob", Message = "Running late", DateTime = new DateTime(2020, 3, 3, 18, 40, 0), SMSC = "+15550000" },
+                new SMsDataInfo { FolderType = SMSFolder.Drafts, Number = "+15551234", Name = "Alice", Message = "hello again", DateTime = new DateTime(2020, 3, 5, 8, 0, 0), SMSC = "" },
+            };
+        }
+
+        private static object Cell(Microsoft.Office.Interop.Excel.Worksheet sheet, string cell)
+        {
+            return BaseExcel.GetRange(sheet, cell, cell).Value2;
+        }
+
+        private SMSFindForm OpenFindForm()
+        {
+            Ui.MenuItem(page, "menuFind").PerformClick();
+            return (SMSFindForm)typeof(Pages.Base.BasePage).GetProperty("FindForm", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(page);
+        }
+
+        private int FindNext(SMSFindForm find)
+        {
+            Ui.Find<Button>(find, "buttonFindNext").PerformClick();
+            return grid.Row;
+        }
+
+        [Fact]
+        public void ListShowsTheSelectedMessageAndChecksTheSelectedRows()
+        {
+            Assert.Equal(2, page.CountChecked);
+            grid.Row = 1;
+            Ui.Pump();
+            var detail = Ui.Find<RichTextBox>(page).Text;
+            Assert.Contains("+15559876", detail);
+            Assert.Contains("Running late", detail);
+
+            grid.ContextMenuStrip.Items["menuCheckSelectedRows"].PerformClick();
+            Assert.Equal(3, page.CountChecked);
+            grid.SelectAllRows();
+            grid.ContextMenuStrip.Items["menuUncheckSelectedRows"].PerformClick();
+            Assert.Equal(0, page.CountChecked);
+        }
+
+        [Fact]
+        public void FindAndFindNextWalkTheMatchesAndAnEmptySearchIsRefused()
+        {
+            var find = OpenFindForm();
+            var text = Ui.Find<TextBox>(find, "m_TextMessageTextBox");
+            Assert.False(Ui.Find<Button>(find, "buttonFindNext").Enabled);
+
+            text.Text = "hello";
+            Assert.Equal(0, FindNext(find));
+            Ui.MenuItem(page, "menuFindNext").PerformClick();
+            Assert.Equal(2, grid.Row);
+
+            Ui.Find<CheckBox>(find, "m_MatchCaseCheckBox").Checked = true;
+            Assert.Equal(2, FindNext(find));
+            text.Text = "hell";
+            Ui.Find<CheckBox>(find, "m_MatchWholeWordCheckBox").Checked = true;
+            var boxes = new List<string>();
+            using (Ui.CloseMessageBox(boxes))
+                FindNext(find);
+            Assert.Single(boxes);
+
+            text.Text = string.Empty;
+            Assert.False(Ui.Find<Button>(find, "buttonFindNext").Enabled);
+            Ui.Find<TextBox>(find, "m_PhoneNumberTextBox").Text = "9876";
+            Assert.Equal(1, FindNext(find));
+        }
+
+        [Fact]
+        public void FindRefusesAReversedDateRange()
+        {
+            var find = OpenFindForm();
+            grid.Row = 0;
+            Ui.Find<CheckBox>(find, "m_TimeSelectCheckBox").Checked = true;
+            var from = Ui.Find<Janus.Windows.CalendarCombo.CalendarCombo>(find, "_FromDateCalCombo");
+            var to = Ui.Find<Janus.Windows.CalendarCombo.CalendarCombo>(find, "_ToDateCalCombo");
+            from.Value = new DateTime(2020, 3, 4);
+            to.Value = new DateTime(2020, 3, 1);
+            var boxes = new List<string>();
+            using (Ui.CloseMessageBox(boxes))
+                Assert.Equal(0, FindNext(find));
+            Assert.Single(boxes);
+
+            to.Value = new DateTime(2020, 3, 5, 8, 0, 0);
+            Assert.Equal(2, FindNext(find));
+        }
+
+        [Fact]
+        public void FindRules()
+        {
+            var isMatch = typeof(SMsPage).GetMethod("IsMatch", BindingFlags.NonPublic | BindingFlags.Instance);
+            Func<SMsDataInfo, SMSSearchData, bool> match = (sms, search) => (bool)isMatch.Invoke(page, new object[] { sms, search });
+            var sms = Messages()[0];
+            Assert.True(match(sms, new SMSSearchData { Text = "HELLO" }));
+            Assert.False(match(sms, new SMSSearchData { Text = "HELLO", TextMatchCase = true }));
+            Assert.False(match(sms, new SMSSearchData { Text = "the", TextMatchWhole = true }));
+            Assert.True(match(sms, new SMSSearchData { PhoneNumber = "0000" }));
+            Assert.False(match(new SMsDataInfo { Message = "x", SMSC = "+15550000" }, new SMSSearchData { PhoneNumber = "0000" }));
+            Assert.True(match(sms, new SMSSearchData { SearchDate = true, DateTimeFrom = sms.DateTime, DateTimeTo = sms.DateTime }));
+            Assert.False(match(sms, new SMSSearchData { Text = "hello", SearchDate = true, DateTimeFrom = sms.DateTime.AddSeconds(1), DateTimeTo = DateTime.MaxValue }));
+        }
+
+        [Fact]
+        public void CopyPutsTheSelectedMessagesOnTheClipboard()
+        {
+            grid.Row = 1;
+            Ui.Pump();
+            Clipboard.Clear();
+            Ui.MenuItem(page, "menuCopy").PerformClick();
+            Assert.Equal("Outbox\t+15559876\tBob\tRunning late\t" + new DateTime(2020, 3, 3, 18, 40, 0).DTSToString() + "\t+15550000\tUnknown\tSIM\tText\r\n", Clipboard.GetText());
+
+            grid.SelectAllRows();
+            Clipboard.Clear();
+            typeof(Control).GetMethod("OnKeyUp", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(grid, new object[] { new KeyEventArgs(Keys.Control | Keys.C) });
+            Assert.Equal(3, Clipboard.GetText().Split(new[] { "\r\n" }, StringSplitOptions.RemoveEmptyEntries).Length);
+        }
+
+        [Fact]
+        public void PrintAndPrintPreviewTakeTheCheckedMessages()
+        {
+            var controller = new PreviewPrintController();
+            page.ExtPrint.PrintController = controller;
+            Ui.MenuItem(page, "menuPrint").PerformClick();
+            Assert.Single(controller.GetPreviewPageInfo());
+
+            var shown = false;
+            using (Ui.Answer(f => { if (!(f is PrintPreviewDialog)) return false; Ui.Pump(500); shown = true; f.Close(); return true; }))
+                Ui.MenuItem(page, "menuPrintPreview").PerformClick();
+            Assert.True(shown);
+        }
+
+        [Fact]
+        public void ExportToExcelWritesTheCheckedMessagesAndTheContactSheet()
+        {
+            var file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".xlsx");
+            using (Ui.ChooseFile(file))
+                Ui.MenuItem(page, "menuExportExcel").PerformClick();
+            using (var excel = new ExcelAppClassWrapper(true, false))
+            {
+                var sheet = excel.OpenWorkbook(new FileInfo(file)).Sheets[1];
+                Assert.Equal("Folder", Cell(sheet, "A1"));
+                Assert.Equal("Type", Cell(sheet, "I1"));
+                Assert.Equal("Hello there, see you", Cell(sheet, "D2"));
+                Assert.Equal("hello again", Cell(sheet, "D3"));
+                Assert.Equal(3, BaseExcel.LastUsedRow(sheet));
+
+                var contacts = excel.AddWorkbook().Sheets[1];
+                page.CheckSelectedItems(true);
+                grid.SelectAllRows();
+                page.CheckSelectedItems(true);
+                Assert.True(page.InternalExportExcel(contacts, ExportType.ExportNameRef));
+                Assert.Equal(new[] { "Alice", "+15551234", "SMS" }, new[] { "A2", "B2", "C2" }.Select(c => (string)Cell(contacts, c)));
+                Assert.Equal(new[] { "Bob", "+15559876", "SMS" }, new[] { "A3", "B3", "C3" }.Select(c => (string)Cell(contacts, c)));
+                Assert.Equal(3, BaseExcel.LastUsedRow(contacts));
+            }
+        }
+
+        [Fact]
+        public void SavePackWritesTheCheckedMarksBack()
+        {
+            grid.Row = 0;
+            grid.ContextMenuStrip.Items["menuUncheckSelectedRows"].PerformClick();
+            form.SavePack();
+            using (var again = new MainForm())
+            {
+                var reloaded = again.Pages.OfType<SMsPage>().Single();
+                Ui.WaitFor(() => reloaded.Count == 3);
+                Assert.Equal(new[] { 3 }, reloaded.IndexChecked);
+            }
+            Assert.Equal("Running late", ((SMsDataInfo)PackFile.Read(eType.SMessage).Items[1]).Message);
+        }
+    }
+}
