@@ -62,6 +62,9 @@ namespace Pages
             Register(new Attributes(eType.eRingTones, "Ringtones", false, ".mp3", ".wav", ".mid", ".amr", ".aac", ".ogg"));
             Register(new Attributes(eType.VIDEO, "Videos", false, ".mp4", ".3gp", ".avi", ".wmv", ".mov"));
             Register(new Attributes(eType.Backup, "Backup report", true, ".html", ".xml", ".png"));
+            PageFactories[eType.MMSS_PAGE] = () => new Email.EmailPage();
+            PageFactories[eType.MMS] = () => new MMS.MMsPage();
+            PackFile.ItemTypes[eType.MMSS_PAGE] = PackFile.ItemTypes[eType.MMS] = typeof(Parser.Context.MMsDataInfo);
         }
 
         private static void Register(Attributes attributes)

@@ -5,7 +5,6 @@ using System.Linq;
 using System.Text;
 using System.Windows.Forms;
 
-using Analyzer.FilterCtrl.Filters;
 
 using Behaviours;
 using Localization.Properties;
@@ -105,7 +104,7 @@ namespace Pages.Context
 																								}
 
 																								return seed;
-																        						})
+																        						}).ToString()
 				                         );
 
 				// Passing true keeps the data on the clipboard after this application exits.

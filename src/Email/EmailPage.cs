@@ -2,24 +2,19 @@ using System.ComponentModel;
 using System.Windows.Forms;
 
 using System.Windows.Forms.Integration;
-using Wpf.Email;
 
 using ContentManager;
-using ScoutUtilities.Enums;
 
 //LOCALIZATION
 using Localization;
 
-using Analyzer;
 
-using Models.Interface;
 
 using Pages.Context;
 using Parser.Context;
 
 using Behaviours;
 
-using HtmlSource;
 using Wpf.Other;
 
 namespace Pages.Email

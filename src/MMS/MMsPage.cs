@@ -6,7 +6,7 @@ using ContentManager;
 using Pages.Context;
 using WinForm;
 using ContentManager.Configuration;
-using TypesDB;
+using SafeTypesDB;
 namespace Pages.MMS
 {
     /// <summary>
