@@ -170,8 +170,13 @@ namespace Pages
         {
             var dir = page.DesignatedDir;
             dir.Create();
+            // A file of the folder itself (copied and pasted on its page) is left as it is.
             foreach (var file in files.Where(File.Exists))
-                File.Copy(file, Path.Combine(dir.FullName, Path.GetFileName(file)), true);
+            {
+                var copy = Path.Combine(dir.FullName, Path.GetFileName(file));
+                if (!string.Equals(Path.GetFullPath(file), copy, StringComparison.OrdinalIgnoreCase))
+                    File.Copy(file, copy, true);
+            }
             LoadPage(page);
         }
     }

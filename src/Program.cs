@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
+using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
 using ContentManager.Configuration;
@@ -42,6 +43,18 @@ namespace Pages
             Thread.CurrentThread.CurrentCulture = Thread.CurrentThread.CurrentUICulture = culture;
             OpenPack(packDir ?? Path.Combine(Path.GetTempPath(), "Pack-" + Guid.NewGuid().ToString("N")));
             RegisterPageTypes();
+            RegisterMediaPage(eType.IMAGE, () => new Images.ImagesPage());
+            RegisterMediaPage(eType.eRingTones, () => new RingTones.RingTonesPage());
+            RegisterMediaPage(eType.VIDEO, () => new Videos.VideosPage());
+        }
+
+        /// <summary>
+        /// A media page is given the files of its type's folder in the pack.
+        /// </summary>
+        private static void RegisterMediaPage(eType type, Func<BasePage> create)
+        {
+            PageFactories[type] = create;
+            PackFile.Readers[type] = () => DirManager.GetDesigFiles(type).Select(fi => new Parser.Media.MediaFile(fi)).ToList();
         }
 
         public static void OpenPack(string packDir)

@@ -1,31 +1,19 @@
 using System.Windows.Forms;
 
 using Parser;
-using Parser.Interface;
-using Parser.Other;
 
 using Pages.Media;
 using ContentManager;
 
-using Path = HtmlSource.PathManager;
 
 //LOCALIZATION
 using Localization;
 
-using Models.Interface;
-using Models.Collections;
-using Models.Images;
 
-using TreeView;
 using Utilities;
 
-using ScoutUtilities;
-using ScoutUtilities.CommonHashtableBinder;
-using ScoutUtilities.Enums;
-using ScoutUtilities.Common;
 
 using MediaCtrl;
-using WpfMediaCtrl;
 
 namespace Pages.Images
 {
