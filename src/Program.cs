@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
+using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
 using ContentManager.Configuration;
@@ -44,6 +45,15 @@ namespace Pages
             RegisterPageTypes();
         }
 
+        /// <summary>
+        /// A media page is given the files of its type's folder in the pack.
+        /// </summary>
+        private static void RegisterMediaPage(eType type, Func<BasePage> create)
+        {
+            PageFactories[type] = create;
+            PackFile.Readers[type] = () => DirManager.GetDesigFiles(type).Select(fi => new Parser.Media.MediaFile(fi)).ToList();
+        }
+
         public static void OpenPack(string packDir)
         {
             DirManager.Instance.WorkingDir = Directory.CreateDirectory(packDir);
@@ -67,6 +77,9 @@ namespace Pages
             PageFactories[eType.MMSS_PAGE] = () => new Email.EmailPage();
             PageFactories[eType.MMS] = () => new MMS.MMsPage();
             PackFile.ItemTypes[eType.MMSS_PAGE] = PackFile.ItemTypes[eType.MMS] = typeof(Parser.Context.MMsDataInfo);
+            RegisterMediaPage(eType.IMAGE, () => new Images.ImagesPage());
+            RegisterMediaPage(eType.eRingTones, () => new RingTones.RingTonesPage());
+            RegisterMediaPage(eType.VIDEO, () => new Videos.VideosPage());
         }
 
         private static void Register(Attributes attributes)
