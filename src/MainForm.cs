@@ -41,6 +41,8 @@ namespace Pages
             Controls.AddRange(new Control[] { _PagePanel, _PageList, _ToolBar, _Menu, status });
             MainMenuStrip = _Menu;
             _PageList.SelectedIndexChanged += (s, e) => ShowPage(_PageList.SelectedItem as BasePage);
+            // Mono puts a page's window in the panel's only if the panel's exists first (else only the first page shows).
+            var panel = _PagePanel.Handle;
             CreatePages();
         }
 

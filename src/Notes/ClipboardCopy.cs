@@ -27,7 +27,7 @@ namespace Pages.Notes
                 {
                     seed.AppendFormat("{0}\t{1}\r\n", item.Subject,DTFormat.DTToString(item.EventStart));
                     return seed;
-                }));
+                }).ToString());
                 Clipboard.SetDataObject(data, true);
             }
             catch (Exception e)
