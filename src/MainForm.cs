@@ -41,6 +41,8 @@ namespace Pages
             Controls.AddRange(new Control[] { _PagePanel, _PageList, _ToolBar, _Menu, status });
             MainMenuStrip = _Menu;
             _PageList.SelectedIndexChanged += (s, e) => ShowPage(_PageList.SelectedItem as BasePage);
+            // Mono puts a page's window in the panel's only if the panel's exists first (else only the first page shows).
+            var panel = _PagePanel.Handle;
             CreatePages();
         }
 
@@ -112,13 +114,22 @@ namespace Pages
             if (page == null)
                 return;
             _PageMenu.Text = page.LocalizedName;
-            // The page's items are the same objects each time, so they are added again on every switch.
-            if (page.DefaultPageMenuItems != null)
-                _PageMenu.DropDownItems.AddRange(page.DefaultPageMenuItems);
-            if (page.DefaultPageToolBarItems != null)
-                _ToolBar.Items.AddRange(page.DefaultPageToolBarItems);
+            // The page's items are the same objects each time, so they are moved here again on every switch.
+            MoveItems(page.DefaultPageMenuItems, _PageMenu.DropDownItems);
+            MoveItems(page.DefaultPageToolBarItems, _ToolBar.Items);
             page.IsVisible = true;
             _Status.Text = page.FormatedTotalEntries;
+        }
+
+        private static void MoveItems(ToolStripItem[] items, ToolStripItemCollection to)
+        {
+            if (items == null)
+                return;
+            // Mono leaves an added item in its old strip too: it is taken out first.
+            foreach (var item in items)
+                if (item.Owner != null)
+                    item.Owner.Items.Remove(item);
+            to.AddRange(items);
         }
 
         /// <summary>
@@ -170,8 +181,13 @@ namespace Pages
         {
             var dir = page.DesignatedDir;
             dir.Create();
+            // A file of the folder itself (copied and pasted on its page) is left as it is.
             foreach (var file in files.Where(File.Exists))
-                File.Copy(file, Path.Combine(dir.FullName, Path.GetFileName(file)), true);
+            {
+                var copy = Path.Combine(dir.FullName, Path.GetFileName(file));
+                if (!string.Equals(Path.GetFullPath(file), copy, StringComparison.OrdinalIgnoreCase))
+                    File.Copy(file, copy, true);
+            }
             LoadPage(page);
         }
     }

@@ -47,7 +47,15 @@ namespace Pages
             Thread.CurrentThread.CurrentCulture = Thread.CurrentThread.CurrentUICulture = culture;
             OpenPack(packDir ?? Path.Combine(Path.GetTempPath(), "Pack-" + Guid.NewGuid().ToString("N")));
             RegisterPageTypes();
-            PackFile.Readers[eType.Backup] = ReadReport;
+        }
+
+        /// <summary>
+        /// A media page is given the files of its type's folder in the pack.
+        /// </summary>
+        private static void RegisterMediaPage(eType type, Func<BasePage> create)
+        {
+            PageFactories[type] = create;
+            PackFile.Readers[type] = () => DirManager.GetDesigFiles(type).Select(fi => new Parser.Media.MediaFile(fi)).ToList();
         }
 
         public static void OpenPack(string packDir)
@@ -68,6 +76,17 @@ namespace Pages
             Register(new Attributes(eType.eRingTones, "Ringtones", false, ".mp3", ".wav", ".mid", ".amr", ".aac", ".ogg"));
             Register(new Attributes(eType.VIDEO, "Videos", false, ".mp4", ".3gp", ".avi", ".wmv", ".mov"));
             Register(new Attributes(eType.Backup, "Backup report", true, ".html", ".xml", ".png"));
+            PageFactories[eType.SMessage] = () => new SMS.SMsPage();
+            PackFile.ItemTypes[eType.SMessage] = typeof(Parser.SMS.SMsDataInfo);
+            PageFactories[eType.Notes] = () => new Notes.NotesPage();
+            PackFile.ItemTypes[eType.Notes] = typeof(Parser.Calendar.EventParseInfo);
+            PageFactories[eType.MMSS_PAGE] = () => new Email.EmailPage();
+            PageFactories[eType.MMS] = () => new MMS.MMsPage();
+            PackFile.ItemTypes[eType.MMSS_PAGE] = PackFile.ItemTypes[eType.MMS] = typeof(Parser.Context.MMsDataInfo);
+            RegisterMediaPage(eType.IMAGE, () => new Images.ImagesPage());
+            RegisterMediaPage(eType.eRingTones, () => new RingTones.RingTonesPage());
+            RegisterMediaPage(eType.VIDEO, () => new Videos.VideosPage());
+            PackFile.Readers[eType.Backup] = ReadReport;
         }
 
         /// <summary>
