@@ -33,6 +33,7 @@ namespace Pages
             var file = new ToolStripMenuItem("&File");
             file.DropDownItems.Add("&Open pack...", null, (s, e) => OpenPack());
             file.DropDownItems.Add("&Save pack", null, (s, e) => SavePack());
+            file.DropDownItems.Add("&Report settings...", null, (s, e) => { using (var form = new Report.Forms.ReportSettings()) form.ShowDialog(this); });
             file.DropDownItems.Add(new ToolStripSeparator());
             file.DropDownItems.Add("E&xit", null, (s, e) => Close());
             _Menu.Items.AddRange(new ToolStripItem[] { file, _PageMenu });

@@ -86,6 +86,7 @@ namespace Pages
             RegisterMediaPage(eType.IMAGE, () => new Images.ImagesPage());
             RegisterMediaPage(eType.eRingTones, () => new RingTones.RingTonesPage());
             RegisterMediaPage(eType.VIDEO, () => new Videos.VideosPage());
+            PageFactories[eType.Backup] = () => new Report.BackupReportPage();
             PackFile.Readers[eType.Backup] = ReadReport;
         }
 

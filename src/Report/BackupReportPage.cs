@@ -12,7 +12,6 @@ using ContentManager.Configuration;
 using Parser.Context;
 using ReportManager;
 using ReportManager.ReportParsers;
-using ExportManager;
 using WinForm;
 
 namespace Pages.Report
@@ -79,8 +78,8 @@ namespace Pages.Report
 			if(null == (reportSections = RM.ExtractSection(ReportMgr.FieldsSection, ReportMgr.PropertiesSection, ReportMgr.PropertiesSimSection)))
 				return false;
 
-			// Row numbering starts at 1 for Excel. Each section advances row by the rows written,
-			// plus one blank row. For example, sections of 4 and 3 rows start at rows 1 and 6.
+			// Row numbering starts at 1 for Excel. ExportReport returns the row below its section,
+			// and one blank row follows. For example, sections of 4 and 3 rows start at rows 1 and 6.
 			for(int j = 0, row = 1; j < reportSections.Count; j++)
 			{
 				if(null == reportSections[j])
@@ -91,7 +90,7 @@ namespace Pages.Report
 
 				// Only the first table of each section is exported. Any further tables in the
 				// array are ignored.
-				row += ExcelExporter.ExportReport(worksheet, row, Font, header, fields[0]);
+				row = ExcelExporter.ExportReport(worksheet, row, Font, header, fields[0]);
 				row++;
 			}
 
@@ -572,8 +571,8 @@ namespace Pages.Report
 					System.Xml.XmlElement	root = doc["reports"];
 					// Any earlier optional fields element is removed, so re-exporting over the
 					// same file does not duplicate it.
-					if(root["optional _fields"] != null)
-						root["optional _fields"].ParentNode.RemoveChild(root["optional _fields"]);
+					if(root["optional_fields"] != null)
+						root["optional_fields"].ParentNode.RemoveChild(root["optional_fields"]);
 
 					root.PrependChild(element);
 
