@@ -64,6 +64,7 @@ namespace Pages
             GlobalInfo.Dict.Clear();
             Register(new Attributes(eType.SMessage, "SMS", false, ".xml"));
             Register(new Attributes(eType.CallLog, "Calls log", false, ".xml"));
+            Register(new Attributes(eType.Contacts, "Contacts", false, ".xml"));
             Register(new Attributes(eType.Notes, "Notes", false, ".xml"));
             Register(new Attributes(eType.Calendar, "Calendar", false, ".xml"));
             Register(new Attributes(eType.MMSS_PAGE, "E-mail", false, ".xml"));
@@ -74,6 +75,8 @@ namespace Pages
             Register(new Attributes(eType.Backup, "Backup report", true, ".html", ".xml", ".png"));
             PageFactories[eType.SMessage] = () => new SMS.SMsPage();
             PackFile.ItemTypes[eType.SMessage] = typeof(Parser.SMS.SMsDataInfo);
+            PageFactories[eType.Contacts] = () => new Contacts.ContactsPage();
+            PackFile.ItemTypes[eType.Contacts] = typeof(Parser.Contact.ContactDataInfo);
             PageFactories[eType.MMSS_PAGE] = () => new Email.EmailPage();
             PageFactories[eType.MMS] = () => new MMS.MMsPage();
             PackFile.ItemTypes[eType.MMSS_PAGE] = PackFile.ItemTypes[eType.MMS] = typeof(Parser.Context.MMsDataInfo);

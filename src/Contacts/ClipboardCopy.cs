@@ -11,7 +11,6 @@ namespace Pages.Contacts
 	using Logger;
 	using Parser.Contact;
 	using SafeTypesDB;
-	using Localization = ConfigFrontEnd.ApplicationLocalizationSettings;
 	using L2 = Localization.Properties.Resources;
 
 	/// <summary>

@@ -19,5 +19,6 @@ namespace ContentManager.Configuration.GlobalTypes
         VIDEO,
         eRingTones,
         Backup,
+        Contacts,
     }
 }

@@ -7,6 +7,14 @@ namespace Parser.Contact
     /// </summary>
     public class Entry
     {
+        /// <summary>
+        /// For XmlSerializer, which sets the type and value afterwards.
+        /// </summary>
+        public Entry()
+            : this(FieldType.None)
+        {
+        }
+
         public Entry(FieldType type)
             : this(type, string.Empty)
         {
