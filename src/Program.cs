@@ -68,6 +68,7 @@ namespace Pages
             GlobalInfo.Dict.Clear();
             Register(new Attributes(eType.SMessage, "SMS", false, ".xml"));
             Register(new Attributes(eType.CallLog, "Calls log", false, ".xml"));
+            Register(new Attributes(eType.Contacts, "Contacts", false, ".xml"));
             Register(new Attributes(eType.Notes, "Notes", false, ".xml"));
             Register(new Attributes(eType.Calendar, "Calendar", false, ".xml"));
             Register(new Attributes(eType.MMSS_PAGE, "E-mail", false, ".xml"));
@@ -80,6 +81,8 @@ namespace Pages
             PackFile.ItemTypes[eType.SMessage] = typeof(Parser.SMS.SMsDataInfo);
             PageFactories[eType.Notes] = () => new Notes.NotesPage();
             PackFile.ItemTypes[eType.Notes] = typeof(Parser.Calendar.EventParseInfo);
+            PageFactories[eType.Contacts] = () => new Contacts.ContactsPage();
+            PackFile.ItemTypes[eType.Contacts] = typeof(Parser.Contact.ContactDataInfo);
             PageFactories[eType.MMSS_PAGE] = () => new Email.EmailPage();
             PageFactories[eType.MMS] = () => new MMS.MMsPage();
             PackFile.ItemTypes[eType.MMSS_PAGE] = PackFile.ItemTypes[eType.MMS] = typeof(Parser.Context.MMsDataInfo);
