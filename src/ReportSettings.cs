@@ -884,9 +884,9 @@ namespace Forms
 
 		#region UpdateRatioXY
 		/// <summary>
-		/// Recomputes one size limit from the other using the logo image's height-to-width ratio.
+		/// Recomputes one size limit from the other using the picture box's height-to-width ratio.
 		/// With _bUpdateX true, X is derived from Y; otherwise Y is derived from X. For example,
-		/// with an image 100 wide and 50 high, Y 40 gives X 40 / 0.5 = 80, and X 80 gives Y 80 * 0.5 =
+		/// with a box 100 wide and 50 high, Y 40 gives X 40 / 0.5 = 80, and X 80 gives Y 80 * 0.5 =
 		/// 40. The results are truncated to int.
 		/// </summary>
 		private void UpdateRatioXY(bool _bUpdateX)
@@ -912,7 +912,7 @@ namespace Forms
 						return;
 					}
 
-					dl = m_YLimitTextBox.IntValue / ((double) m_LogoPictureBox.Image.Height / (double) m_LogoPictureBox.Image.Width);
+					dl = m_YLimitTextBox.IntValue / ((double) m_LogoPictureBox.Height / (double) m_LogoPictureBox.Width);
 					m_XLimitTextBox.Text = ((int) dl).ToString();
 				}
 				else
@@ -923,7 +923,7 @@ namespace Forms
 						return;
 					}
 
-					dh = m_XLimitTextBox.IntValue * ((double) m_LogoPictureBox.Image.Height / (double) m_LogoPictureBox.Image.Width);
+					dh = m_XLimitTextBox.IntValue * ((double) m_LogoPictureBox.Height / (double) m_LogoPictureBox.Width);
 					m_YLimitTextBox.Text = ((int) dh).ToString();
 				}
 			}
