@@ -53,6 +53,8 @@ namespace Pages
 
         private void CreatePages()
         {
+            // Under Mono a page whose handle is made before its parent's stays out of the window when shown later.
+            var panelHandle = _PagePanel.Handle;
             foreach (var type in GlobalInfo.Dict.Keys)
             {
                 Func<BasePage> create;
