@@ -15,9 +15,8 @@ using Localization.Properties;
 using Parser.Calendar;
 using Wpf.Other;
 using Logger;
-using Utilities.DataTypes;
 using Utilities.Extensions;
-using ContentManagerNS;
+using ExtendedPrint;
 using Pages.Base;
 
 namespace Pages.Calendar

@@ -387,18 +387,12 @@ namespace Pages.Calendar
         {
             occurrenceInMonth = OccurrenceInMonth.First;
 
-            // The week of the date minus the week of the month's first day, plus 1, gives the
-            // occurrence. It is clamped to 1–4 because a year boundary can make the difference
-            // zero or negative.
-            int occ = Iso8601WeekNumber(dateTime) - Iso8601WeekNumber(dateTime.AddDays(1 - dateTime.Day)) + 1;
+            // The nth seven days of the month hold the nth occurrence of the date's weekday: Monday
+            // 2 March 2020 is the first Monday, and a day from the 29th on is the fifth, the last.
+            int occ = (dateTime.Day - 1) / 7 + 1;
             if (0 >= occ)
             {
                 occ = 1;
-            }
-
-            if (occ > 4)
-            {
-                occ = 4;
             }
 
             // The last day of the month maps to 5 instead of the clamped count.

@@ -14,10 +14,7 @@ namespace Pages.Calendar
 	using Logger;
 
 	using Parser.Calendar;
-	using Parser.System;
 	using L = Localization.Properties.Resources;
-	using Localization = ConfigFrontEnd.ApplicationLocalizationSettings;
-	using ConfigFrontEnd;
 
 	public class ExcelExport : BaseExcelExport
 	{

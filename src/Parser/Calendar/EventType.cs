@@ -1,0 +1,8 @@
+namespace Parser.Calendar
+{
+    public enum EventType
+    {
+        Event,
+        Task,
+    }
+}

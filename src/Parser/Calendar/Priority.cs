@@ -1,0 +1,9 @@
+namespace Parser.Calendar
+{
+    public enum Priority
+    {
+        Low,
+        Normal,
+        High,
+    }
+}

@@ -1,0 +1,9 @@
+namespace Parser.Calendar
+{
+    public enum Status
+    {
+        NotStarted,
+        InProgress,
+        Completed,
+    }
+}
