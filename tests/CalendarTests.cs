@@ -100,6 +100,58 @@ namespace Tests
             ClickToolBar(f, "m_AppointmentToolbar", "toolBarButton1");
         }
 
+        private void DoubleClick(ScheduleAppointment app)
+        {
+            ((AppointmentEventHandler)typeof(Schedule).GetField("AppointmentDoubleClick", Any).GetValue(schedule))(schedule, new AppointmentEventArgs(app));
+        }
+
+        private void DoubleClickRow(int row)
+        {
+            var view = Ui.Find<DataGridView>(grid);
+            Invoke(view, "OnCellDoubleClick", new DataGridViewCellEventArgs(1, view.RowCount - grid.RowCount + row));
+        }
+
+        private ScheduleAppointment Occurrence(string subject, DateTime day)
+        {
+            return App(subject).RecurrencePattern.GetOccurrences(new DateRange(day, day.AddDays(1))).Single();
+        }
+
+        private static void SetTimes(AppointmentForm f, DateTime start, DateTime end)
+        {
+            Func<string, Janus.Windows.CalendarCombo.CalendarCombo> combo = name => Ui.Find<Janus.Windows.CalendarCombo.CalendarCombo>(f, name);
+            combo("_EventStartDateCombo").Value = start.Date;
+            combo("_EventEndDateCombo").Value = start.Date.AddDays(1);
+            combo("_EventStartTimeCombo").Value = start;
+            combo("_EventEndTimeCombo").Value = end;
+            combo("_EventEndDateCombo").Value = end.Date;
+        }
+
+        /// <summary>
+        /// Adds an appointment on Tuesday 10 March 2020, 10:00 to 10:30, with the recurrence the form is given.
+        /// </summary>
+        private RecurrencePattern AddRecurring(string subject, Action<RecurrenceForm> fill)
+        {
+            using (Answer<RecurrenceForm>(r => { fill(r); Ui.Find<Button>(r, "btnOK").PerformClick(); }))
+            using (Answer<AppointmentForm>(f =>
+            {
+                SetTimes(f, new DateTime(2020, 3, 10, 10, 0, 0), new DateTime(2020, 3, 10, 10, 30, 0));
+                ClickToolBar(f, "m_AppointmentToolbar", "toolBarButton3");
+                SaveAppointment(f, subject);
+            }))
+                Ui.MenuItem(page, "menuNewApp").PerformClick();
+            return App(subject).RecurrencePattern;
+        }
+
+        private static void Check(Control form, string name)
+        {
+            Ui.Find<ButtonBase>(form, name).GetType().GetProperty("Checked").SetValue(Ui.Find<ButtonBase>(form, name), true);
+        }
+
+        private static DateTime[] Starts(RecurrencePattern pattern)
+        {
+            return pattern.GetOccurrences(new DateRange(new DateTime(2020, 1, 1), new DateTime(2023, 1, 1))).Select(a => a.StartTime).ToArray();
+        }
+
         [Fact]
         public void ScheduleShowsItsViewsAndMovesByViewSteps()
         {
@@ -175,6 +227,238 @@ namespace Tests
             Assert.Equal(5, page.Count);
             Assert.Equal(5, ((Wpf.Other.Aggregated<ScheduleAppointment>)grid.GetDataRows()[4].DataRow).Index);
             Assert.Equal(EventSubType.GeneralEvent, ((EventDataInfo)App("Gym").Tag).SubType);
+        }
+    
+        [Fact]
+        public void EditChangesTheWholeSeriesOrOneOccurrence()
+        {
+            using (Answer<RecurrenceOptionDialog>(d => { Ui.Find<RadioButton>(d, "series").Checked = true; d.AcceptButton.PerformClick(); }))
+            using (Answer<AppointmentForm>(f => SaveAppointment(f, "Team sync")))
+                DoubleClick(Occurrence("Team call", new DateTime(2020, 3, 4)));
+            Assert.True(page.SerializationRequired);
+
+            var occurrence = Occurrence("Team sync", new DateTime(2020, 3, 11));
+            var recurrenceButton = true;
+            using (Answer<RecurrenceOptionDialog>(d => d.AcceptButton.PerformClick()))
+            using (Answer<AppointmentForm>(f => { recurrenceButton = Ui.Find<ToolBar>(f).Buttons[2].Enabled; SaveAppointment(f, "Moved call"); }))
+                DoubleClick(occurrence);
+            Assert.False(recurrenceButton);
+            Assert.Equal("Moved call", occurrence.Text);
+            Assert.Equal("Team sync", App("Team sync").Text);
+
+            ShowEvents(true);
+            using (Answer<AppointmentForm>(f => SaveAppointment(f, "Monthly report")))
+                DoubleClickRow(2);
+            var report = (EventDataInfo)App("Monthly report").Tag;
+            Assert.Equal(EventType.Task, report.Type);
+            Assert.Equal(Priority.High, report.Priority);
+            Assert.Equal(Status.InProgress, report.Status);
+        }
+    
+        [Fact]
+        public void DeleteRemovesTheSelectedAppointmentsByButtonAndByKey()
+        {
+            ShowEvents(true);
+            grid.Row = 0;
+            Ui.Pump();
+            page.DefaultPageToolBarItems.Single(i => i.Name == "btnDeleteApp").PerformClick();
+            Assert.Equal(new[] { "Team call", "Report" }, schedule.Appointments.Select(a => a.Text));
+            Assert.Equal(new[] { 1, 2 }, grid.GetDataRows().Select(r => ((Wpf.Other.Aggregated<ScheduleAppointment>)r.DataRow).Index));
+            Assert.True(page.SerializationRequired);
+
+            ShowEvents(false);
+            schedule.SelectedAppointments.Add(App("Report"));
+            Invoke(schedule, "OnKeyDown", new KeyEventArgs(Keys.Delete));
+            Assert.Equal(1, page.Count);
+            Assert.Equal("Team call", schedule.Appointments.Single().Text);
+        }
+
+        [Fact]
+        public void RecurrenceFormSetsEachKindAndRemoveRecurrenceTakesItOff()
+        {
+            var daily = AddRecurring("Daily", r =>
+            {
+                Check(r, "m_DailyRadioBtn");
+                Ui.Find<TextBox>(r, "m_DailyIntervalTextBox").Text = "3";
+                Check(r, "m_EndDateRadioBtn");
+                Ui.Find<Janus.Windows.CalendarCombo.CalendarCombo>(r, "_RecurrEndDateCalCombo").Value = new DateTime(2020, 3, 31);
+            });
+            Assert.Equal(new[] { 10, 13, 16, 19, 22, 25, 28, 31 }, Starts(daily).Select(d => d.Day));
+            Assert.Equal(RecurrenceEndMode.EndByDate, daily.RecurrenceEndMode);
+
+            var weekly = AddRecurring("Weekly", r =>
+            {
+                Ui.Find<TextBox>(r, "m_WeeklyIntervalTextBox").Text = "2";
+                Ui.Find<CheckBox>(r, "m_SundayChkBox").Checked = false;
+                Ui.Find<CheckBox>(r, "m_MondayChkBox").Checked = Ui.Find<CheckBox>(r, "m_FridayChkBox").Checked = true;
+            });
+            Assert.Equal(new[] { new DateTime(2020, 3, 13, 10, 0, 0), new DateTime(2020, 3, 23, 10, 0, 0) }, Starts(weekly).Take(2));
+
+            var boxes = new List<string>();
+            var monthly = AddRecurring("Monthly", r =>
+            {
+                Check(r, "m_MonthlylyRadioBtn");
+                Check(r, "m_MonthNthRadioBtn");
+                Ui.Find<ComboBox>(r, "m_MonthlyOccurrenceComboBox").SelectedIndex = 4;
+                Ui.Find<ComboBox>(r, "m_MonthlyDayWeekComboBox").SelectedIndex = 6;
+                Ui.Find<TextBox>(r, "m_MonthNthIntervalTextBox").Text = "0";
+                using (Ui.CloseMessageBox(boxes))
+                    Ui.Find<Button>(r, "btnOK").PerformClick();
+                Ui.Find<TextBox>(r, "m_MonthNthIntervalTextBox").Text = "2";
+            });
+            Assert.Single(boxes);
+            Assert.Equal(new[] { new DateTime(2020, 3, 27, 10, 0, 0), new DateTime(2020, 5, 29, 10, 0, 0) }, Starts(monthly).Take(2));
+
+            var yearly = AddRecurring("Yearly", r =>
+            {
+                Check(r, "m_YearlyRadioBtn");
+                Ui.Find<ComboBox>(r, "m_MonthOfYearComboBox").SelectedIndex = 5;
+                Ui.Find<TextBox>(r, "m_YearlyDayOfMonthTextBox").Text = "1";
+            });
+            Assert.Equal(new[] { new DateTime(2020, 6, 1, 10, 0, 0), new DateTime(2021, 6, 1, 10, 0, 0) }, Starts(yearly).Take(2));
+
+            ShowEvents(true);
+            using (Answer<RecurrenceForm>(r => Ui.Find<Button>(r, "m_RemoveRecurrBtn").PerformClick()))
+            using (Answer<AppointmentForm>(f => { ClickToolBar(f, "m_AppointmentToolbar", "toolBarButton3"); SaveAppointment(f, null); }))
+                DoubleClickRow(1);
+            Assert.Null(App("Team call").RecurrencePattern);
+            Assert.Equal(string.Empty, grid.GetDataRows()[1].Cells["Item.RecurrencePattern"].Text);
+        }
+
+        [Fact]
+        public void CopyPutsTheSelectedAppointmentsOnTheClipboardAsText()
+        {
+            Assert.False(Ui.MenuItem(page, "menuCopy").Enabled);
+            ShowEvents(true);
+            grid.Row = 1;
+            Ui.Pump();
+            Clipboard.Clear();
+            Ui.MenuItem(page, "menuCopy").PerformClick();
+            Assert.Equal("Event\tPhone call\tTeam call\t" + new DateTime(2020, 3, 2, 9, 0, 0).DTToString() + "\t" + new DateTime(2020, 3, 2, 9, 30, 0).DTToString() + "\t\t"
+                + CalendarPage.GetRecurrenceInfoText(App("Team call").RecurrencePattern) + "\tNormal\tNot started\r\n", Clipboard.GetText());
+        }
+
+        [Fact]
+        public void PrintAndPrintPreviewInTheScheduleAndInTheEventsList()
+        {
+            foreach (var events in new[] { false, true })
+            {
+                ShowEvents(events);
+                var controller = new PreviewPrintController();
+                ((PrintDocument)typeof(CalendarPage).GetField("SchedulePrintJanus", Any).GetValue(page)).PrintController = controller;
+                page.ExtPrint.PrintController = controller;
+                Ui.MenuItem(page, "menuPrint").PerformClick();
+                Assert.Single(controller.GetPreviewPageInfo());
+
+                var shown = false;
+                using (Ui.Answer(f => { if (!(f is PrintPreviewDialog)) return false; Ui.Pump(500); shown = true; f.Close(); return true; }))
+                    Ui.MenuItem(page, "menuPrintPreview").PerformClick();
+                Assert.True(shown);
+            }
+        }
+
+        [Fact]
+        public void ExportToExcelWritesTheCheckedAppointments()
+        {
+            var file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".xlsx");
+            using (Ui.ChooseFile(file))
+                Ui.MenuItem(page, "menuExportExcel").PerformClick();
+            using (var excel = new ExcelAppClassWrapper(true, false))
+            {
+                var sheet = excel.OpenWorkbook(new FileInfo(file)).Sheets[1];
+                Func<string, object> cell = c => BaseExcel.GetRange(sheet, c, c).Value2;
+                Assert.Equal(new object[] { "Type", "Subject", "Status" }, new[] { "A1", "C1", "I1" }.Select(cell));
+                Assert.Equal(new object[] { "Event", "Meeting", "Dentist", "Check-up", "Normal" }, new[] { "A2", "B2", "C2", "F2", "H2" }.Select(cell));
+                Assert.Equal(new object[] { "Task", "Report", "High", "In progress" }, new[] { "A3", "C3", "H3", "I3" }.Select(cell));
+                Assert.StartsWith("Occurs every first Monday", (string)cell("G3"));
+                Assert.Equal(3, BaseExcel.LastUsedRow(sheet));
+            }
+        }
+
+        [Fact]
+        public void SavePackWritesTheAppointmentsBackAndTheyLoadAsTheyWere()
+        {
+            ShowEvents(true);
+            grid.Row = 0;
+            Ui.Pump();
+            page.DefaultPageToolBarItems.Single(i => i.Name == "btnDeleteApp").PerformClick();
+            grid.Row = 0;
+            Ui.Pump();
+            page.CheckSelectedItems(true);
+            form.SavePack();
+            var texts = schedule.Appointments.Select(a => CalendarPage.GetRecurrenceInfoText(a.RecurrencePattern)).ToList();
+            using (var again = new MainForm())
+            {
+                var reloaded = again.Pages.OfType<CalendarPage>().Single();
+                Ui.WaitFor(() => reloaded.Count == 2);
+                var apps = Ui.Find<Schedule>(reloaded).Appointments;
+                Assert.Equal(new[] { "Team call", "Report" }, apps.Select(a => a.Text));
+                Assert.Equal(texts, apps.Select(a => CalendarPage.GetRecurrenceInfoText(a.RecurrencePattern)));
+                Assert.Equal(new[] { 1, 2 }, reloaded.IndexChecked);
+                Assert.Equal(Priority.High, ((EventDataInfo)apps[1].Tag).Priority);
+            }
+        }
+
+        [Fact]
+        public void ConvertOutAndInKeepEachRecurrenceKind()
+        {
+            var start = new DateTime(2020, 3, 10, 10, 0, 0);
+            var patterns = new[]
+            {
+                new RecurrencePattern { RecurrenceType = RecurrenceType.Daily, Interval = 3, RecurrenceEndMode = RecurrenceEndMode.EndByDate, PatternEndDate = new DateTime(2020, 4, 30) },
+                new RecurrencePattern { RecurrenceType = RecurrenceType.Daily, DailyRecurrenceMode = DailyRecurrenceMode.Weekday },
+                new RecurrencePattern { RecurrenceType = RecurrenceType.Weekly, Interval = 2, DayOfWeek = ScheduleDayOfWeek.Tuesday | ScheduleDayOfWeek.Friday },
+                new RecurrencePattern { RecurrenceType = RecurrenceType.Monthly, Interval = 3, DayOfMonth = 10 },
+                new RecurrencePattern { RecurrenceType = RecurrenceType.MonthNth, Interval = 2, OccurrenceInMonth = OccurrenceInMonth.Last, DayOfWeek = ScheduleDayOfWeek.Friday },
+                new RecurrencePattern { RecurrenceType = RecurrenceType.MonthNth, OccurrenceInMonth = OccurrenceInMonth.First, DayOfWeek = AllDaysOfWeek.All },
+                new RecurrencePattern { RecurrenceType = RecurrenceType.Yearly, Interval = 2, MonthOfYear = 3, DayOfMonth = 10 },
+                new RecurrencePattern { RecurrenceType = RecurrenceType.YearNth, MonthOfYear = 3, OccurrenceInMonth = OccurrenceInMonth.Second, DayOfWeek = ScheduleDayOfWeek.Tuesday },
+            };
+            var apps = patterns.Select(p => new ScheduleAppointment(start, start.AddHours(1), p.RecurrenceType.ToString()) { Tag = new EventDataInfo(), RecurrencePattern = p }).ToList();
+            var back = ConvertIn.Convert((System.Collections.IList)ConvertOut.Convert(apps));
+            Assert.Equal(patterns.Length, back.Count);
+            for (int i = 0; i < patterns.Length; i++)
+            {
+                Assert.Equal(patterns[i].RecurrenceType, back[i].RecurrencePattern.RecurrenceType);
+                Assert.Equal(patterns[i].RecurrenceEndMode, back[i].RecurrencePattern.RecurrenceEndMode);
+                Assert.Equal(Starts(patterns[i]), Starts(back[i].RecurrencePattern));
+            }
+
+            // A device leaves the weekday's place in the month to the start date.
+            var device = new List<EventParseInfo>
+            {
+                new EventParseInfo { EventStart = new DateTime(2020, 3, 2, 9, 0, 0), RepeatType = RepeatType.EveryWeekDay },
+                new EventParseInfo { EventStart = new DateTime(2020, 3, 30, 9, 0, 0), RepeatType = RepeatType.EveryWeekDay },
+            };
+            Assert.Equal(new[] { (int)OccurrenceInMonth.First, (int)OccurrenceInMonth.Last }, ConvertIn.Convert(device).Select(a => (int)a.RecurrencePattern.OccurrenceInMonth));
+        }
+
+        [Fact]
+        public void RecurrenceFormRefusesNoWeekdayAndAnEndBeforeTheStart()
+        {
+            var boxes = new List<string>();
+            var open = new List<bool>();
+            using (Answer<RecurrenceForm>(r =>
+            {
+                Action ok = () => { using (Ui.CloseMessageBox(boxes)) Ui.Find<Button>(r, "btnOK").PerformClick(); open.Add(r.Visible); };
+                Ui.Find<CheckBox>(r, "m_SundayChkBox").Checked = false;
+                ok();
+                Ui.Find<CheckBox>(r, "m_SundayChkBox").Checked = true;
+                Check(r, "m_EndDateRadioBtn");
+                Ui.Find<Janus.Windows.CalendarCombo.CalendarCombo>(r, "_RecurrEndDateCalCombo").Value = new DateTime(2020, 3, 1);
+                ok();
+                Ui.Find<Button>(r, "btnCancel").PerformClick();
+            }))
+            using (Answer<AppointmentForm>(f =>
+            {
+                SetTimes(f, new DateTime(2020, 3, 10, 10, 0, 0), new DateTime(2020, 3, 10, 10, 30, 0));
+                ClickToolBar(f, "m_AppointmentToolbar", "toolBarButton3");
+                SaveAppointment(f, "Plain");
+            }))
+                Ui.MenuItem(page, "menuNewApp").PerformClick();
+            Assert.Equal(2, boxes.Count);
+            Assert.Equal(new[] { true, true }, open);
+            Assert.Null(App("Plain").RecurrencePattern);
         }
     }
 }

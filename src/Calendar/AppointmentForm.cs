@@ -65,8 +65,8 @@ namespace Pages.Calendar
 					m_LocationTextBox.Text = infoData.Location;
 					m_SubjectTextBox.Text = m_Appointment.Text;
 
-					if (EventType.Task == infoData.Type) m_TaskRadioBtn.Select();
-					else m_CalendarRadioBtn.Select();
+					if (EventType.Task == infoData.Type) m_TaskRadioBtn.Checked = true;
+					else m_CalendarRadioBtn.Checked = true;
 
 					m_PriorityComboBox.SelectedIndex = PriorityComboSelIndex(infoData.Priority);
 					m_EventSubTypeComboBox.SelectedIndex = EventSubTypeComboSelIndex(infoData.SubType);
@@ -767,7 +767,7 @@ namespace Pages.Calendar
 			Array arrPriorities = Enum.GetValues(typeof(Parser.Calendar.Priority));
 			if ((arrPriorities != null) && (arrPriorities.Length > 0))
 			{
-				foreach (Parser.Calendar.Status SType in arrPriorities)
+				foreach (Parser.Calendar.Priority SType in arrPriorities)
 					m_PriorityComboBox.Items.Add(new ComboItem(Parser.Localize.Localize.ToLocalized(SType), SType));
 			}
 

@@ -42,7 +42,7 @@ namespace Pages.Calendar
                     seed.AppendFormat("\t{0}\t{1}", info.LocPriority, info.LocStatus);
                     seed.Append("\r\n");
                     return seed;
-                }));
+                }).ToString());
                 // Passing true keeps the text on the clipboard after the application exits.
                 Clipboard.SetDataObject(data, true);
             }

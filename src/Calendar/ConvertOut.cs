@@ -167,13 +167,14 @@ namespace Pages.Calendar
                         evInfo.RepeatPosition = (Int32) app.RecurrencePattern.DayOfWeek;
                     }
                     break;
+                case RecurrenceType.Monthly:
                 case RecurrenceType.MonthNth:
                 case RecurrenceType.MonthNthX:
                     {
-                        // Only the X variants carry a weekday plus an occurrence in the month.
+                        // The nth kinds carry a weekday plus an occurrence in the month.
                         // Both are OR-ed into one RepeatPosition, so the two value ranges must not
                         // overlap.
-                        if (RecurrenceType.MonthNthX == app.RecurrencePattern.RecurrenceType && null != app.RecurrencePattern)
+                        if (RecurrenceType.Monthly != app.RecurrencePattern.RecurrenceType && null != app.RecurrencePattern)
                         {   // it is a typo in Janus componont contruction 
                             // MonthNthX has int as a value RepeatPosition that is an error
                             evInfo.RepeatPosition = (Int32) app.RecurrencePattern.DayOfWeek |
@@ -183,10 +184,11 @@ namespace Pages.Calendar
                         evInfo.RepeatEvery = app.RecurrencePattern.Interval;
                     }
                     break;
+                case RecurrenceType.Yearly:
                 case RecurrenceType.YearNth:
                 case RecurrenceType.YearNthX:
                     {
-                        if (RecurrenceType.YearNthX == app.RecurrencePattern.RecurrenceType && null != app.RecurrencePattern)
+                        if (RecurrenceType.Yearly != app.RecurrencePattern.RecurrenceType && null != app.RecurrencePattern)
                         {   // it is a typo in Janus componont contruction 
                             // YearNthX has int as a value RepeatPosition that is an error
                             evInfo.RepeatPosition = (Int32) app.RecurrencePattern.DayOfWeek |

@@ -1335,13 +1335,13 @@ namespace Pages.Calendar
                         }
                     }
                     if (m_MonthNthRadioBtn.Checked
-                        && (string.IsNullOrEmpty(m_MonthlyIntervalTextBox.Text)
-                            || 12 < int.Parse(m_MonthlyIntervalTextBox.Text)
-                            || 0 == int.Parse(m_MonthlyIntervalTextBox.Text)
+                        && (string.IsNullOrEmpty(m_MonthNthIntervalTextBox.Text)
+                            || 12 < int.Parse(m_MonthNthIntervalTextBox.Text)
+                            || 0 == int.Parse(m_MonthNthIntervalTextBox.Text)
                         ))
                     {
                         strMsg = Localization.Properties.Resources.g_strInvalidRecurrencePattern;
-                        m_MonthlyIntervalTextBox.Focus();
+                        m_MonthNthIntervalTextBox.Focus();
                     }
                 }
                 else if (m_YearlyRadioBtn.Checked && m_MonthOfYearRadioBtn.Checked)

@@ -10,8 +10,8 @@ namespace Pages.Calendar
     public class RecurrenceOptionDialog : Form
     {
         private readonly Label question = new Label { Location = new Point(12, 12), Size = new Size(316, 48) };
-        private readonly RadioButton occurrence = new RadioButton { Location = new Point(24, 64), Size = new Size(300, 22), Checked = true };
-        private readonly RadioButton series = new RadioButton { Location = new Point(24, 88), Size = new Size(300, 22) };
+        private readonly RadioButton occurrence = new RadioButton { Name = "occurrence", Location = new Point(24, 64), Size = new Size(300, 22), Checked = true };
+        private readonly RadioButton series = new RadioButton { Name = "series", Location = new Point(24, 88), Size = new Size(300, 22) };
 
         public RecurrenceOptionDialog()
         {
