@@ -271,6 +271,14 @@ namespace Tests
             Invoke(schedule, "OnKeyDown", new KeyEventArgs(Keys.Delete));
             Assert.Equal(1, page.Count);
             Assert.Equal("Team call", schedule.Appointments.Single().Text);
+
+            form.SavePack();
+            Assert.Single(PackFile.Read(eType.Calendar).Items);
+            schedule.SelectedAppointments.Add(App("Team call"));
+            Invoke(schedule, "OnKeyDown", new KeyEventArgs(Keys.Delete));
+            Assert.Equal(0, page.Count);
+            form.SavePack();
+            Assert.Empty(PackFile.Read(eType.Calendar).Items);
         }
 
         [Fact]

@@ -229,6 +229,7 @@ namespace Pages.Calendar
             // instead of row by row.
             if (Count == apps.Count)
             {//all selected
+                SerializationRequired = true;
                 JSchedule.Appointments.Clear();
                 _DataGrid.SetDataBinding(null, string.Empty);
             }
