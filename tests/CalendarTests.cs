@@ -144,7 +144,7 @@ namespace Tests
 
         private static void Check(Control form, string name)
         {
-            Ui.Find<ButtonBase>(form, name).GetType().GetProperty("Checked").SetValue(Ui.Find<ButtonBase>(form, name), true);
+            Ui.Find<RadioButton>(form, name).Checked = true;
         }
 
         private static DateTime[] Starts(RecurrencePattern pattern)
@@ -201,16 +201,11 @@ namespace Tests
             using (Answer<AppointmentForm>(f =>
             {
                 Ui.Find<TextBox>(f, "m_SubjectTextBox").Text = "Lunch";
-                Func<string, Janus.Windows.CalendarCombo.CalendarCombo> combo = name => Ui.Find<Janus.Windows.CalendarCombo.CalendarCombo>(f, name);
-                combo("_EventStartDateCombo").Value = new DateTime(2020, 3, 10);
-                combo("_EventEndDateCombo").Value = new DateTime(2020, 3, 11);
-                combo("_EventStartTimeCombo").Value = new DateTime(2020, 3, 10, 10, 0, 0);
-                combo("_EventEndTimeCombo").Value = new DateTime(2020, 3, 10, 9, 0, 0);
-                combo("_EventEndDateCombo").Value = new DateTime(2020, 3, 10);
+                SetTimes(f, new DateTime(2020, 3, 10, 10, 0, 0), new DateTime(2020, 3, 10, 9, 0, 0));
                 using (Ui.CloseMessageBox(boxes))
                     SaveAppointment(f, null);
                 refusedOpen = f.Visible;
-                combo("_EventEndTimeCombo").Value = new DateTime(2020, 3, 10, 11, 0, 0);
+                Ui.Find<Janus.Windows.CalendarCombo.CalendarCombo>(f, "_EventEndTimeCombo").Value = new DateTime(2020, 3, 10, 11, 0, 0);
                 SaveAppointment(f, null);
             }))
                 Ui.MenuItem(page, "menuNewApp").PerformClick();
