@@ -83,6 +83,8 @@ namespace Pages
             PackFile.ItemTypes[eType.Notes] = typeof(Parser.Calendar.EventParseInfo);
             PageFactories[eType.Contacts] = () => new Contacts.ContactsPage();
             PackFile.ItemTypes[eType.Contacts] = typeof(Parser.Contact.ContactDataInfo);
+            PageFactories[eType.Calendar] = () => new Calendar.CalendarPage();
+            PackFile.ItemTypes[eType.Calendar] = typeof(Parser.Calendar.EventParseInfo);
             PageFactories[eType.MMSS_PAGE] = () => new Email.EmailPage();
             PageFactories[eType.MMS] = () => new MMS.MMsPage();
             PackFile.ItemTypes[eType.MMSS_PAGE] = PackFile.ItemTypes[eType.MMS] = typeof(Parser.Context.MMsDataInfo);

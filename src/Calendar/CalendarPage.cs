@@ -15,9 +15,8 @@ using Localization.Properties;
 using Parser.Calendar;
 using Wpf.Other;
 using Logger;
-using Utilities.DataTypes;
 using Utilities.Extensions;
-using ContentManagerNS;
+using ExtendedPrint;
 using Pages.Base;
 
 namespace Pages.Calendar
@@ -230,6 +229,7 @@ namespace Pages.Calendar
             // instead of row by row.
             if (Count == apps.Count)
             {//all selected
+                SerializationRequired = true;
                 JSchedule.Appointments.Clear();
                 _DataGrid.SetDataBinding(null, string.Empty);
             }
