@@ -74,6 +74,8 @@ namespace Pages
             Register(new Attributes(eType.Backup, "Backup report", true, ".html", ".xml", ".png"));
             PageFactories[eType.SMessage] = () => new SMS.SMsPage();
             PackFile.ItemTypes[eType.SMessage] = typeof(Parser.SMS.SMsDataInfo);
+            PageFactories[eType.CallLog] = () => new CallsLog.CallsLogPage();
+            PackFile.ItemTypes[eType.CallLog] = typeof(Parser.CallLog.CallDataInfo);
             PageFactories[eType.MMSS_PAGE] = () => new Email.EmailPage();
             PageFactories[eType.MMS] = () => new MMS.MMsPage();
             PackFile.ItemTypes[eType.MMSS_PAGE] = PackFile.ItemTypes[eType.MMS] = typeof(Parser.Context.MMsDataInfo);

@@ -19,7 +19,6 @@ using Wpf.Other;
 using Localization.Properties;
 
 using ContentManager.Configuration;
-using Utilities.Forms;
 using Utilities.Extensions;
 
 namespace Pages.CallsLog
@@ -468,7 +467,7 @@ namespace Pages.CallsLog
                 ExtendedPrint.ExPrint.TitleFont, _MarginsRect.Top - 50);
 
 
-            ExtendedPrint.ExPrint.DrawStringInTheMiddleOfTheBottomLine(ExtendedPrint.ExPrint.TextBrush, graphics, _MarginsRect, (Resources.g_strPage + this.iCurPage.ToString()), ExtendedPrint.ExPrint.TitleFont);
+            ExtendedPrint.ExPrint.DrawStringInTheMiddleOfTheBottomLine(ExtendedPrint.ExPrint.TextBrush, graphics, _MarginsRect, (Resources.g_strPage + " " + this.iCurPage.ToString()), ExtendedPrint.ExPrint.TitleFont);
 
             float fCurY = _MarginsRect.Top;
 
@@ -1099,9 +1098,9 @@ namespace Pages.CallsLog
         {
             get
             {
-                // One slot per enum name. Slots stay null for types with no checked call, so
-                // callers must skip nulls rather than expect empty lists.
-                var valuesCount = Enum.GetNames(typeof(CallType)).Length;
+                // One slot per enum value (an alias adds a name, not a value). Slots stay null for
+                // types with no checked call, so callers must skip nulls rather than expect empty lists.
+                var valuesCount = Enum.GetValues(typeof(CallType)).Cast<CallType>().Distinct().Count();
 
                 return _DataGrid
                     .GetDataRows()
@@ -1113,7 +1112,7 @@ namespace Pages.CallsLog
                                    {
                                        // The array slot is the integer value of the call type, so
                                        // the enum values must run from zero with no gaps; a value
-                                       // at or above the number of names would index past the
+                                       // at or above the number of values would index past the
                                        // array.
                                        var list = seed[(int)item.Item.Type];
                                        if (null == list)

@@ -8,10 +8,8 @@ namespace Pages.CallsLog
 	using System.Windows.Forms;
 
 	using Parser.CallLog;
-	using Parser.System;
 	using SafeTypesDB;
 	using Logger;
-	using Localization = ConfigFrontEnd.ApplicationLocalizationSettings;
 	using L2 = Localization.Properties.Resources;
 
 	public static class ClipboardCopy

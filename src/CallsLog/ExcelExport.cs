@@ -47,8 +47,7 @@ namespace Pages.CallsLog
 
 		/// <summary>
 		/// Writes a title row, a header row and then one row per call, and returns the number of
-		/// rows used. For example, 3 calls give 2 + 3 = 5 rows. A null list returns the start row
-		/// instead of 0, so the next section is placed further down.
+		/// rows used. For example, 3 calls give 2 + 3 = 5 rows. A null list uses none.
 		/// </summary>
 		private static int ExportCallsStorage
 					(Sheet worksheet,
@@ -58,7 +57,7 @@ namespace Pages.CallsLog
                      bool hasDuration)
 		{	
 			if ((worksheet == null) ||	(_CallDataList == null)) 
-				return _iStartRow;
+				return 0;
 			// write header
             WriteTitle(worksheet, _SectionTitle, _iStartRow, hasDuration?5:4);
 			WriteTableHeaders(worksheet, _iStartRow + 1, hasDuration);
@@ -98,9 +97,7 @@ namespace Pages.CallsLog
 				if ((!string.IsNullOrEmpty(items[i].Name) || !string.IsNullOrEmpty(items[i].Number)))
 				{
 					List<string> dups;
-					// Name is used as the dictionary key, so a null Name with a non-empty Number
-					// would make TryGetValue throw.
-					if (keys.TryGetValue(items[i].Name, out dups))
+					if (keys.TryGetValue(items[i].Name ?? string.Empty, out dups))
 					{
 						if (0 <= dups.IndexOf(items[i].Number))
 						{
@@ -110,7 +107,7 @@ namespace Pages.CallsLog
 					}
 					else
 					{
-						keys.Add(items[i].Name, new List<string>() { items[i].Number } );
+						keys.Add(items[i].Name ?? string.Empty, new List<string>() { items[i].Number } );
 					}
 					WriteEntryInfoContactIden(worksheet, items[i].Name, items[i].Number, source, index++);
 				}
