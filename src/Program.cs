@@ -85,6 +85,8 @@ namespace Pages
             PackFile.ItemTypes[eType.Contacts] = typeof(Parser.Contact.ContactDataInfo);
             PageFactories[eType.Calendar] = () => new Calendar.CalendarPage();
             PackFile.ItemTypes[eType.Calendar] = typeof(Parser.Calendar.EventParseInfo);
+            PageFactories[eType.CallLog] = () => new CallsLog.CallsLogPage();
+            PackFile.ItemTypes[eType.CallLog] = typeof(Parser.CallLog.CallDataInfo);
             PageFactories[eType.MMSS_PAGE] = () => new Email.EmailPage();
             PageFactories[eType.MMS] = () => new MMS.MMsPage();
             PackFile.ItemTypes[eType.MMSS_PAGE] = PackFile.ItemTypes[eType.MMS] = typeof(Parser.Context.MMsDataInfo);
