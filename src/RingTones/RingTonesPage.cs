@@ -1,4 +1,6 @@
 using ContentManager;
+using Janus.Windows.GridEX;
+using Janus.Windows.GridEX.EditControls;
 using Localization.Properties;
 using MediaCtrl;
 using Pages.Media;

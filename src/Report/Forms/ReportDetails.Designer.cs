@@ -6,6 +6,7 @@ using System.Xml.Serialization;
 using System.Windows.Forms;
 using System.ComponentModel;
 using System.IO;
+using Behaviours;
 using Utilities;
 using Localization;
 using ContentManager.Configuration;
