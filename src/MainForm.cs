@@ -56,9 +56,6 @@ namespace Pages
 
         private void CreatePages()
         {
-            // Mono leaves a hidden page's window out of sight for good when the page's came before the
-            // panel's: the panel's is made first.
-            var panel = _PagePanel.Handle;
             foreach (var type in GlobalInfo.Dict.Keys)
             {
                 Func<BasePage> create;

@@ -6,7 +6,6 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using ContentManager.Configuration.GlobalTypes;
-using Janus.Windows.GridEX;
 using Janus.Windows.Schedule;
 using Pages;
 using Pages.Calendar;
@@ -16,32 +15,18 @@ using Xunit;
 
 namespace Tests
 {
-    public class CalendarTests : IDisposable
+    public class CalendarTests : PageTests<CalendarPage>
     {
         private const BindingFlags Any = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance;
-        private readonly MainForm form;
-        private readonly CalendarPage page;
         private readonly Schedule schedule;
-        private readonly GridEX grid;
 
         public CalendarTests()
         {
-            Ui.NewPack();
+            Ui.NewPack(eType.Calendar, Events(), 1, 3);
             ContentManager.Configuration.Properties.Settings.Default.CalendarViewMode = 0;
-            PackFile.Write(eType.Calendar, Events(), new List<int> { 1, 3 }, TypeChecked.CheckGiven);
-            form = new MainForm();
-            form.Show();
-            page = form.Pages.OfType<CalendarPage>().Single();
-            Ui.WaitFor(() => page.Count == 3);
-            Ui.Find<ListBox>(form).SelectedItem = page;
+            Open(3);
             schedule = Ui.Find<Schedule>(page);
-            grid = Ui.Find<GridEX>(page);
             schedule.Date = new DateTime(2020, 3, 2);
-        }
-
-        public void Dispose()
-        {
-            form.Dispose();
         }
 
         private static List<EventParseInfo> Events()
@@ -60,37 +45,16 @@ namespace Tests
             return schedule.Appointments.Single(a => a.Text == subject);
         }
 
-        private static void Invoke(object target, string method, params object[] args)
-        {
-            target.GetType().GetMethods(Any).First(m => m.Name == method && m.GetParameters().Length == args.Length).Invoke(target, args);
-        }
-
         private static void ClickToolBar(Control root, string toolbar, string button)
         {
             var bar = Ui.Find<ToolBar>(root, toolbar);
-            Invoke(bar, "OnButtonClick", new ToolBarButtonClickEventArgs(bar.Buttons.Cast<ToolBarButton>().Single(b => b.Name == button)));
+            Ui.Invoke(bar, "OnButtonClick", new ToolBarButtonClickEventArgs(bar.Buttons.Cast<ToolBarButton>().Single(b => b.Name == button)));
         }
 
         private void ShowEvents(bool events)
         {
             Ui.MenuItem(page, events ? "menuEventsView" : "menuScheduleView").PerformClick();
             Ui.Pump();
-        }
-
-        /// <summary>
-        /// Answers the next form of type T once, with the controls of the form at hand.
-        /// </summary>
-        private static Timer Answer<T>(Action<T> answer) where T : Form
-        {
-            var done = false;
-            return Ui.Answer(f =>
-            {
-                if (!(f is T) || done)
-                    return done;
-                done = true;
-                answer((T)f);
-                return true;
-            });
         }
 
         private static void SaveAppointment(AppointmentForm f, string subject)
@@ -108,7 +72,7 @@ namespace Tests
         private void DoubleClickRow(int row)
         {
             var view = Ui.Find<DataGridView>(grid);
-            Invoke(view, "OnCellDoubleClick", new DataGridViewCellEventArgs(1, view.RowCount - grid.RowCount + row));
+            Ui.Invoke(view, "OnCellDoubleClick", new DataGridViewCellEventArgs(1, view.RowCount - grid.RowCount + row));
         }
 
         private ScheduleAppointment Occurrence(string subject, DateTime day)
@@ -131,8 +95,8 @@ namespace Tests
         /// </summary>
         private RecurrencePattern AddRecurring(string subject, Action<RecurrenceForm> fill)
         {
-            using (Answer<RecurrenceForm>(r => { fill(r); Ui.Find<Button>(r, "btnOK").PerformClick(); }))
-            using (Answer<AppointmentForm>(f =>
+            using (Ui.Answer<RecurrenceForm>(r => { fill(r); Ui.Find<Button>(r, "btnOK").PerformClick(); }))
+            using (Ui.Answer<AppointmentForm>(f =>
             {
                 SetTimes(f, new DateTime(2020, 3, 10, 10, 0, 0), new DateTime(2020, 3, 10, 10, 30, 0));
                 ClickToolBar(f, "m_AppointmentToolbar", "toolBarButton3");
@@ -198,7 +162,7 @@ namespace Tests
         {
             var boxes = new List<string>();
             var refusedOpen = false;
-            using (Answer<AppointmentForm>(f =>
+            using (Ui.Answer<AppointmentForm>(f =>
             {
                 Ui.Find<TextBox>(f, "m_SubjectTextBox").Text = "Lunch";
                 SetTimes(f, new DateTime(2020, 3, 10, 10, 0, 0), new DateTime(2020, 3, 10, 9, 0, 0));
@@ -216,9 +180,9 @@ namespace Tests
             Assert.Equal(new DateTime(2020, 3, 10, 10, 0, 0), App("Lunch").StartTime);
             Assert.True(page.SerializationRequired);
 
-            Invoke(schedule, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 2, 1, 1, 0));
-            using (Answer<AppointmentForm>(f => SaveAppointment(f, "Gym")))
-                Invoke(schedule, "OnDoubleClick", EventArgs.Empty);
+            Ui.Invoke(schedule, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 2, 1, 1, 0));
+            using (Ui.Answer<AppointmentForm>(f => SaveAppointment(f, "Gym")))
+                Ui.Invoke(schedule, "OnDoubleClick", EventArgs.Empty);
             Assert.Equal(5, page.Count);
             Assert.Equal(5, ((Wpf.Other.Aggregated<ScheduleAppointment>)grid.GetDataRows()[4].DataRow).Index);
             Assert.Equal(EventSubType.GeneralEvent, ((EventDataInfo)App("Gym").Tag).SubType);
@@ -227,22 +191,22 @@ namespace Tests
         [Fact]
         public void EditChangesTheWholeSeriesOrOneOccurrence()
         {
-            using (Answer<RecurrenceOptionDialog>(d => { Ui.Find<RadioButton>(d, "series").Checked = true; d.AcceptButton.PerformClick(); }))
-            using (Answer<AppointmentForm>(f => SaveAppointment(f, "Team sync")))
+            using (Ui.Answer<RecurrenceOptionDialog>(d => { Ui.Find<RadioButton>(d, "series").Checked = true; d.AcceptButton.PerformClick(); }))
+            using (Ui.Answer<AppointmentForm>(f => SaveAppointment(f, "Team sync")))
                 DoubleClick(Occurrence("Team call", new DateTime(2020, 3, 4)));
             Assert.True(page.SerializationRequired);
 
             var occurrence = Occurrence("Team sync", new DateTime(2020, 3, 11));
             var recurrenceButton = true;
-            using (Answer<RecurrenceOptionDialog>(d => d.AcceptButton.PerformClick()))
-            using (Answer<AppointmentForm>(f => { recurrenceButton = Ui.Find<ToolBar>(f).Buttons[2].Enabled; SaveAppointment(f, "Moved call"); }))
+            using (Ui.Answer<RecurrenceOptionDialog>(d => d.AcceptButton.PerformClick()))
+            using (Ui.Answer<AppointmentForm>(f => { recurrenceButton = Ui.Find<ToolBar>(f).Buttons[2].Enabled; SaveAppointment(f, "Moved call"); }))
                 DoubleClick(occurrence);
             Assert.False(recurrenceButton);
             Assert.Equal("Moved call", occurrence.Text);
             Assert.Equal("Team sync", App("Team sync").Text);
 
             ShowEvents(true);
-            using (Answer<AppointmentForm>(f => SaveAppointment(f, "Monthly report")))
+            using (Ui.Answer<AppointmentForm>(f => SaveAppointment(f, "Monthly report")))
                 DoubleClickRow(2);
             var report = (EventDataInfo)App("Monthly report").Tag;
             Assert.Equal(EventType.Task, report.Type);
@@ -254,8 +218,7 @@ namespace Tests
         public void DeleteRemovesTheSelectedAppointmentsByButtonAndByKey()
         {
             ShowEvents(true);
-            grid.Row = 0;
-            Ui.Pump();
+            Ui.SelectRow(grid, 0);
             page.DefaultPageToolBarItems.Single(i => i.Name == "btnDeleteApp").PerformClick();
             Assert.Equal(new[] { "Team call", "Report" }, schedule.Appointments.Select(a => a.Text));
             Assert.Equal(new[] { 1, 2 }, grid.GetDataRows().Select(r => ((Wpf.Other.Aggregated<ScheduleAppointment>)r.DataRow).Index));
@@ -263,14 +226,14 @@ namespace Tests
 
             ShowEvents(false);
             schedule.SelectedAppointments.Add(App("Report"));
-            Invoke(schedule, "OnKeyDown", new KeyEventArgs(Keys.Delete));
+            Ui.Invoke(schedule, "OnKeyDown", new KeyEventArgs(Keys.Delete));
             Assert.Equal(1, page.Count);
             Assert.Equal("Team call", schedule.Appointments.Single().Text);
 
             form.SavePack();
             Assert.Single(PackFile.Read(eType.Calendar).Items);
             schedule.SelectedAppointments.Add(App("Team call"));
-            Invoke(schedule, "OnKeyDown", new KeyEventArgs(Keys.Delete));
+            Ui.Invoke(schedule, "OnKeyDown", new KeyEventArgs(Keys.Delete));
             Assert.Equal(0, page.Count);
             form.SavePack();
             Assert.Empty(PackFile.Read(eType.Calendar).Items);
@@ -321,8 +284,8 @@ namespace Tests
             Assert.Equal(new[] { new DateTime(2020, 6, 1, 10, 0, 0), new DateTime(2021, 6, 1, 10, 0, 0) }, Starts(yearly).Take(2));
 
             ShowEvents(true);
-            using (Answer<RecurrenceForm>(r => Ui.Find<Button>(r, "m_RemoveRecurrBtn").PerformClick()))
-            using (Answer<AppointmentForm>(f => { ClickToolBar(f, "m_AppointmentToolbar", "toolBarButton3"); SaveAppointment(f, null); }))
+            using (Ui.Answer<RecurrenceForm>(r => Ui.Find<Button>(r, "m_RemoveRecurrBtn").PerformClick()))
+            using (Ui.Answer<AppointmentForm>(f => { ClickToolBar(f, "m_AppointmentToolbar", "toolBarButton3"); SaveAppointment(f, null); }))
                 DoubleClickRow(1);
             Assert.Null(App("Team call").RecurrencePattern);
             Assert.Equal(string.Empty, grid.GetDataRows()[1].Cells["Item.RecurrencePattern"].Text);
@@ -333,8 +296,7 @@ namespace Tests
         {
             Assert.False(Ui.MenuItem(page, "menuCopy").Enabled);
             ShowEvents(true);
-            grid.Row = 1;
-            Ui.Pump();
+            Ui.SelectRow(grid, 1);
             Clipboard.Clear();
             Ui.MenuItem(page, "menuCopy").PerformClick();
             Assert.Equal("Event\tPhone call\tTeam call\t" + new DateTime(2020, 3, 2, 9, 0, 0).DTToString() + "\t" + new DateTime(2020, 3, 2, 9, 30, 0).DTToString() + "\t\t"
@@ -347,29 +309,19 @@ namespace Tests
             foreach (var events in new[] { false, true })
             {
                 ShowEvents(events);
-                var controller = new PreviewPrintController();
-                ((PrintDocument)typeof(CalendarPage).GetField("SchedulePrintJanus", Any).GetValue(page)).PrintController = controller;
-                page.ExtPrint.PrintController = controller;
-                Ui.MenuItem(page, "menuPrint").PerformClick();
-                Assert.Single(controller.GetPreviewPageInfo());
-
-                var shown = false;
-                using (Ui.Answer(f => { if (!(f is PrintPreviewDialog)) return false; Ui.Pump(500); shown = true; f.Close(); return true; }))
-                    Ui.MenuItem(page, "menuPrintPreview").PerformClick();
-                Assert.True(shown);
+                Assert.Single(Ui.Printed(page, (PrintDocument)typeof(CalendarPage).GetField("SchedulePrintJanus", Any).GetValue(page)));
+                Assert.True(Ui.Previewed(page));
             }
         }
 
         [Fact]
         public void ExportToExcelWritesTheCheckedAppointments()
         {
-            var file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".xlsx");
-            using (Ui.ChooseFile(file))
-                Ui.MenuItem(page, "menuExportExcel").PerformClick();
+            var file = Ui.Export(page, "menuExportExcel", ".xlsx");
             using (var excel = new ExcelAppClassWrapper(true, false))
             {
                 var sheet = excel.OpenWorkbook(new FileInfo(file)).Sheets[1];
-                Func<string, object> cell = c => BaseExcel.GetRange(sheet, c, c).Value2;
+                Func<string, object> cell = c => Ui.Cell(sheet, c);
                 Assert.Equal(new object[] { "Type", "Subject", "Status" }, new[] { "A1", "C1", "I1" }.Select(cell));
                 Assert.Equal(new object[] { "Event", "Meeting", "Dentist", "Check-up", "Normal" }, new[] { "A2", "B2", "C2", "F2", "H2" }.Select(cell));
                 Assert.Equal(new object[] { "Task", "Report", "High", "In progress" }, new[] { "A3", "C3", "H3", "I3" }.Select(cell));
@@ -382,18 +334,15 @@ namespace Tests
         public void SavePackWritesTheAppointmentsBackAndTheyLoadAsTheyWere()
         {
             ShowEvents(true);
-            grid.Row = 0;
-            Ui.Pump();
+            Ui.SelectRow(grid, 0);
             page.DefaultPageToolBarItems.Single(i => i.Name == "btnDeleteApp").PerformClick();
-            grid.Row = 0;
-            Ui.Pump();
+            Ui.SelectRow(grid, 0);
             page.CheckSelectedItems(true);
             form.SavePack();
             var texts = schedule.Appointments.Select(a => CalendarPage.GetRecurrenceInfoText(a.RecurrencePattern)).ToList();
             using (var again = new MainForm())
             {
-                var reloaded = again.Pages.OfType<CalendarPage>().Single();
-                Ui.WaitFor(() => reloaded.Count == 2);
+                var reloaded = Ui.Loaded<CalendarPage>(again, 2);
                 var apps = Ui.Find<Schedule>(reloaded).Appointments;
                 Assert.Equal(new[] { "Team call", "Report" }, apps.Select(a => a.Text));
                 Assert.Equal(texts, apps.Select(a => CalendarPage.GetRecurrenceInfoText(a.RecurrencePattern)));
@@ -441,7 +390,7 @@ namespace Tests
         {
             var boxes = new List<string>();
             var open = new List<bool>();
-            using (Answer<RecurrenceForm>(r =>
+            using (Ui.Answer<RecurrenceForm>(r =>
             {
                 Action ok = () => { using (Ui.CloseMessageBox(boxes)) Ui.Find<Button>(r, "btnOK").PerformClick(); open.Add(r.Visible); };
                 Ui.Find<CheckBox>(r, "m_SundayChkBox").Checked = false;
@@ -452,7 +401,7 @@ namespace Tests
                 ok();
                 Ui.Find<Button>(r, "btnCancel").PerformClick();
             }))
-            using (Answer<AppointmentForm>(f =>
+            using (Ui.Answer<AppointmentForm>(f =>
             {
                 SetTimes(f, new DateTime(2020, 3, 10, 10, 0, 0), new DateTime(2020, 3, 10, 10, 30, 0));
                 ClickToolBar(f, "m_AppointmentToolbar", "toolBarButton3");

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Drawing.Printing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -8,7 +7,6 @@ using System.Text;
 using System.Windows.Forms;
 using ContentManager.Configuration.GlobalTypes;
 using Janus.Windows.CalendarCombo;
-using Janus.Windows.GridEX;
 using Pages;
 using Pages.CallsLog;
 using Parser.CallLog;
@@ -17,28 +15,14 @@ using Xunit;
 
 namespace Tests
 {
-    public class CallsLogTests : IDisposable
+    public class CallsLogTests : PageTests<CallsLogPage>
     {
         private static readonly DateTime Dialed = new DateTime(2020, 3, 2, 10, 15, 0), Missed = new DateTime(2020, 3, 5, 8, 0, 0);
-        private readonly MainForm form;
-        private readonly CallsLogPage page;
-        private readonly GridEX grid;
 
         public CallsLogTests()
         {
-            Ui.NewPack();
-            PackFile.Write(eType.CallLog, Calls(), new List<int> { 1, 3 }, TypeChecked.CheckGiven);
-            form = new MainForm();
-            form.Show();
-            page = form.Pages.OfType<CallsLogPage>().Single();
-            Ui.WaitFor(() => page.Count == 3);
-            Ui.Find<ListBox>(form).SelectedItem = page;
-            grid = Ui.Find<GridEX>(page);
-        }
-
-        public void Dispose()
-        {
-            form.Dispose();
+            Ui.NewPack(eType.CallLog, Calls(), 1, 3);
+            Open(3);
         }
 
         private static List<CallDataInfo> Calls()
@@ -49,17 +33,6 @@ namespace Tests
                 new CallDataInfo { Type = CallType.ReceivedCall, Name = "Bob, Jr.", Number = "+15559876", DateTime = new DateTime(2020, 3, 3, 18, 40, 0), Duration = TimeSpan.FromMinutes(10) },
                 new CallDataInfo { Type = CallType.MissedCall, Number = "+15550001", DateTime = Missed, Duration = TimeSpan.Zero },
             };
-        }
-
-        private static object Cell(Microsoft.Office.Interop.Excel.Worksheet sheet, string cell)
-        {
-            return BaseExcel.GetRange(sheet, cell, cell).Value2;
-        }
-
-        private CallLogFindForm OpenFindForm()
-        {
-            Ui.MenuItem(page, "menuFind").PerformClick();
-            return (CallLogFindForm)typeof(Pages.Base.BasePage).GetProperty("FindForm", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(page);
         }
 
         private int Find(CallLogFindForm find)
@@ -76,12 +49,9 @@ namespace Tests
             Assert.Equal("Missed call", grid.GetRow(2).Cells["Item.Type"].Text);
             Assert.Equal(2, page.CountChecked);
 
-            grid.Row = 1;
-            Ui.Pump();
-            grid.ContextMenuStrip.Items["menuCheckSelectedRows"].PerformClick();
+            Ui.Check(grid, 1, true);
             Assert.Equal(3, page.CountChecked);
-            grid.SelectAllRows();
-            grid.ContextMenuStrip.Items["menuUncheckSelectedRows"].PerformClick();
+            Ui.Check(grid, null, false);
             Assert.Equal(0, page.CountChecked);
             Assert.False(Ui.MenuItem(page, "menuPrint").Enabled);
         }
@@ -89,7 +59,7 @@ namespace Tests
         [Fact]
         public void FindAndFindNextWalkTheMatchesAndAnEmptyOrInvalidSearchIsRefused()
         {
-            var find = OpenFindForm();
+            var find = Ui.OpenFind<CallLogFindForm>(page);
             Assert.False(Ui.Find<Button>(find, "buttonFind").Enabled);
 
             var name = Ui.Find<TextBox>(find, "m_MatchNameTextBox");
@@ -148,16 +118,13 @@ namespace Tests
         [Fact]
         public void CopyPutsTheSelectedCallsOnTheClipboard()
         {
-            grid.Row = 2;
-            Ui.Pump();
+            Ui.SelectRow(grid, 2);
             Clipboard.Clear();
             Ui.MenuItem(page, "menuCopy").PerformClick();
             Assert.Equal("Missed call\t\t+15550001\t" + Missed.DTSToString() + "\r\n", Clipboard.GetText());
 
             grid.SelectAllRows();
-            Clipboard.Clear();
-            typeof(Control).GetMethod("OnKeyUp", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(grid, new object[] { new KeyEventArgs(Keys.Control | Keys.C) });
-            var lines = Clipboard.GetText().Split(new[] { "\r\n" }, StringSplitOptions.RemoveEmptyEntries);
+            var lines = Ui.CopyByKey(grid);
             Assert.Equal(3, lines.Length);
             Assert.Equal("Dialed call\tAlice\t+15551234\t" + Dialed.DTSToString() + "\t00:01:15", lines[0]);
         }
@@ -165,39 +132,30 @@ namespace Tests
         [Fact]
         public void PrintAndPrintPreviewTakeTheCheckedCallsInATableForEachType()
         {
-            var controller = new PreviewPrintController();
-            page.ExtPrint.PrintController = controller;
             using (Ui.Answer(f => { if (!f.GetType().Name.Contains("DialogForm")) return false; f.AcceptButton.PerformClick(); return true; }))
-                Ui.MenuItem(page, "menuPrint").PerformClick();
-            Assert.Single(controller.GetPreviewPageInfo());
+                Assert.Single(Ui.Printed(page));
             var tables = (Array)typeof(CallsLogPage).GetField("TablesArray", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(page);
             Assert.Equal(new[] { true, false, true }, tables.Cast<object>().Select(t => t != null));
-
-            var shown = false;
-            using (Ui.Answer(f => { if (!(f is PrintPreviewDialog)) return false; Ui.Pump(500); shown = true; f.Close(); return true; }))
-                Ui.MenuItem(page, "menuPrintPreview").PerformClick();
-            Assert.True(shown);
+            Assert.True(Ui.Previewed(page));
         }
 
         [Fact]
         public void ExportToExcelWritesTheCheckedCallsAndTheContactSheet()
         {
-            var file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".xlsx");
-            using (Ui.ChooseFile(file))
-                Ui.MenuItem(page, "menuExportExcel").PerformClick();
+            var file = Ui.Export(page, "menuExportExcel", ".xlsx");
             using (var excel = new ExcelAppClassWrapper(true, false))
             {
                 var sheet = excel.OpenWorkbook(new FileInfo(file)).Sheets[1];
-                Assert.Equal(new object[] { "Dialed call", "Index", "Alice", "00:01:15" }, new[] { "A1", "A2", "B3", "E3" }.Select(c => Cell(sheet, c)));
-                Assert.Equal(new object[] { "Missed call", "Date and time", null, "+15550001", null }, new[] { "A6", "D7", "B8", "C8", "E8" }.Select(c => Cell(sheet, c)));
+                Assert.Equal(new object[] { "Dialed call", "Index", "Alice", "00:01:15" }, new[] { "A1", "A2", "B3", "E3" }.Select(c => Ui.Cell(sheet, c)));
+                Assert.Equal(new object[] { "Missed call", "Date and time", null, "+15550001", null }, new[] { "A6", "D7", "B8", "C8", "E8" }.Select(c => Ui.Cell(sheet, c)));
                 Assert.Equal(8, BaseExcel.LastUsedRow(sheet));
 
                 var contacts = excel.AddWorkbook().Sheets[1];
                 grid.SelectAllRows();
                 page.CheckSelectedItems(true);
                 Assert.True(page.InternalExportExcel(contacts, ExportType.ExportNameRef));
-                Assert.Equal(new[] { "Bob, Jr.", "+15559876", "Calls log" }, new[] { "A3", "B3", "C3" }.Select(c => (string)Cell(contacts, c)));
-                Assert.Equal("+15550001", Cell(contacts, "B4"));
+                Assert.Equal(new[] { "Bob, Jr.", "+15559876", "Calls log" }, new[] { "A3", "B3", "C3" }.Select(c => (string)Ui.Cell(contacts, c)));
+                Assert.Equal("+15550001", Ui.Cell(contacts, "B4"));
                 Assert.Equal(4, BaseExcel.LastUsedRow(contacts));
             }
         }
@@ -240,16 +198,10 @@ namespace Tests
         [Fact]
         public void SavePackWritesTheCallsAndTheirCheckedMarksBack()
         {
-            grid.Row = 0;
-            Ui.Pump();
-            grid.ContextMenuStrip.Items["menuUncheckSelectedRows"].PerformClick();
+            Ui.Check(grid, 0, false);
             form.SavePack();
             using (var again = new MainForm())
-            {
-                var reloaded = again.Pages.OfType<CallsLogPage>().Single();
-                Ui.WaitFor(() => reloaded.Count == 3);
-                Assert.Equal(new[] { 3 }, reloaded.IndexChecked);
-            }
+                Assert.Equal(new[] { 3 }, Ui.Loaded<CallsLogPage>(again, 3).IndexChecked);
             var saved = PackFile.Read(eType.CallLog).Items.Cast<CallDataInfo>().ToList();
             Assert.Equal(new[] { "DialedCall", "ReceivedCall", "MissedCall" }, saved.Select(c => c.Type.ToString()));
             Assert.Equal(new TimeSpan?[] { TimeSpan.FromSeconds(75), TimeSpan.FromMinutes(10), TimeSpan.Zero }, saved.Select(c => c.Duration));

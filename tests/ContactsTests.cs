@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Text;
 using System.Windows.Forms;
 using ContentManager.Configuration.GlobalTypes;
@@ -16,39 +15,15 @@ using SafeTypesDB;
 using Utilities;
 using Wpf.Other;
 using Xunit;
-using Entry = Parser.Contact.Entry;
 
 namespace Tests
 {
-    public class ContactsTests : IDisposable
+    public class ContactsTests : PageTests<ContactsPage>
     {
-        private MainForm form;
-        private ContactsPage page;
-        private GridEX grid;
-
         public ContactsTests()
         {
-            Ui.NewPack();
-            PackFile.Write(eType.Contacts, Contacts(), new List<int> { 1, 3 }, TypeChecked.CheckGiven);
+            Ui.NewPack(eType.Contacts, Contacts(), 1, 3);
             Open(4);
-        }
-
-        public void Dispose()
-        {
-            form.Dispose();
-        }
-
-        /// <summary>
-        /// Opens the start on the pack and shows the contacts page, once it has its contacts.
-        /// </summary>
-        private void Open(int count)
-        {
-            form = new MainForm();
-            form.Show();
-            page = form.Pages.OfType<ContactsPage>().Single();
-            Ui.Find<ListBox>(form).SelectedItem = page;
-            Ui.WaitFor(() => page.Count == count);
-            grid = Ui.Find<GridEX>(page);
         }
 
         private static ContactDataInfo Contact(string first, string last, EntrySource source, params Entry[] entries)
@@ -80,18 +55,12 @@ namespace Tests
             return string.Join(" ", entries.Select(e => e.Type + "=" + e.Value).OrderBy(t => t));
         }
 
-        private static object Cell(Worksheet sheet, string cell)
-        {
-            return BaseExcel.GetRange(sheet, cell, cell).Value2;
-        }
-
         /// <summary>
         /// Clicks the page's menu item while the answer handles the edit form that it opens.
         /// </summary>
         private void Edit(int position, Func<EditContactForm, bool> answer)
         {
-            grid.Row = position;
-            Ui.Pump();
+            Ui.SelectRow(grid, position);
             var done = false;
             using (Ui.Answer(f => f is EditContactForm && (done = answer((EditContactForm)f))))
                 Ui.MenuItem(page, "menuEdit").PerformClick();
@@ -107,12 +76,9 @@ namespace Tests
             Assert.Equal("Prim:+15559876, Fax:+15559877", grid.GetRow(1).Cells["Numbers"].Text);
             Assert.Equal("Web:bob.example.com, Addr:1 Main St", grid.GetRow(1).Cells["Texts"].Text);
 
-            grid.Row = 1;
-            Ui.Pump();
-            grid.ContextMenuStrip.Items["menuCheckSelectedRows"].PerformClick();
+            Ui.Check(grid, 1, true);
             Assert.Equal(3, page.CountChecked);
-            grid.SelectAllRows();
-            grid.ContextMenuStrip.Items["menuUncheckSelectedRows"].PerformClick();
+            Ui.Check(grid, null, false);
             Assert.Equal(0, page.CountChecked);
         }
 
@@ -175,8 +141,7 @@ namespace Tests
         [Fact]
         public void FindAndFindNextGoRoundTheNamesNumbersAndTexts()
         {
-            Ui.MenuItem(page, "menuFind").PerformClick();
-            var find = (ContactsFindForm)typeof(Pages.Base.BasePage).GetProperty("FindForm", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(page);
+            var find = Ui.OpenFind<ContactsFindForm>(page);
             Assert.False(Ui.Find<Button>(find, "buttonFind").Enabled);
             Ui.Find<TextBox>(find, "m_TextMessageTextBox").Text = "EXAMPLE";
             Ui.Find<Button>(find, "buttonFind").PerformClick();
@@ -202,8 +167,7 @@ namespace Tests
         [Fact]
         public void CopyPutsTheSelectedContactsOnTheClipboard()
         {
-            grid.Row = 1;
-            Ui.Pump();
+            Ui.SelectRow(grid, 1);
             Clipboard.Clear();
             Ui.MenuItem(page, "menuCopy").PerformClick();
             Assert.Equal("SIM\tBob\tPrim:+15559876\tFax:+15559877\t\tWeb:bob.example.com\tAddr:1 Main St\t\r\n", Clipboard.GetText());
@@ -212,11 +176,10 @@ namespace Tests
         [Fact]
         public void ExportToCsvWritesTheCheckedContactsInTheirColumns()
         {
-            var file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".csv");
             var progress = false;
+            string file;
             using (Ui.Answer(f => progress |= f is ProgressForm))
-            using (Ui.ChooseFile(file))
-                Ui.MenuItem(page, "menuExportCSV").PerformClick();
+                file = Ui.Export(page, "menuExportCSV", ".csv");
             Assert.True(progress);
             Assert.Equal(new[]
             {
@@ -229,22 +192,20 @@ namespace Tests
         [Fact]
         public void ExportToExcelWritesTheContactsAndTheirIdentificationAndImportAddsASheetsContacts()
         {
-            var file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".xlsx");
-            using (Ui.ChooseFile(file))
-                Ui.MenuItem(page, "menuExportExcel").PerformClick();
+            var file = Ui.Export(page, "menuExportExcel", ".xlsx");
             using (var excel = new ExcelAppClassWrapper(true, false))
             {
                 var sheet = excel.OpenWorkbook(new FileInfo(file)).Sheets[1];
                 var mobile = BaseExcel.GetColumnName(3 + TypesDB.EnumPosition(FieldType.Mobile));
                 var notes = BaseExcel.GetColumnName(3 + TypesDB.EnumPosition(FieldType.Notes));
-                Assert.Equal(new object[] { "Name", "SIM/Phone", "Phone number", "Mobile", "Notes" }, new[] { "A1", "B1", "C1", mobile + "1", notes + "1" }.Select(c => Cell(sheet, c)));
-                Assert.Equal(new object[] { "Alice Smith", "P", "+15551234", "Acme, \"Inc\"" }, new[] { "A2", "B2", mobile + "2", notes + "2" }.Select(c => Cell(sheet, c)));
-                Assert.Equal("Carol van Dyke", Cell(sheet, "A3"));
+                Assert.Equal(new object[] { "Name", "SIM/Phone", "Phone number", "Mobile", "Notes" }, new[] { "A1", "B1", "C1", mobile + "1", notes + "1" }.Select(c => Ui.Cell(sheet, c)));
+                Assert.Equal(new object[] { "Alice Smith", "P", "+15551234", "Acme, \"Inc\"" }, new[] { "A2", "B2", mobile + "2", notes + "2" }.Select(c => Ui.Cell(sheet, c)));
+                Assert.Equal("Carol van Dyke", Ui.Cell(sheet, "A3"));
                 Assert.Equal(3, BaseExcel.LastUsedRow(sheet));
 
                 var iden = excel.AddWorkbook().Sheets[1];
                 Assert.True(page.InternalExportExcel(iden, ExportType.ExportNameRef));
-                Assert.Equal(new object[] { "Alice Smith", "+15551234", "Contacts" }, new[] { "A2", "B2", "C2" }.Select(c => Cell(iden, c)));
+                Assert.Equal(new object[] { "Alice Smith", "+15551234", "Contacts" }, new[] { "A2", "B2", "C2" }.Select(c => Ui.Cell(iden, c)));
                 Assert.Equal(7, BaseExcel.LastUsedRow(iden));
 
                 var other = excel.AddWorkbook().Sheets[1];
@@ -263,8 +224,7 @@ namespace Tests
         [Fact]
         public void ExportToOutlookThenImportFromOutlookBringsTheContactsBack()
         {
-            grid.SelectAllRows();
-            grid.ContextMenuStrip.Items["menuCheckSelectedRows"].PerformClick();
+            Ui.Check(grid, null, true);
             Ui.MenuItem(page, "menuExportOutlook").PerformClick();
             form.Dispose();
 

@@ -150,11 +150,9 @@ namespace Tests
         }
     }
 
-    public class ReportPageTests : IDisposable
+    public class ReportPageTests : PageTests<BackupReportPage>
     {
         private readonly string pack;
-        private readonly MainForm form;
-        private readonly BackupReportPage page;
 
         public ReportPageTests()
         {
@@ -164,11 +162,6 @@ namespace Tests
             form.Show();
             page = form.Pages.OfType<BackupReportPage>().Single();
             Ui.WaitFor(() => page.PageAccessible);
-        }
-
-        public void Dispose()
-        {
-            form.Dispose();
         }
 
         private string Html
@@ -205,12 +198,8 @@ namespace Tests
             XmlSettings.Save(FileSettings.User.FullName, defaults);
             var messages = new List<string>();
             string refused = null;
-            var started = false;
-            Ui.Answer(dialog =>
+            Ui.Answer<ReportDetails>(dialog =>
             {
-                if (!(dialog is ReportDetails) || started)
-                    return false;
-                started = true;
                 var panel = Ui.Find<Panel>(dialog, "m_FieldsGridPanel");
                 var examiner = Ui.All(panel).OfType<TextBox>().First(t => !t.ReadOnly);
                 examiner.Text = "";
@@ -234,7 +223,6 @@ namespace Tests
                 Click(dialog, "m_btnRestoreDefaultLogo");
                 Click(dialog, "m_btnApplyAll");
                 Click(dialog, "m_CloseBtn");
-                return true;
             });
             page.DefaultPageToolBarItems.Single().PerformClick();
 
@@ -307,7 +295,7 @@ namespace Tests
                 var sheet = excel.AddWorkbook().Sheets[1];
                 Assert.True(page.InternalExportExcel(sheet, ExportType.ExportAll));
 
-                var column = Enumerable.Range(1, 14).Select(row => Convert.ToString(BaseExcel.GetRange(sheet, "A" + row, "A" + row).Value2) + "|" + Convert.ToString(BaseExcel.GetRange(sheet, "B" + row, "B" + row).Value2)).ToList();
+                var column = Enumerable.Range(1, 14).Select(row => Convert.ToString(Ui.Cell(sheet, "A" + row)) + "|" + Convert.ToString(Ui.Cell(sheet, "B" + row))).ToList();
                 Assert.Equal(new[]
                 {
                     "Case details|", "Name|Value", "Examiner|Jane Roe", "Evidence|SIM card", "|",
@@ -324,13 +312,10 @@ namespace Tests
         private void InReportSettings(Action<ReportSettings> steps)
         {
             ReportSettings shown = null;
-            Ui.Answer(dialog =>
+            Ui.Answer<ReportSettings>(dialog =>
             {
-                if (!(dialog is ReportSettings) || shown != null)
-                    return false;
-                shown = (ReportSettings)dialog;
-                steps(shown);
-                return true;
+                shown = dialog;
+                steps(dialog);
             });
             // Closed after OK, the form asks under Mono whether to save (Mono gives the close the reason
             // UserClosing): No, it is saved.

@@ -1,12 +1,10 @@
 using System;
 using System.Collections.Generic;
-using System.Drawing.Printing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using ContentManager.Configuration.GlobalTypes;
-using Janus.Windows.GridEX;
 using Pages;
 using Pages.Search;
 using Pages.SMS;
@@ -16,26 +14,12 @@ using Xunit;
 
 namespace Tests
 {
-    public class SmsTests : IDisposable
+    public class SmsTests : PageTests<SMsPage>
     {
-        private readonly MainForm form;
-        private readonly SMsPage page;
-        private readonly GridEX grid;
-
         public SmsTests()
         {
-            Ui.NewPack();
-            PackFile.Write(eType.SMessage, Messages(), new List<int> { 1, 3 }, TypeChecked.CheckGiven);
-            form = new MainForm();
-            form.Show();
-            page = form.Pages.OfType<SMsPage>().Single();
-            Ui.WaitFor(() => page.Count == 3);
-            grid = Ui.Find<GridEX>(page);
-        }
-
-        public void Dispose()
-        {
-            form.Dispose();
+            Ui.NewPack(eType.SMessage, Messages(), 1, 3);
+            Open(3);
         }
 
         private static List<SMsDataInfo> Messages()
@@ -48,17 +32,6 @@ namespace Tests
             };
         }
 
-        private static object Cell(Microsoft.Office.Interop.Excel.Worksheet sheet, string cell)
-        {
-            return BaseExcel.GetRange(sheet, cell, cell).Value2;
-        }
-
-        private SMSFindForm OpenFindForm()
-        {
-            Ui.MenuItem(page, "menuFind").PerformClick();
-            return (SMSFindForm)typeof(Pages.Base.BasePage).GetProperty("FindForm", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(page);
-        }
-
         private int FindNext(SMSFindForm find)
         {
             Ui.Find<Button>(find, "buttonFindNext").PerformClick();
@@ -69,23 +42,21 @@ namespace Tests
         public void ListShowsTheSelectedMessageAndChecksTheSelectedRows()
         {
             Assert.Equal(2, page.CountChecked);
-            grid.Row = 1;
-            Ui.Pump();
+            Ui.SelectRow(grid, 1);
             var detail = Ui.Find<RichTextBox>(page).Text;
             Assert.Contains("+15559876", detail);
             Assert.Contains("Running late", detail);
 
-            grid.ContextMenuStrip.Items["menuCheckSelectedRows"].PerformClick();
+            Ui.Check(grid, 1, true);
             Assert.Equal(3, page.CountChecked);
-            grid.SelectAllRows();
-            grid.ContextMenuStrip.Items["menuUncheckSelectedRows"].PerformClick();
+            Ui.Check(grid, null, false);
             Assert.Equal(0, page.CountChecked);
         }
 
         [Fact]
         public void FindAndFindNextWalkTheMatchesAndAnEmptySearchIsRefused()
         {
-            var find = OpenFindForm();
+            var find = Ui.OpenFind<SMSFindForm>(page);
             var text = Ui.Find<TextBox>(find, "m_TextMessageTextBox");
             Assert.False(Ui.Find<Button>(find, "buttonFindNext").Enabled);
 
@@ -112,7 +83,7 @@ namespace Tests
         [Fact]
         public void FindRefusesAReversedDateRange()
         {
-            var find = OpenFindForm();
+            var find = Ui.OpenFind<SMSFindForm>(page);
             grid.Row = 0;
             Ui.Find<CheckBox>(find, "m_TimeSelectCheckBox").Checked = true;
             var from = Ui.Find<Janus.Windows.CalendarCombo.CalendarCombo>(find, "_FromDateCalCombo");
@@ -146,45 +117,33 @@ namespace Tests
         [Fact]
         public void CopyPutsTheSelectedMessagesOnTheClipboard()
         {
-            grid.Row = 1;
-            Ui.Pump();
+            Ui.SelectRow(grid, 1);
             Clipboard.Clear();
             Ui.MenuItem(page, "menuCopy").PerformClick();
             Assert.Equal("Outbox\t+15559876\tBob\tRunning late\t" + new DateTime(2020, 3, 3, 18, 40, 0).DTSToString() + "\t+15550000\tUnknown\tSIM\tText\r\n", Clipboard.GetText());
 
             grid.SelectAllRows();
-            Clipboard.Clear();
-            typeof(Control).GetMethod("OnKeyUp", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(grid, new object[] { new KeyEventArgs(Keys.Control | Keys.C) });
-            Assert.Equal(3, Clipboard.GetText().Split(new[] { "\r\n" }, StringSplitOptions.RemoveEmptyEntries).Length);
+            Assert.Equal(3, Ui.CopyByKey(grid).Length);
         }
 
         [Fact]
         public void PrintAndPrintPreviewTakeTheCheckedMessages()
         {
-            var controller = new PreviewPrintController();
-            page.ExtPrint.PrintController = controller;
-            Ui.MenuItem(page, "menuPrint").PerformClick();
-            Assert.Single(controller.GetPreviewPageInfo());
-
-            var shown = false;
-            using (Ui.Answer(f => { if (!(f is PrintPreviewDialog)) return false; Ui.Pump(500); shown = true; f.Close(); return true; }))
-                Ui.MenuItem(page, "menuPrintPreview").PerformClick();
-            Assert.True(shown);
+            Assert.Single(Ui.Printed(page));
+            Assert.True(Ui.Previewed(page));
         }
 
         [Fact]
         public void ExportToExcelWritesTheCheckedMessagesAndTheContactSheet()
         {
-            var file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".xlsx");
-            using (Ui.ChooseFile(file))
-                Ui.MenuItem(page, "menuExportExcel").PerformClick();
+            var file = Ui.Export(page, "menuExportExcel", ".xlsx");
             using (var excel = new ExcelAppClassWrapper(true, false))
             {
                 var sheet = excel.OpenWorkbook(new FileInfo(file)).Sheets[1];
-                Assert.Equal("Folder", Cell(sheet, "A1"));
-                Assert.Equal("Type", Cell(sheet, "I1"));
-                Assert.Equal("Hello there, see you", Cell(sheet, "D2"));
-                Assert.Equal("hello again", Cell(sheet, "D3"));
+                Assert.Equal("Folder", Ui.Cell(sheet, "A1"));
+                Assert.Equal("Type", Ui.Cell(sheet, "I1"));
+                Assert.Equal("Hello there, see you", Ui.Cell(sheet, "D2"));
+                Assert.Equal("hello again", Ui.Cell(sheet, "D3"));
                 Assert.Equal(3, BaseExcel.LastUsedRow(sheet));
 
                 var contacts = excel.AddWorkbook().Sheets[1];
@@ -192,8 +151,8 @@ namespace Tests
                 grid.SelectAllRows();
                 page.CheckSelectedItems(true);
                 Assert.True(page.InternalExportExcel(contacts, ExportType.ExportNameRef));
-                Assert.Equal(new[] { "Alice", "+15551234", "SMS" }, new[] { "A2", "B2", "C2" }.Select(c => (string)Cell(contacts, c)));
-                Assert.Equal(new[] { "Bob", "+15559876", "SMS" }, new[] { "A3", "B3", "C3" }.Select(c => (string)Cell(contacts, c)));
+                Assert.Equal(new[] { "Alice", "+15551234", "SMS" }, new[] { "A2", "B2", "C2" }.Select(c => (string)Ui.Cell(contacts, c)));
+                Assert.Equal(new[] { "Bob", "+15559876", "SMS" }, new[] { "A3", "B3", "C3" }.Select(c => (string)Ui.Cell(contacts, c)));
                 Assert.Equal(3, BaseExcel.LastUsedRow(contacts));
             }
         }
@@ -201,15 +160,10 @@ namespace Tests
         [Fact]
         public void SavePackWritesTheCheckedMarksBack()
         {
-            grid.Row = 0;
-            grid.ContextMenuStrip.Items["menuUncheckSelectedRows"].PerformClick();
+            Ui.Check(grid, 0, false);
             form.SavePack();
             using (var again = new MainForm())
-            {
-                var reloaded = again.Pages.OfType<SMsPage>().Single();
-                Ui.WaitFor(() => reloaded.Count == 3);
-                Assert.Equal(new[] { 3 }, reloaded.IndexChecked);
-            }
+                Assert.Equal(new[] { 3 }, Ui.Loaded<SMsPage>(again, 3).IndexChecked);
             Assert.Equal("Running late", ((SMsDataInfo)PackFile.Read(eType.SMessage).Items[1]).Message);
         }
     }

@@ -1,10 +1,17 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.Drawing.Printing;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
+using ContentManager.Configuration.GlobalTypes;
+using Janus.Windows.GridEX;
+using Pages;
+using Pages.Base;
 using Xunit;
 using Timer = System.Windows.Forms.Timer;
 
@@ -22,6 +29,111 @@ namespace Tests
             var dir = Path.Combine(Path.GetTempPath(), "PagesTest-" + Guid.NewGuid().ToString("N"));
             Pages.Program.Configure(dir);
             return dir;
+        }
+
+        /// <summary>
+        /// A new pack holding the items of the type, with the given ones checked.
+        /// </summary>
+        public static void NewPack(eType type, IList items, params int[] chk)
+        {
+            NewPack();
+            PackFile.Write(type, items, chk.ToList(), TypeChecked.CheckGiven);
+        }
+
+        /// <summary>
+        /// The form's page of type T, once it has its count of items.
+        /// </summary>
+        public static T Loaded<T>(MainForm form, int count) where T : BasePage
+        {
+            var page = form.Pages.OfType<T>().Single();
+            WaitFor(() => page.Count == count);
+            return page;
+        }
+
+        /// <summary>
+        /// Clicks Find on the page and gives the find form it opened.
+        /// </summary>
+        public static T OpenFind<T>(BasePage page) where T : Form
+        {
+            MenuItem(page, "menuFind").PerformClick();
+            return (T)typeof(BasePage).GetProperty("FindForm", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(page);
+        }
+
+        public static void SelectRow(GridEX grid, int row)
+        {
+            grid.Row = row;
+            Pump();
+        }
+
+        /// <summary>
+        /// Selects the row (all rows when it is null) and checks or unchecks the selected rows from the grid's menu.
+        /// </summary>
+        public static void Check(GridEX grid, int? row, bool check)
+        {
+            if (row == null)
+                grid.SelectAllRows();
+            else
+                SelectRow(grid, row.Value);
+            grid.ContextMenuStrip.Items[check ? "menuCheckSelectedRows" : "menuUncheckSelectedRows"].PerformClick();
+        }
+
+        /// <summary>
+        /// Presses Ctrl+C on the control and gives the lines put on the clipboard.
+        /// </summary>
+        public static string[] CopyByKey(Control control)
+        {
+            Clipboard.Clear();
+            Invoke(control, "OnKeyUp", new KeyEventArgs(Keys.Control | Keys.C));
+            return Clipboard.GetText().Split(new[] { "\r\n" }, StringSplitOptions.RemoveEmptyEntries);
+        }
+
+        /// <summary>
+        /// Clicks the page's export menu item, answering its file dialog with a new file of the extension.
+        /// </summary>
+        public static string Export(BasePage page, string menu, string ext)
+        {
+            var file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ext);
+            using (ChooseFile(file))
+                MenuItem(page, menu).PerformClick();
+            return file;
+        }
+
+        public static object Cell(Microsoft.Office.Interop.Excel.Worksheet sheet, string cell)
+        {
+            return BaseExcel.GetRange(sheet, cell, cell).Value2;
+        }
+
+        /// <summary>
+        /// Clicks Print with the page's print (and the other documents) going to a preview, and gives the pages printed.
+        /// </summary>
+        public static PreviewPageInfo[] Printed(BasePage page, params PrintDocument[] others)
+        {
+            var controller = new PreviewPrintController();
+            foreach (var doc in others)
+                doc.PrintController = controller;
+            page.ExtPrint.PrintController = controller;
+            MenuItem(page, "menuPrint").PerformClick();
+            return controller.GetPreviewPageInfo();
+        }
+
+        /// <summary>
+        /// Clicks Print preview and tells whether the preview dialog was shown; closes it.
+        /// </summary>
+        public static bool Previewed(BasePage page)
+        {
+            var shown = false;
+            using (Answer(f => { if (!(f is PrintPreviewDialog)) return false; Pump(500); shown = true; f.Close(); return true; }))
+                MenuItem(page, "menuPrintPreview").PerformClick();
+            return shown;
+        }
+
+        /// <summary>
+        /// Calls the target's (maybe protected) method of the name that takes as many arguments.
+        /// </summary>
+        public static void Invoke(object target, string method, params object[] args)
+        {
+            target.GetType().GetMethods(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance)
+                  .First(m => m.Name == method && m.GetParameters().Length == args.Length).Invoke(target, args);
         }
 
         public static void WaitFor(Func<bool> done, int timeoutMs = 20000)
@@ -45,7 +157,7 @@ namespace Tests
             var timer = new Timer { Interval = 100 };
             timer.Tick += (s, e) =>
             {
-                foreach (var form in Application.OpenForms.Cast<Form>().Where(f => !(f is Pages.MainForm) && f.Visible).ToList())
+                foreach (var form in Application.OpenForms.Cast<Form>().Where(f => !(f is MainForm) && f.Visible).ToList())
                     if (answer(form))
                     {
                         timer.Stop();
@@ -54,6 +166,22 @@ namespace Tests
             };
             timer.Start();
             return timer;
+        }
+
+        /// <summary>
+        /// Answers the next form of type T once, with the controls of the form at hand.
+        /// </summary>
+        public static Timer Answer<T>(Action<T> answer) where T : Form
+        {
+            var done = false;
+            return Answer(f =>
+            {
+                if (!(f is T) || done)
+                    return done;
+                done = true;
+                answer((T)f);
+                return true;
+            });
         }
 
         /// <summary>
@@ -102,7 +230,7 @@ namespace Tests
             return All(root).OfType<T>().First(c => name == null || c.Name == name);
         }
 
-        public static ToolStripItem MenuItem(Pages.Base.BasePage page, string name)
+        public static ToolStripItem MenuItem(BasePage page, string name)
         {
             return page.DefaultPageMenuItems.Concat(page.DefaultPageMenuItems.OfType<ToolStripMenuItem>().SelectMany(m => m.DropDownItems.Cast<ToolStripItem>()))
                        .First(i => i.Name == name);
@@ -116,6 +244,33 @@ namespace Tests
                 Application.DoEvents();
                 Thread.Sleep(5);
             }
+        }
+    }
+
+    /// <summary>
+    /// The tests of a page of type T: the start's form, the page and its grid; the form goes after each test.
+    /// </summary>
+    public abstract class PageTests<T> : IDisposable where T : BasePage
+    {
+        protected MainForm form;
+        protected T page;
+        protected GridEX grid;
+
+        /// <summary>
+        /// Shows the start on the pack and selects the page, once it has its count of items.
+        /// </summary>
+        protected void Open(int count)
+        {
+            form = new MainForm();
+            form.Show();
+            page = Ui.Loaded<T>(form, count);
+            Ui.Find<ListBox>(form).SelectedItem = page;
+            grid = Ui.Find<GridEX>(page);
+        }
+
+        public void Dispose()
+        {
+            form.Dispose();
         }
     }
 }
