@@ -31,10 +31,10 @@ namespace DirectoriesManager
             var dir = GetDesigDir(type);
             if (!dir.Exists)
                 return new List<FileInfo>();
-            var exts = GlobalInfo.Dict[type].FileExts;
+            var exts = GlobalInfo.Dict[type].FileExts.Select(ext => ext.ToLowerInvariant()).ToList();
             return dir.GetFiles()
-                      .Where(fi => exts.Contains(fi.Extension, StringComparer.OrdinalIgnoreCase))
-                      .OrderBy(fi => exts.IndexOf(exts.First(ext => string.Equals(ext, fi.Extension, StringComparison.OrdinalIgnoreCase))))
+                      .Where(fi => exts.Contains(fi.Extension.ToLowerInvariant()))
+                      .OrderBy(fi => exts.IndexOf(fi.Extension.ToLowerInvariant()))
                       .ThenBy(fi => fi.Name, StringComparer.OrdinalIgnoreCase)
                       .ToList();
         }

@@ -21,9 +21,17 @@ namespace Utilities.Extensions
 
         static double ReadVersion()
         {
+            return MajorMinor(() => new Excel.Application().Version);
+        }
+
+        /// <summary>
+        /// Major.minor of the version that the host program gives; 0 when it cannot be reached.
+        /// </summary>
+        internal static double MajorMinor(System.Func<string> version)
+        {
             try
             {
-                return double.Parse(string.Join(".", new Excel.Application().Version.Split('.').Take(2)), CultureInfo.InvariantCulture);
+                return double.Parse(string.Join(".", version().Split('.').Take(2)), CultureInfo.InvariantCulture);
             }
             catch
             {

@@ -1,5 +1,3 @@
-using System.Globalization;
-using System.Linq;
 using Outlook = Microsoft.Office.Interop.Outlook;
 
 namespace Utilities.Extensions
@@ -13,14 +11,7 @@ namespace Utilities.Extensions
 
         static double ReadVersion()
         {
-            try
-            {
-                return double.Parse(string.Join(".", new Outlook.Application().Version.Split('.').Take(2)), CultureInfo.InvariantCulture);
-            }
-            catch
-            {
-                return 0;
-            }
+            return ExExcel.MajorMinor(() => new Outlook.Application().Version);
         }
     }
 }
