@@ -136,6 +136,27 @@ namespace Tests
                   .First(m => m.Name == method && m.GetParameters().Length == args.Length).Invoke(target, args);
         }
 
+        /// <summary>
+        /// Runs the test with only the given pages in the start, and gives the start its own back after.
+        /// </summary>
+        public static void WithPages(Dictionary<eType, Func<BasePage>> pages, Action test)
+        {
+            var factories = new Dictionary<eType, Func<BasePage>>(Program.PageFactories);
+            try
+            {
+                Program.PageFactories.Clear();
+                foreach (var pair in pages)
+                    Program.PageFactories.Add(pair.Key, pair.Value);
+                test();
+            }
+            finally
+            {
+                Program.PageFactories.Clear();
+                foreach (var pair in factories)
+                    Program.PageFactories.Add(pair.Key, pair.Value);
+            }
+        }
+
         public static void WaitFor(Func<bool> done, int timeoutMs = 20000)
         {
             var watch = Stopwatch.StartNew();
@@ -272,5 +293,48 @@ namespace Tests
         {
             form.Dispose();
         }
+    }
+    /// <summary>
+    /// A page of plain items, standing for a page that cannot load here or that the start's own
+    /// tests need: it keeps the items and checked marks it is given and hands the marks back.
+    /// </summary>
+    internal class ItemsPage<T> : BasePage
+    {
+        public List<T> Items = new List<T>();
+        public List<int> Checked = new List<int>();
+
+        public ItemsPage(eType type) : base(type) { }
+
+        /// <summary>
+        /// Drops the files through BasePage's Windows Forms handler.
+        /// </summary>
+        public void Drop(params string[] files)
+        {
+            var data = new DataObject(DataFormats.FileDrop, files);
+            Page_DragDrop(this, new DragEventArgs(data, 0, 0, 0, DragDropEffects.Copy, DragDropEffects.None));
+        }
+
+        protected override void InternalItemsDeserialize(IList items, IList<int> chkItems, TypeChecked typeChk)
+        {
+            Items = ((IList<T>)items).ToList();
+            Checked = typeChk == TypeChecked.CheckAll ? Enumerable.Range(1, Items.Count).ToList() : chkItems.ToList();
+        }
+
+        protected override bool InternalItemsSerialize(out IList cnvItems, out IList<int> chkItems, out TypeChecked typeChk)
+        {
+            cnvItems = new List<T>();
+            chkItems = Checked;
+            typeChk = TypeChecked.CheckGiven;
+            return true;
+        }
+
+        protected override void InternalModifyToolStripItems() { }
+        protected override ContextMenuStrip DefaultMenu { get { return null; } }
+        protected override ToolStrip DefaultToolBar { get { return null; } }
+        public override int Count { get { return Items.Count; } }
+        public override int CountChecked { get { return Checked.Count; } }
+        public override int CountSelected { get { return 0; } }
+        public override IList<int> IndexChecked { get { return Checked; } }
+        public override string FormatedTotalEntries { get { return LocalizedName; } }
     }
 }
