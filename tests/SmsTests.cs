@@ -22,7 +22,7 @@ namespace Tests
             Open(3);
         }
 
-        private static List<SMsDataInfo> Messages()
+        internal static List<SMsDataInfo> Messages()
         {
             return new List<SMsDataInfo>
             {
@@ -51,6 +51,15 @@ namespace Tests
             Assert.Equal(3, page.CountChecked);
             Ui.Check(grid, null, false);
             Assert.Equal(0, page.CountChecked);
+
+            // A right-click on one of the selected rows keeps them all for the grid's menu.
+            Ui.SelectRow(grid, 0);
+            grid.SelectedItems.Add(2);
+            var rows = Ui.Find<DataGridView>(grid);
+            var row = rows.GetRowDisplayRectangle(rows.CurrentCell.RowIndex, false);
+            Ui.Invoke(rows, "OnMouseDown", new MouseEventArgs(MouseButtons.Right, 1, row.X + 100, row.Y + 5, 0));
+            grid.ContextMenuStrip.Items["menuCheckSelectedRows"].PerformClick();
+            Assert.Equal(new[] { 1, 3 }, page.IndexChecked);
         }
 
         [Fact]

@@ -16,7 +16,7 @@ namespace Janus.Windows.GridEX
 {
     public partial class GridEX : Control, ISupportInitialize
     {
-        private readonly DataGridView _grid = new DataGridView();
+        private readonly DataGridView _grid = new Grid();
         private readonly EditControls.DropDownEditor _editor = new EditControls.DropDownEditor();
         private IList _list;
         private List<GridEXRow> _view = new List<GridEXRow>();
@@ -443,5 +443,16 @@ namespace Janus.Windows.GridEX
         }
 
         #endregion
+
+        /// <summary>The grid shown: a right-click on a selected row leaves the selection as it is (Mono's moves it).</summary>
+        private sealed class Grid : DataGridView
+        {
+            protected override void OnMouseDown(MouseEventArgs e)
+            {
+                int row = HitTest(e.X, e.Y).RowIndex;
+                if (e.Button != MouseButtons.Right || row < 0 || !Rows[row].Selected)
+                    base.OnMouseDown(e);
+            }
+        }
     }
 }
