@@ -21,6 +21,8 @@ namespace Pages
         private readonly Panel _PagePanel = new Panel { Dock = DockStyle.Fill };
         private readonly MenuStrip _Menu = new MenuStrip();
         private readonly ToolStripMenuItem _PageMenu = new ToolStripMenuItem();
+        // Mono lets a menu item answer its shortcut from the menu it was last dropped from: a hidden page's items wait here, in no window.
+        private readonly ToolStripMenuItem _HiddenPageMenu = new ToolStripMenuItem();
         private readonly ToolStrip _ToolBar = new ToolStrip { GripStyle = ToolStripGripStyle.Hidden };
         private readonly ToolStripStatusLabel _Status = new ToolStripStatusLabel();
         private readonly Dictionary<GlobalTypes.eType, IList> _Loaded = new Dictionary<GlobalTypes.eType, IList>();
@@ -106,7 +108,10 @@ namespace Pages
             if (page == CurrentPage)
                 return;
             if (CurrentPage != null)
+            {
                 CurrentPage.IsVisible = false;
+                MoveItems(CurrentPage.DefaultPageMenuItems, _HiddenPageMenu.DropDownItems);
+            }
             CurrentPage = page;
             _PageMenu.DropDownItems.Clear();
             _ToolBar.Items.Clear();

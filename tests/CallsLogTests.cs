@@ -25,7 +25,7 @@ namespace Tests
             Open(3);
         }
 
-        private static List<CallDataInfo> Calls()
+        internal static List<CallDataInfo> Calls()
         {
             return new List<CallDataInfo>
             {

@@ -2,10 +2,13 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Windows.Forms;
 using ContentManager.Configuration;
 using ContentManager.Configuration.GlobalTypes;
 using Pages;
 using Pages.Base;
+using Pages.CallsLog;
+using Pages.SMS;
 using Xunit;
 
 namespace Tests
@@ -61,6 +64,26 @@ namespace Tests
             finally
             {
                 PackFile.ItemTypes.Remove(eType.Notes);
+            }
+        }
+
+        [Fact]
+        public void AfterASwitchAShortcutReachesTheShownPageOnly()
+        {
+            Ui.NewPack(eType.SMessage, SmsTests.Messages());
+            PackFile.Write(eType.CallLog, CallsLogTests.Calls(), new List<int>(), TypeChecked.CheckGiven);
+            using (var form = new MainForm())
+            {
+                form.Show();
+                var sms = Ui.Loaded<SMsPage>(form, 3);
+                var calls = Ui.Loaded<CallsLogPage>(form, 3);
+                Ui.Find<ListBox>(form).SelectedItem = calls;
+                Ui.Find<ListBox>(form).SelectedItem = sms;
+                var grid = Ui.Find<DataGridView>(sms);
+                Ui.Invoke(grid, "ProcessCmdKey", Message.Create(grid.Handle, 0x100, IntPtr.Zero, IntPtr.Zero), Keys.Control | Keys.F);
+                var findForm = typeof(BasePage).GetProperty("FindForm", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+                Assert.True(((Form)findForm.GetValue(sms)).Visible);
+                Assert.False(((Form)findForm.GetValue(calls)).Visible);
             }
         }
     }
