@@ -1,12 +1,18 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using ContentManager.Configuration;
+using Localization.Properties;
 using Logger;
+using Excel = Microsoft.Office.Interop.Excel;
 using Pages.Base;
+using Pages.Data;
+using Utilities;
+using Utilities.Extensions;
 using WinForm;
 
 namespace Pages
@@ -35,6 +41,7 @@ namespace Pages
             var file = new ToolStripMenuItem("&File");
             file.DropDownItems.Add("&Open pack...", null, (s, e) => OpenPack());
             file.DropDownItems.Add("&Save pack", null, (s, e) => SavePack());
+            file.DropDownItems.Add("&Export to Excel...", null, (s, e) => ExportExcel()).Enabled = BasePage.ExcelInstalled;
             file.DropDownItems.Add("&Report settings...", null, (s, e) => { using (var form = new Report.Forms.ReportSettings()) form.ShowDialog(this); });
             file.DropDownItems.Add(new ToolStripSeparator());
             file.DropDownItems.Add("E&xit", null, (s, e) => Close());
@@ -165,6 +172,38 @@ namespace Pages
                 // A page that changed nothing hands back only its checked marks.
                 if (PackFile.ItemTypes.ContainsKey(page.TypeId))
                     PackFile.Write(page.TypeId, required && items != null ? items : _Loaded[page.TypeId], chkItems, typeChk);
+            }
+        }
+
+        /// <summary>
+        /// Exports the whole pack to one workbook: a sheet for each page that has something to export, then
+        /// one sheet of the names and numbers of all pages.
+        /// </summary>
+        private void ExportExcel()
+        {
+            var dlg = new SimpleSaveFileDialog { Title = Resources.g_strExportFileTo, Filter = ExExcel.ExcelFilter, MsgBoxMessage = Resources.g_strFileAcessDenied, MsgBoxTitle = AppConfig.Title };
+            if (dlg.ShowDialog() != DialogResult.OK)
+                return;
+            try
+            {
+                using (var excel = new ExcelAppClassWrapper(true, CultureInfo.CurrentUICulture.TextInfo.IsRightToLeft))
+                {
+                    var workbook = excel.AddWorkbook();
+                    var sheet = workbook.Sheets[1];
+                    // A page that answers false wrote nothing: its sheet is given to the next page.
+                    foreach (var page in Pages.OfType<DataPage>())
+                        if (page.InternalExportExcel(sheet, ExportType.ExportAll))
+                            sheet = (Excel.Worksheet)workbook.Sheets.Add(After: sheet);
+                    sheet.Name = Resources.g_strContactIdentification;
+                    foreach (var page in Pages.OfType<DataPage>())
+                        page.InternalExportExcel(sheet, ExportType.ExportNameRef);
+                    excel.SaveWorkbook(new FileInfo(dlg.FileName));
+                }
+            }
+            catch (Exception ex)
+            {
+                EventLogger.WriteEntry("CM/ RM", "Message:\r\n" + ex.Message + "\r\nStackTrace:\r\n" + ex.StackTrace);
+                DataPage.IEFailed(true);
             }
         }
 

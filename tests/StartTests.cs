@@ -8,7 +8,9 @@ using ContentManager.Configuration.GlobalTypes;
 using Pages;
 using Pages.Base;
 using Pages.CallsLog;
+using Pages.Report;
 using Pages.SMS;
+using Utilities;
 using Xunit;
 
 namespace Tests
@@ -85,6 +87,48 @@ namespace Tests
                 Assert.True(((Form)findForm.GetValue(sms)).Visible);
                 Assert.False(((Form)findForm.GetValue(calls)).Visible);
             }
+        }
+
+        [Fact]
+        public void ExportToExcelWritesASheetForEachPageAndOneOfTheNamesOfAllPages()
+        {
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(Path.GetTempPath(), "PagesTestConfig-" + Guid.NewGuid().ToString("N")));
+            ReportTests.NewReportPack();
+            PackFile.Write(eType.SMessage, SmsTests.Messages(), new List<int> { 1, 3 }, TypeChecked.CheckGiven);
+            PackFile.Write(eType.CallLog, CallsLogTests.Calls(), new List<int> { 1, 2 }, TypeChecked.CheckGiven);
+            var sheets = Export();
+            Assert.Equal(new[] { "SMS", "Calls log", "Backup report", "Contact identification" }, sheets.Select(sheet => sheet.Name));
+            Assert.Equal("hello again", Ui.Cell(sheets[0], "D3"));
+            Assert.Equal("Case details", Ui.Cell(sheets[2], "A1"));
+            Assert.Equal(new[] { "Alice|+15551234|SMS", "Alice|+15551234|Calls log", "Bob, Jr.|+15559876|Calls log" },
+                Enumerable.Range(2, 3).Select(row => string.Join("|", new[] { "A", "B", "C" }.Select(column => Ui.Cell(sheets[3], column + row)))));
+            Assert.Equal(4, BaseExcel.LastUsedRow(sheets[3]));
+
+            PackFile.Write(eType.SMessage, SmsTests.Messages(), new List<int>(), TypeChecked.CheckGiven);
+            PackFile.Write(eType.CallLog, CallsLogTests.Calls(), new List<int>(), TypeChecked.CheckGiven);
+            sheets = Export();
+            Assert.Equal(new[] { "Backup report", "Contact identification" }, sheets.Select(sheet => sheet.Name));
+            Assert.Null(Ui.Cell(sheets[1], "A2"));
+        }
+
+        /// <summary>
+        /// Starts on the pack and clicks File > Export to Excel..., answering its dialog; gives the sheets written.
+        /// </summary>
+        private static List<Microsoft.Office.Interop.Excel.Worksheet> Export()
+        {
+            var file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".xlsx");
+            using (var form = new MainForm())
+            {
+                form.Show();
+                Ui.Loaded<SMsPage>(form, 3);
+                Ui.Loaded<CallsLogPage>(form, 3);
+                Ui.WaitFor(() => form.Pages.OfType<BackupReportPage>().Single().PageAccessible);
+                var menu = (ToolStripMenuItem)Ui.Find<MenuStrip>(form).Items[0];
+                using (Ui.ChooseFile(file))
+                    menu.DropDownItems.Cast<ToolStripItem>().Single(item => item.Text == "&Export to Excel...").PerformClick();
+            }
+            var sheets = new ExcelAppClassWrapper(true, false).OpenWorkbook(new FileInfo(file)).Sheets;
+            return Enumerable.Range(1, sheets.Count).Select(i => sheets[i]).ToList();
         }
     }
 }

@@ -1,11 +1,13 @@
 // Stand-in for the Excel host program's interop (Microsoft.Office.Interop.Excel): the application, its
-// workbooks and a workbook's sheets. Excel itself is not rebuilt; a workbook is one sheet of cells in memory.
+// workbooks and a workbook's sheets. Excel itself is not rebuilt; a workbook is its sheets of cells in memory.
 //
-// File format of SaveAs / Workbooks.Open: UTF-8 text, one line per sheet row from row 1 to the last used
-// row, each line holding the cells of columns 1 to the last used column separated by a tab. A cell is
-// written as its text (numbers in the invariant culture); in that text a backslash is written "\\", a tab
-// "\t", a line feed "\n" and a carriage return "\r". An empty field is an empty cell. Reading undoes this
-// and gives every non-empty cell back as a string. Formatting, merges and the sheet name are not saved.
+// File format of SaveAs / Workbooks.Open: UTF-8 text, each sheet in turn: a line "\sheet " followed by the
+// sheet's name, then one line per sheet row from row 1 to the last used row, each line holding the cells of
+// columns 1 to the last used column separated by a tab. A cell (and the name) is written as its text (numbers
+// in the invariant culture); in that text a backslash is written "\\", a tab "\t", a line feed "\n" and a
+// carriage return "\r", so no row line starts as a name line does. An empty field is an empty cell. Reading
+// undoes this and gives every non-empty cell back as a string. Formatting and merges are not saved.
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 
@@ -37,7 +39,19 @@ namespace Microsoft.Office.Interop.Excel
         public Workbook Open(string filename)
         {
             var workbook = new Workbook();
-            workbook.Sheets[1].Load(File.ReadAllLines(filename));
+            Worksheet sheet = null;
+            int row = 0;
+            foreach (string line in File.ReadAllLines(filename))
+            {
+                if (line.StartsWith(Worksheet.NameLine))
+                {
+                    sheet = sheet == null ? workbook.Sheets[1] : (Worksheet)workbook.Sheets.Add(After: sheet);
+                    sheet.Name = Worksheet.Unescape(line.Substring(Worksheet.NameLine.Length));
+                    row = 0;
+                }
+                else
+                    sheet.Load(++row, line);
+            }
             return workbook;
         }
     }
@@ -51,26 +65,39 @@ namespace Microsoft.Office.Interop.Excel
 
         public Sheets Sheets { get; private set; }
 
-        /// <summary>Writes the first sheet's cells as described at the top of this file.</summary>
+        /// <summary>Writes every sheet as described at the top of this file.</summary>
         public void SaveAs(string filename)
         {
-            File.WriteAllLines(filename, Sheets[1].Save().ToArray());
+            File.WriteAllLines(filename, Sheets.All.SelectMany(sheet => sheet.Save()).ToArray());
         }
     }
 
     public class Sheets
     {
-        readonly Worksheet[] _Sheets;
+        internal readonly List<Worksheet> All;
 
         internal Sheets(params Worksheet[] sheets)
         {
-            _Sheets = sheets;
+            All = sheets.ToList();
+        }
+
+        public int Count
+        {
+            get { return All.Count; }
         }
 
         /// <summary>1-based, as in Excel.</summary>
         public Worksheet this[int index]
         {
-            get { return _Sheets[index - 1]; }
+            get { return All[index - 1]; }
+        }
+
+        /// <summary>A new empty sheet after the given one, given back as an object as Excel does.</summary>
+        public object Add(object After)
+        {
+            var sheet = new Worksheet { Name = "Sheet" + (All.Count + 1) };
+            All.Insert(All.IndexOf((Worksheet)After) + 1, sheet);
+            return sheet;
         }
     }
 }

@@ -79,8 +79,12 @@ namespace Microsoft.Office.Interop.Excel
             return name;
         }
 
+        /// <summary>The start of the line before a sheet's rows in a saved file, the sheet's name following it.</summary>
+        internal const string NameLine = "\\sheet ";
+
         internal IEnumerable<string> Save()
         {
+            yield return NameLine + Escape(Name);
             int rows = Data.Count == 0 ? 0 : Data.Keys.Max(k => k.Row);
             int columns = Data.Count == 0 ? 0 : Data.Keys.Max(k => k.Column);
             for (int r = 1; r <= rows; r++)
@@ -88,15 +92,12 @@ namespace Microsoft.Office.Interop.Excel
                     Data.TryGetValue((r, c), out CellData cell) ? Escape(System.Convert.ToString(cell.Value, CultureInfo.InvariantCulture)) : string.Empty));
         }
 
-        internal void Load(string[] lines)
+        internal void Load(int row, string line)
         {
-            for (int r = 0; r < lines.Length; r++)
-            {
-                string[] fields = lines[r].Split('\t');
-                for (int c = 0; c < fields.Length; c++)
-                    if (fields[c].Length > 0)
-                        Data[(r + 1, c + 1)] = new CellData { Value = Unescape(fields[c]) };
-            }
+            string[] fields = line.Split('\t');
+            for (int c = 0; c < fields.Length; c++)
+                if (fields[c].Length > 0)
+                    Data[(row, c + 1)] = new CellData { Value = Unescape(fields[c]) };
         }
 
         static string Escape(string text)
@@ -104,7 +105,7 @@ namespace Microsoft.Office.Interop.Excel
             return Regex.Replace(text, "[\\\\\t\n\r]", m => m.Value == "\t" ? "\\t" : m.Value == "\n" ? "\\n" : m.Value == "\r" ? "\\r" : "\\\\");
         }
 
-        static string Unescape(string text)
+        internal static string Unescape(string text)
         {
             return Regex.Replace(text, @"\\(.)", m => m.Groups[1].Value == "t" ? "\t" : m.Groups[1].Value == "n" ? "\n" : m.Groups[1].Value == "r" ? "\r" : m.Groups[1].Value);
         }
