@@ -120,7 +120,6 @@ namespace Pages
                 MoveItems(CurrentPage.DefaultPageMenuItems, _HiddenPageMenu.DropDownItems);
             }
             CurrentPage = page;
-            _PageMenu.DropDownItems.Clear();
             _ToolBar.Items.Clear();
             _Status.Text = string.Empty;
             _PageMenu.Visible = page != null && page.DefaultPageMenuItems != null;

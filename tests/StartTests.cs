@@ -83,9 +83,8 @@ namespace Tests
                 Ui.Find<ListBox>(form).SelectedItem = sms;
                 var grid = Ui.Find<DataGridView>(sms);
                 Ui.Invoke(grid, "ProcessCmdKey", Message.Create(grid.Handle, 0x100, IntPtr.Zero, IntPtr.Zero), Keys.Control | Keys.F);
-                var findForm = typeof(BasePage).GetProperty("FindForm", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
-                Assert.True(((Form)findForm.GetValue(sms)).Visible);
-                Assert.False(((Form)findForm.GetValue(calls)).Visible);
+                Assert.True(Ui.FindForm(sms).Visible);
+                Assert.False(Ui.FindForm(calls).Visible);
             }
         }
 

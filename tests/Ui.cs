@@ -56,7 +56,15 @@ namespace Tests
         public static T OpenFind<T>(BasePage page) where T : Form
         {
             MenuItem(page, "menuFind").PerformClick();
-            return (T)typeof(BasePage).GetProperty("FindForm", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(page);
+            return (T)FindForm(page);
+        }
+
+        /// <summary>
+        /// The page's find form, once it has been opened.
+        /// </summary>
+        public static Form FindForm(BasePage page)
+        {
+            return (Form)typeof(BasePage).GetProperty("FindForm", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(page);
         }
 
         public static void SelectRow(GridEX grid, int row)
