@@ -143,6 +143,17 @@ namespace Tests
         }
 
         [Fact]
+        public void PrintGivesAMessageTallerThanAPageAPageOfItsOwn()
+        {
+            form.Dispose();
+            var messages = Messages();
+            messages[2].Message = string.Join(" ", Enumerable.Range(0, 900).Select(i => "word" + i));
+            Ui.NewPack(eType.SMessage, messages, 1, 3);
+            Open(3);
+            Assert.Equal(2, Ui.Printed(page).Length);
+        }
+
+        [Fact]
         public void ExportToExcelWritesTheCheckedMessagesAndTheContactSheet()
         {
             var file = Ui.Export(page, "menuExportExcel", ".xlsx");

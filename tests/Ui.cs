@@ -116,7 +116,7 @@ namespace Tests
         /// </summary>
         public static PreviewPageInfo[] Printed(BasePage page, params PrintDocument[] others)
         {
-            var controller = new PreviewPrintController();
+            var controller = new BoundedPreview();
             foreach (var doc in others)
                 doc.PrintController = controller;
             page.ExtPrint.PrintController = controller;
@@ -273,6 +273,18 @@ namespace Tests
                 Application.DoEvents();
                 Thread.Sleep(5);
             }
+        }
+    }
+
+    /// <summary>
+    /// A preview that ends a print at its 20th page, so a print that would not end fails its test.
+    /// </summary>
+    internal class BoundedPreview : PreviewPrintController
+    {
+        public override void OnEndPage(PrintDocument document, PrintPageEventArgs e)
+        {
+            base.OnEndPage(document, e);
+            e.Cancel |= GetPreviewPageInfo().Length >= 20;
         }
     }
 

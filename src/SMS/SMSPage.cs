@@ -532,6 +532,7 @@ namespace Pages.SMS
             float Bottom = _MarginsRect.Bottom - TitleHeight - space;
 
             y += TitleRow.DrawRow(ExPrint.LinePen, Brushes.Black, new PointF(x,y), graphics);
+            float RowsTop = y;
             while (iCurrentEntry < PrintItems.Count)
             {
                 // CurrentRow is built lazily and reused across a page break, so a row measured on
@@ -542,8 +543,9 @@ namespace Pages.SMS
                 if (CurrentRow != null)
                 {
                     // A row that would cross Bottom is not drawn; CurrentRow and iCurrentEntry are
-                    // kept so the next page starts with that same row instead of skipping it.
-                    if (Bottom < y + CurrentRow.RequiredHeight)
+                    // kept so the next page starts with that same row instead of skipping it. A row
+                    // taller than a whole page is drawn at the top of its page, where it is cut off.
+                    if (Bottom < y + CurrentRow.RequiredHeight && RowsTop < y)
                     {
                         // End of page
                         BasePrint.DrawPageFooter(Localization.Properties.Resources.g_strPage + " " + iCurrentPage,
