@@ -315,6 +315,18 @@ namespace Tests
         }
 
         [Fact]
+        public void PrintGivesAnEventTallerThanAPageAPageOfItsOwn()
+        {
+            form.Dispose();
+            var events = Events();
+            events[2].Description = string.Join(" ", Enumerable.Range(0, 900).Select(i => "word" + i));
+            Ui.NewPack(eType.Calendar, events, 1, 3);
+            Open(3);
+            ShowEvents(true);
+            Assert.Equal(2, Ui.Printed(page).Length);
+        }
+
+        [Fact]
         public void ExportToExcelWritesTheCheckedAppointments()
         {
             var file = Ui.Export(page, "menuExportExcel", ".xlsx");

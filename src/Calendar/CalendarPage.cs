@@ -802,6 +802,7 @@ namespace Pages.Calendar
 
                 // The column title row is repeated at the top of every page.
                 y += TitleRow.DrawRow(ExtendedPrint.ExPrint.LinePen, Brushes.Black, new PointF(x, y), graphics);
+                float fRowsTop = y;
 
                 while (iCurrentEntry < PrintItems.Count)
                 {
@@ -815,8 +816,9 @@ namespace Pages.Calendar
                     if (null != CurrentRow)
                     {
                         // A row that does not fit is kept in CurrentRow, and iCurrentEntry is not
-                        // advanced, so the same row is drawn first on the next page.
-                        if (fYBottomLimit < (y + CurrentRow.RequiredHeight))
+                        // advanced, so the same row is drawn first on the next page. A row taller
+                        // than a whole page is drawn at the top of its page, where it is cut off.
+                        if (fYBottomLimit < (y + CurrentRow.RequiredHeight) && fRowsTop < y)
                         {// position more than available > new page
                             BasePrint.DrawPageFooter(String.Format("{0} {1}",
                                 Resources.g_strPage, iCurrentPage), x, fYBottomLimit + 10.0f, _MarginsRect.Width, graphics);
