@@ -136,11 +136,12 @@ namespace Pages.Media
             InternalModifyToolStripItems();
         }
         /// <summary>
-        /// The Delete key checks only the forensic setting. Ctrl+C copies the selection.
+        /// The Delete key checks the forensic setting and the read-only pack, as the delete
+        /// buttons do. Ctrl+C copies the selection.
         /// </summary>
         private void MediaCtrl_KeyUp(object sender, System.Windows.Input.KeyEventArgs e)
         {
-            if (ChangesInDataAllowed && e.Key == Key.Delete) MenuDelete_Click(this, EventArgs.Empty);
+            if (ChangesInDataAllowed && !PackIsReadOnly && e.Key == Key.Delete) MenuDelete_Click(this, EventArgs.Empty);
             // KeyUp reports only the released key, so Ctrl is read from the current keyboard
             // state.
             if (Keyboard.IsKeyDown(Key.LeftCtrl) || Keyboard.IsKeyDown(Key.RightCtrl))
@@ -388,6 +389,8 @@ namespace Pages.Media
             {
                 components.Dispose();
             }
+            if (disposing && (MediaCtrl != null))
+                MediaCtrl.Dispatcher.UnhandledException -= Dispatcher_UnhandledException;
             base.Dispose(disposing);
         }
 
