@@ -200,8 +200,8 @@ namespace Pages.Context
 		}
 
 		/// <summary>
-		/// The result is cached on first use. Later calls return the same collection and ignore
-		/// their argument, so columns found in a later data set are never added.
+		/// The result is cached on first use, until the next load clears it. Calls in between
+		/// return the same collection and ignore their argument.
 		/// </summary>
 		private ObservableCollection<ColumnDescriptor> FillColumnsData(SortedDictionary<string, string> used)
 		{
@@ -258,6 +258,7 @@ namespace Pages.Context
 			{
 				ContextCtrl.DynamicColumns = null;
 			}
+			_ColumnsDescriptor = null;
 			IList<MMsDataInfo> lstMMsDataInfo = items as IList<MMsDataInfo>;
 			if ((lstMMsDataInfo != null) && (0 < lstMMsDataInfo.Count))
 			{
@@ -304,6 +305,8 @@ namespace Pages.Context
 			{
 				components.Dispose();
 			}
+			if (disposing && (ContextCtrl != null))
+				this.ContextCtrl.Dispatcher.UnhandledException -= new System.Windows.Threading.DispatcherUnhandledExceptionEventHandler(this.Dispatcher_UnhandledException);
 			base.Dispose(disposing);
 		}
 		#endregion Constructor\Destructor
@@ -458,8 +461,8 @@ namespace Pages.Context
 		#region Methods for menu, toolbar items
 		private void MenuCopy_Click(object sender, EventArgs e)
 		{
-			// This passes the cached column set, which stays null until the analysis has succeeded
-			// at least once.
+			// This passes the cached column set, which is null until the analysis of the loaded
+			// messages has succeeded.
 			ClipboardCopy.ClipboardExport(this.SelectedItems, this._ColumnsDescriptor);
 		}
 		#endregion Methods for menu, toolbar items
