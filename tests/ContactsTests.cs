@@ -225,6 +225,7 @@ namespace Tests
         public void ExportToOutlookThenImportFromOutlookBringsTheContactsBack()
         {
             Ui.Check(grid, null, true);
+            Row(0).TextFields.Add(new Entry(FieldType.Email2, "alice@work.example.com"));
             Ui.MenuItem(page, "menuExportOutlook").PerformClick();
             form.Dispose();
 
@@ -234,7 +235,7 @@ namespace Tests
             Ui.WaitFor(() => page.Count >= 4);
             var contacts = Enumerable.Range(0, page.Count).Select(Row).ToList();
             var alice = contacts.Single(c => c.FirstName == "Alice" && c.LastName == "Smith");
-            Assert.Equal("Email1=alice@example.com Mobile=+15551234 Notes=Acme, \"Inc\" Office1=+15550001", Text(alice.PhoneNums.Concat(alice.TextFields)));
+            Assert.Equal("Email1=alice@example.com Email1=alice@work.example.com Mobile=+15551234 Notes=Acme, \"Inc\" Office1=+15550001", Text(alice.PhoneNums.Concat(alice.TextFields)));
             var bob = contacts.Single(c => c.FullName == "Bob");
             Assert.Equal("Fax1=+15559877 Primary=+15559876 Residense2=1 Main St WebPage=bob.example.com", Text(bob.PhoneNums.Concat(bob.TextFields)));
             Assert.Single(contacts, c => c.FullName == "Dave");

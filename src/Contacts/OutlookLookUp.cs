@@ -104,8 +104,8 @@ namespace Pages.Contacts
 			OutlookImportText.Add("Email2Address", FieldType.Email1);
 			OutlookImportText.Add("Email3Address", FieldType.Email1);
 			OutlookExport.Add(FieldType.Email1, new List<string> { "Email1Address", "Email2Address", "Email3Address" });
-			OutlookExport.Add(FieldType.Email2, new List<string> { "Email1Address" });
-			OutlookExport.Add(FieldType.Email3, new List<string> { "Email2Address" });
+			OutlookExport.Add(FieldType.Email2, new List<string> { "Email2Address" });
+			OutlookExport.Add(FieldType.Email3, new List<string> { "Email3Address" });
 
 			OutlookImportText.Add("HomeAddress", FieldType.Residense2);
 			OutlookImportText.Add("OtherAddress", FieldType.Residense2);
