@@ -178,6 +178,7 @@ namespace Tests
         {
             var progress = false;
             string file;
+            Row(2).TextFields.Add(new Entry(FieldType.Residense2, "2 Elm St\r\nSpringfield"));
             using (Ui.Answer(f => progress |= f is ProgressForm))
                 file = Ui.Export(page, "menuExportCSV", ".csv");
             Assert.True(progress);
@@ -185,7 +186,8 @@ namespace Tests
             {
                 "\"#\",\"Storage\",\"Name\",\"Number 1\",\"Number 2\",\"Text 1\",\"Text 2\"",
                 "1,Phone,Alice Smith,Mob:+15551234,Off:+15550001,Mail:alice@example.com,\"Note:Acme, \"\"Inc\"\"\"",
-                "2,Phone,Carol van Dyke,Pager:555,,Mail2:carol@example.com,",
+                "2,Phone,Carol van Dyke,Pager:555,,Mail2:carol@example.com,\"Addr:2 Elm St",
+                "Springfield\"",
             }, File.ReadAllLines(file, Encoding.UTF8));
         }
 

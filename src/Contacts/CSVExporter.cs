@@ -54,9 +54,8 @@ namespace Pages.Contacts
                 return string.Empty;
             }
 
-            // A field is quoted only when it holds a comma or a quote. Line breaks are left
-            // unquoted.
-            if ((false == _Data.Contains(",")) && (false == _Data.Contains("\"")))
+            // A field is quoted only when it holds a comma, a quote or a line break.
+            if ((false == _Data.Contains(",")) && (false == _Data.Contains("\"")) && (-1 == _Data.IndexOfAny(new[] { '\r', '\n' })))
             {
                 return _Data;
             }
