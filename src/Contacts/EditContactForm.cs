@@ -274,8 +274,8 @@ namespace Pages.Contacts
             }
 
             // The phone and text lists are bound directly to the grids, so only the names need
-            // copying back. This runs on every close that is not cancelled, whatever the
-            // DialogResult.
+            // copying back, and only on an OK close.
+            if (DialogResult.OK != DialogResult) return;
             Contact.FirstName = m_FirstNameTextBox.Text;
             Contact.LastName = m_LastNameTextBox.Text;
         }
