@@ -97,6 +97,8 @@ namespace Pages.CallsLog
             {
                 OnButtonFindClick();
             }
+            else
+                DialogResult = DialogResult.None;
         }
 
         private void CancelButton_Click(object sender, EventArgs e)
