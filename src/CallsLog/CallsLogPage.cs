@@ -195,9 +195,8 @@ namespace Pages.CallsLog
                     }
                 }
 
-                // The row always advances by the header height, not by the height passed in. Body
-                // rows taller than the header will overlap the next row.
-                _fY = _fY + this.fTableHeaderHeight + iCellVerticalSpacing;
+                // The row advances by the height passed in, the one its cell lines are drawn to.
+                _fY = _fY + _fHeight + iCellVerticalSpacing;
 
                 graphics.DrawLine(ExtendedPrint.ExPrint.LinePen,
                     (_MarginsRect.Left + (_MarginsRect.Width - this.fTableWidth) / 2.0f), _fY,
