@@ -32,10 +32,10 @@ namespace Pages.SMS
     {
         /// <summary>
         /// Fractions of the margin width for the nine print columns, in the order of GetTitleRow;
-        /// they sum to 1.06, not 1.0. With a 650 unit margin width the message column gets 650 *
-        /// 0.25 = 162.5.
+        /// they sum to 1.0. With a 650 unit margin width the message column gets 650 * 0.19 =
+        /// 123.5.
         /// </summary>
-        private static readonly float[] fColumnsPersent = new float[] { 0.06f, 0.12f, 0.13f, 0.25f, 0.14f, 0.12f, 0.08f, 0.08f, 0.08f };
+        private static readonly float[] fColumnsPersent = new float[] { 0.06f, 0.12f, 0.13f, 0.19f, 0.14f, 0.12f, 0.08f, 0.08f, 0.08f };
         private static readonly Color _SelectionColor = Color.Blue;
         private static readonly Font _SelectionFont = new Font("Microsoft Sans Serif", 10.25f);
 
