@@ -124,6 +124,7 @@ namespace Pages.Contacts
         public void Clear()
         {
             this.Entries.Clear();
+            this._MaxNumbers = this._MaxTexts = 0;
         }
         public void RemoveAt(int index)
         {
