@@ -283,6 +283,18 @@ namespace Tests
             });
             Assert.Equal(new[] { new DateTime(2020, 6, 1, 10, 0, 0), new DateTime(2021, 6, 1, 10, 0, 0) }, Starts(yearly).Take(2));
 
+            // A pattern that cannot be built is reported and not taken.
+            using (Ui.Answer<RecurrenceForm>(r =>
+            {
+                Ui.Find<TextBox>(r, "m_WeeklyIntervalTextBox").Text = string.Empty;
+                using (Ui.CloseMessageBox(boxes))
+                    Ui.Find<Button>(r, "btnOK").PerformClick();
+            }))
+            using (Ui.Answer<AppointmentForm>(f => { ClickToolBar(f, "m_AppointmentToolbar", "toolBarButton3"); SaveAppointment(f, "Unbuilt"); }))
+                Ui.MenuItem(page, "menuNewApp").PerformClick();
+            Assert.Null(App("Unbuilt").RecurrencePattern);
+            Assert.Equal(2, boxes.Count);
+
             ShowEvents(true);
             using (Ui.Answer<RecurrenceForm>(r => Ui.Find<Button>(r, "m_RemoveRecurrBtn").PerformClick()))
             using (Ui.Answer<AppointmentForm>(f => { ClickToolBar(f, "m_AppointmentToolbar", "toolBarButton3"); SaveAppointment(f, null); }))

@@ -1516,9 +1516,11 @@ namespace Pages.Calendar
             }
             catch (Exception exc)
             {
-                // Failures are logged and reported here and are not passed on to btnOK_Click.
+                // Failures are logged and reported here, then passed on to btnOK_Click, which
+                // cancels the dialog so that no half-built pattern is taken.
                 Logger.EventLogger.WriteEntry("CM/ RM", "Message:\r\n" + exc.Message + "\r\nStackTrace:\r\n" + exc.StackTrace, new object[0]);
                 MessageBox.Show("Failed to save recurrence");
+                throw;
             }
             finally
             {
