@@ -371,6 +371,7 @@ namespace Tests
             {
                 new RecurrencePattern { RecurrenceType = RecurrenceType.Daily, Interval = 3, RecurrenceEndMode = RecurrenceEndMode.EndByDate, PatternEndDate = new DateTime(2020, 4, 30) },
                 new RecurrencePattern { RecurrenceType = RecurrenceType.Daily, DailyRecurrenceMode = DailyRecurrenceMode.Weekday },
+                new RecurrencePattern { RecurrenceType = RecurrenceType.Daily, DailyRecurrenceMode = DailyRecurrenceMode.DaysOfWeek, DayOfWeek = ScheduleDayOfWeek.Monday | ScheduleDayOfWeek.Wednesday },
                 new RecurrencePattern { RecurrenceType = RecurrenceType.Weekly, Interval = 2, DayOfWeek = ScheduleDayOfWeek.Tuesday | ScheduleDayOfWeek.Friday },
                 new RecurrencePattern { RecurrenceType = RecurrenceType.Monthly, Interval = 3, DayOfMonth = 10 },
                 new RecurrencePattern { RecurrenceType = RecurrenceType.MonthNth, Interval = 2, OccurrenceInMonth = OccurrenceInMonth.Last, DayOfWeek = ScheduleDayOfWeek.Friday },

@@ -204,7 +204,8 @@ namespace Pages.Calendar
                         app.RecurrencePattern.DailyRecurrenceMode = DailyRecurrenceMode.DaysOfWeek;
                         ScheduleDayOfWeek schedDayOfWeek;
                         // A day mask that has Saturday together with Sunday or Friday is treated
-                        // as work days; any other non-zero mask keeps DaysOfWeek mode.
+                        // as work days; any other non-zero mask keeps DaysOfWeek mode, on the
+                        // mask's days.
                         if (ParseScheduleDayOfWeek(repPos, out schedDayOfWeek) && (schedDayOfWeek & ScheduleDayOfWeek.Saturday) != 0)
                         {
                             if ((schedDayOfWeek & ScheduleDayOfWeek.Sunday) != 0 || (schedDayOfWeek & ScheduleDayOfWeek.Friday) != 0)
@@ -212,6 +213,7 @@ namespace Pages.Calendar
                                 app.RecurrencePattern.DailyRecurrenceMode = DailyRecurrenceMode.WorkDays;
                             }
                         }
+                        app.RecurrencePattern.DayOfWeek = schedDayOfWeek;
                     }
 
                     break;

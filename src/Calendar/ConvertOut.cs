@@ -156,6 +156,11 @@ namespace Pages.Calendar
                         else
                         {
                             evInfo.RepeatEvery = app.RecurrencePattern.Interval;
+                            // A days-of-week pattern keeps its days in the mask.
+                            if (DailyRecurrenceMode.DaysOfWeek == app.RecurrencePattern.DailyRecurrenceMode)
+                            {
+                                evInfo.RepeatPosition = (Int32) app.RecurrencePattern.DayOfWeek;
+                            }
                         }
                     }
                     break;
