@@ -389,6 +389,12 @@ namespace Tests
                 Assert.Equal(Starts(patterns[i]), Starts(back[i].RecurrencePattern));
             }
 
+            // A night series until the 12th ends on the 13th at 2:00, and is left as it was.
+            var night = new ScheduleAppointment(new DateTime(2020, 3, 10, 22, 0, 0), new DateTime(2020, 3, 11, 2, 0, 0)) { Tag = new EventDataInfo(), RecurrencePattern = new RecurrencePattern { RecurrenceEndMode = RecurrenceEndMode.EndByDate, PatternEndDate = new DateTime(2020, 3, 12) } };
+            Assert.Equal(new DateTime(2020, 3, 13, 2, 0, 0), ConvertOut.Convert(new[] { night }).Single().RepeatUntil);
+            Assert.Equal(new[] { 10, 11, 12 }, Starts(night.RecurrencePattern).Select(d => d.Day));
+            Assert.Equal(TimeSpan.FromHours(26), night.RecurrencePattern.EndTime);
+
             // A device leaves the weekday's place in the month to the start date.
             var device = new List<EventParseInfo>
             {

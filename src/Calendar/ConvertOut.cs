@@ -128,7 +128,7 @@ namespace Pages.Calendar
             if (RecurrenceEndMode.EndAfterDate == app.RecurrencePattern.RecurrenceEndMode)
             {
                 // The pattern's end date is first brought onto its last real occurrence.
-                // RepeatUntil then adds the end time of day to it, for example an end date of the
+                // RepeatUntil then adds the end time to it, for example an end date of the
                 // 10th midnight plus 18:30 gives the 10th at 18:30.
                 FixPatternEndDate(app.RecurrencePattern);
                 evInfo.RepeatUntil = app.RecurrencePattern.PatternEndDate.Add(app.RecurrencePattern.EndTime);
@@ -244,15 +244,16 @@ namespace Pages.Calendar
                 {
                     return;
                 }
-                // The last occurrence returned is taken as the real end. Both the date and the
-                // time of day are overwritten from its EndTime.
+                // The last occurrence returned is taken as the real end. The end date becomes the
+                // day it starts on, at midnight, and the end time its end counted from that day,
+                // which passes 24 hours when it ends on a later day.
                 ScheduleAppointment app = apps[apps.Length - 1];
                 if (null == app)
                 {
                     return;
                 }
-                recurrPattern.PatternEndDate = app.EndTime;
-                recurrPattern.EndTime = app.EndTime.TimeOfDay;
+                recurrPattern.PatternEndDate = app.StartTime.Date;
+                recurrPattern.EndTime = app.EndTime - app.StartTime.Date;
             }
             catch (Exception ex)
             {
