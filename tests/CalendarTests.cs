@@ -361,6 +361,24 @@ namespace Tests
                 Assert.Equal(new[] { 1, 2 }, reloaded.IndexChecked);
                 Assert.Equal(Priority.High, ((EventDataInfo)apps[1].Tag).Priority);
             }
+
+            // In forensic mode the rows left unchecked are saved unchecked.
+            ContentManager.Configuration.Properties.Settings.Default.ForensicMode = true;
+            try
+            {
+                using (var forensic = new MainForm())
+                {
+                    forensic.Show();
+                    Ui.Check(Ui.Find<Janus.Windows.GridEX.GridEX>(Ui.Loaded<CalendarPage>(forensic, 2)), null, false);
+                    forensic.SavePack();
+                }
+            }
+            finally
+            {
+                ContentManager.Configuration.Properties.Settings.Default.ForensicMode = false;
+            }
+            using (var again = new MainForm())
+                Assert.Empty(Ui.Loaded<CalendarPage>(again, 2).IndexChecked);
         }
 
         [Fact]

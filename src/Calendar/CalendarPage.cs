@@ -993,9 +993,9 @@ namespace Pages.Calendar
                     cnvItems = ConvertOut.Convert(tmp) as IList;
                 }
 
-                // CheckAll when every item is checked, UncheckAll when none is, and Both
-                // otherwise. For example, 5 items with 2 checked gives Both.
-                typeChk = ((cnvItems.Count == chkItems.Count) ? TypeChecked.CheckAll :
+                // CheckAll when every row is checked, UncheckAll when none is, and Both
+                // otherwise. For example, 5 rows with 2 checked gives Both.
+                typeChk = ((Count == chkItems.Count) ? TypeChecked.CheckAll :
                    ((0 == chkItems.Count) ? TypeChecked.UncheckAll : TypeChecked.Both));
 
                 return true;
