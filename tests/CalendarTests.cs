@@ -186,6 +186,13 @@ namespace Tests
             Assert.Equal(5, page.Count);
             Assert.Equal(5, ((Wpf.Other.Aggregated<ScheduleAppointment>)grid.GetDataRows()[4].DataRow).Index);
             Assert.Equal(EventSubType.GeneralEvent, ((EventDataInfo)App("Gym").Tag).SubType);
+
+            // The form saves an appointment given without its calendar data too.
+            var bare = new ScheduleAppointment(new DateTime(2020, 3, 11, 8, 0, 0), new DateTime(2020, 3, 11, 9, 0, 0));
+            using (var f = new AppointmentForm(bare, false, false, true))
+            using (Ui.Answer<AppointmentForm>(a => SaveAppointment(a, "Walk")))
+                Assert.Equal(DialogResult.Yes, f.ShowDialog());
+            Assert.Equal("Walk", bare.Text);
         }
     
         [Fact]

@@ -150,8 +150,8 @@ namespace Pages.Calendar
 
 				try
 				{
-					// SaveAppointment returns early without an EventDataInfo in Tag, so one is
-					// created before any pattern is edited.
+					// An appointment without a Tag is given an EventDataInfo before any pattern
+					// is edited.
 					if(m_Appointment.Tag == null)
 						m_Appointment.Tag = new EventDataInfo();
 
@@ -967,12 +967,12 @@ namespace Pages.Calendar
 
 		private void SaveAppointment()
 		{
-			// The flag is cleared first, even when Tag holds no EventDataInfo and nothing is
-			// written.
+			// The flag is cleared first. An appointment whose Tag holds no EventDataInfo is
+			// given one.
 			AppointmentChanged = false;
 
 			EventDataInfo infoData = m_Appointment.Tag as EventDataInfo;
-			if (infoData == null) return;
+			if (infoData == null) m_Appointment.Tag = infoData = new EventDataInfo();
 
 
 			// event type
