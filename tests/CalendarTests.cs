@@ -320,6 +320,11 @@ namespace Tests
             Ui.MenuItem(page, "menuCopy").PerformClick();
             Assert.Equal("Event\tPhone call\tTeam call\t" + new DateTime(2020, 3, 2, 9, 0, 0).DTToString() + "\t" + new DateTime(2020, 3, 2, 9, 30, 0).DTToString() + "\t\t"
                 + CalendarPage.GetRecurrenceInfoText(App("Team call").RecurrencePattern) + "\tNormal\tNot started\r\n", Clipboard.GetText());
+
+            // A row without a recurrence keeps an empty cell for it.
+            Ui.SelectRow(grid, 0);
+            Ui.MenuItem(page, "menuCopy").PerformClick();
+            Assert.Equal("Event\tMeeting\tDentist\t" + new DateTime(2020, 3, 3, 10, 0, 0).DTToString() + "\t" + new DateTime(2020, 3, 3, 11, 0, 0).DTToString() + "\tCheck-up\t\tNormal\tNot started\r\n", Clipboard.GetText());
         }
 
         [Fact]

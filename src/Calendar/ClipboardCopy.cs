@@ -37,8 +37,12 @@ namespace Pages.Calendar
                         CalendarPage.GetRecurrenceInfoText(pattern);
                         seed.AppendFormat("\t{0}", CalendarPage.GetRecurrenceInfoText(pattern));
                     }
-                    // Priority and status come after the recurrence text, so rows with and without
-                    // a recurrence differ in column count.
+                    else
+                    {
+                        seed.Append("\t");
+                    }
+                    // Priority and status come after the recurrence text, or after its empty cell,
+                    // so they are in the same columns on every row.
                     seed.AppendFormat("\t{0}\t{1}", info.LocPriority, info.LocStatus);
                     seed.Append("\r\n");
                     return seed;
