@@ -213,8 +213,10 @@ namespace Tests
             Assert.Equal("Team sync", App("Team sync").Text);
 
             ShowEvents(true);
-            using (Ui.Answer<AppointmentForm>(f => SaveAppointment(f, "Monthly report")))
+            var priority = string.Empty;
+            using (Ui.Answer<AppointmentForm>(f => { priority = Ui.Find<ComboBox>(f, "m_PriorityComboBox").Text; SaveAppointment(f, "Monthly report"); }))
                 DoubleClickRow(2);
+            Assert.Equal("High", priority);
             var report = (EventDataInfo)App("Monthly report").Tag;
             Assert.Equal(EventType.Task, report.Type);
             Assert.Equal(Priority.High, report.Priority);
