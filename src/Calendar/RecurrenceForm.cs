@@ -1323,10 +1323,10 @@ namespace Pages.Calendar
                     if (m_DayOfMonthRadioBtn.Checked)
                     {
                         // Empty text is tested first, so int.Parse sees only non-empty text, and
-                        // values 1 through 32 pass. A parse exception reaches btnOK_Click's catch.
+                        // values 1 through 31 pass. A parse exception reaches btnOK_Click's catch.
                         if (
                             string.IsNullOrEmpty(m_DayOfMonthTextBox.Text)
-                            || 32 < int.Parse(m_DayOfMonthTextBox.Text)
+                            || 31 < int.Parse(m_DayOfMonthTextBox.Text)
                             || 0 == int.Parse(m_DayOfMonthTextBox.Text)
                             )
                         {
@@ -1349,7 +1349,7 @@ namespace Pages.Calendar
                     // The by-date yearly variant uses the same day range as the monthly check.
                     if (
                         string.IsNullOrEmpty(m_YearlyDayOfMonthTextBox.Text)
-                        || 32 < int.Parse(m_YearlyDayOfMonthTextBox.Text)
+                        || 31 < int.Parse(m_YearlyDayOfMonthTextBox.Text)
                         || 0 == int.Parse(m_YearlyDayOfMonthTextBox.Text)
                         )
                     {
