@@ -1150,6 +1150,7 @@ namespace Pages.Calendar
                 {
                     if (null != printPreview)
                     {
+                        printPreview.Dispose();
                         printPreview = null;
                     }
                 }
@@ -1248,10 +1249,9 @@ namespace Pages.Calendar
                 if ((PackIsReadOnly) || (ForensicMode))
                     return;
               
-                JSchedule.GetDateAt();
-                JSchedule.GetTimeAt();
-                ProcessAppointment(new ScheduleAppointment(System.DateTime.Now,
-                    System.DateTime.Now.Add(TimeSpan.FromMinutes(30.0))), false);
+                DateTime slot = JSchedule.GetDateAt().Date.Add(JSchedule.GetTimeAt());
+                ProcessAppointment(new ScheduleAppointment(slot,
+                    slot.Add(TimeSpan.FromMinutes(30.0))), false);
             }
             
             private void DataGrid_KeyUp(object sender, KeyEventArgs e)
