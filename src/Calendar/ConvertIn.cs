@@ -397,7 +397,7 @@ namespace Pages.Calendar
                 occ = 1;
             }
 
-            // The last day of the month maps to 5 instead of the clamped count.
+            // The last day of the month maps to 5, the last, whatever its count.
             occurrenceInMonth = (OccurrenceInMonth)((dateTime.Day == DateTime.DaysInMonth(dateTime.Year, dateTime.Month)) ? 5 : occ);
         }
 
