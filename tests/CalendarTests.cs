@@ -186,6 +186,13 @@ namespace Tests
             Assert.Equal(5, page.Count);
             Assert.Equal(5, ((Wpf.Other.Aggregated<ScheduleAppointment>)grid.GetDataRows()[4].DataRow).Index);
             Assert.Equal(EventSubType.GeneralEvent, ((EventDataInfo)App("Gym").Tag).SubType);
+
+            // The form saves an appointment given without its calendar data too.
+            var bare = new ScheduleAppointment(new DateTime(2020, 3, 11, 8, 0, 0), new DateTime(2020, 3, 11, 9, 0, 0));
+            using (var f = new AppointmentForm(bare, false, false, true))
+            using (Ui.Answer<AppointmentForm>(a => SaveAppointment(a, "Walk")))
+                Assert.Equal(DialogResult.Yes, f.ShowDialog());
+            Assert.Equal("Walk", bare.Text);
         }
     
         [Fact]
@@ -206,8 +213,10 @@ namespace Tests
             Assert.Equal("Team sync", App("Team sync").Text);
 
             ShowEvents(true);
-            using (Ui.Answer<AppointmentForm>(f => SaveAppointment(f, "Monthly report")))
+            var priority = string.Empty;
+            using (Ui.Answer<AppointmentForm>(f => { priority = Ui.Find<ComboBox>(f, "m_PriorityComboBox").Text; SaveAppointment(f, "Monthly report"); }))
                 DoubleClickRow(2);
+            Assert.Equal("High", priority);
             var report = (EventDataInfo)App("Monthly report").Tag;
             Assert.Equal(EventType.Task, report.Type);
             Assert.Equal(Priority.High, report.Priority);
@@ -283,6 +292,18 @@ namespace Tests
             });
             Assert.Equal(new[] { new DateTime(2020, 6, 1, 10, 0, 0), new DateTime(2021, 6, 1, 10, 0, 0) }, Starts(yearly).Take(2));
 
+            // A pattern that cannot be built is reported and not taken.
+            using (Ui.Answer<RecurrenceForm>(r =>
+            {
+                Ui.Find<TextBox>(r, "m_WeeklyIntervalTextBox").Text = string.Empty;
+                using (Ui.CloseMessageBox(boxes))
+                    Ui.Find<Button>(r, "btnOK").PerformClick();
+            }))
+            using (Ui.Answer<AppointmentForm>(f => { ClickToolBar(f, "m_AppointmentToolbar", "toolBarButton3"); SaveAppointment(f, "Unbuilt"); }))
+                Ui.MenuItem(page, "menuNewApp").PerformClick();
+            Assert.Null(App("Unbuilt").RecurrencePattern);
+            Assert.Equal(2, boxes.Count);
+
             ShowEvents(true);
             using (Ui.Answer<RecurrenceForm>(r => Ui.Find<Button>(r, "m_RemoveRecurrBtn").PerformClick()))
             using (Ui.Answer<AppointmentForm>(f => { ClickToolBar(f, "m_AppointmentToolbar", "toolBarButton3"); SaveAppointment(f, null); }))
@@ -301,6 +322,11 @@ namespace Tests
             Ui.MenuItem(page, "menuCopy").PerformClick();
             Assert.Equal("Event\tPhone call\tTeam call\t" + new DateTime(2020, 3, 2, 9, 0, 0).DTToString() + "\t" + new DateTime(2020, 3, 2, 9, 30, 0).DTToString() + "\t\t"
                 + CalendarPage.GetRecurrenceInfoText(App("Team call").RecurrencePattern) + "\tNormal\tNot started\r\n", Clipboard.GetText());
+
+            // A row without a recurrence keeps an empty cell for it.
+            Ui.SelectRow(grid, 0);
+            Ui.MenuItem(page, "menuCopy").PerformClick();
+            Assert.Equal("Event\tMeeting\tDentist\t" + new DateTime(2020, 3, 3, 10, 0, 0).DTToString() + "\t" + new DateTime(2020, 3, 3, 11, 0, 0).DTToString() + "\tCheck-up\t\tNormal\tNot started\r\n", Clipboard.GetText());
         }
 
         [Fact]
@@ -361,6 +387,24 @@ namespace Tests
                 Assert.Equal(new[] { 1, 2 }, reloaded.IndexChecked);
                 Assert.Equal(Priority.High, ((EventDataInfo)apps[1].Tag).Priority);
             }
+
+            // In forensic mode the rows left unchecked are saved unchecked.
+            ContentManager.Configuration.Properties.Settings.Default.ForensicMode = true;
+            try
+            {
+                using (var forensic = new MainForm())
+                {
+                    forensic.Show();
+                    Ui.Check(Ui.Find<Janus.Windows.GridEX.GridEX>(Ui.Loaded<CalendarPage>(forensic, 2)), null, false);
+                    forensic.SavePack();
+                }
+            }
+            finally
+            {
+                ContentManager.Configuration.Properties.Settings.Default.ForensicMode = false;
+            }
+            using (var again = new MainForm())
+                Assert.Empty(Ui.Loaded<CalendarPage>(again, 2).IndexChecked);
         }
 
         [Fact]
@@ -371,6 +415,7 @@ namespace Tests
             {
                 new RecurrencePattern { RecurrenceType = RecurrenceType.Daily, Interval = 3, RecurrenceEndMode = RecurrenceEndMode.EndByDate, PatternEndDate = new DateTime(2020, 4, 30) },
                 new RecurrencePattern { RecurrenceType = RecurrenceType.Daily, DailyRecurrenceMode = DailyRecurrenceMode.Weekday },
+                new RecurrencePattern { RecurrenceType = RecurrenceType.Daily, DailyRecurrenceMode = DailyRecurrenceMode.DaysOfWeek, DayOfWeek = ScheduleDayOfWeek.Monday | ScheduleDayOfWeek.Wednesday },
                 new RecurrencePattern { RecurrenceType = RecurrenceType.Weekly, Interval = 2, DayOfWeek = ScheduleDayOfWeek.Tuesday | ScheduleDayOfWeek.Friday },
                 new RecurrencePattern { RecurrenceType = RecurrenceType.Monthly, Interval = 3, DayOfMonth = 10 },
                 new RecurrencePattern { RecurrenceType = RecurrenceType.MonthNth, Interval = 2, OccurrenceInMonth = OccurrenceInMonth.Last, DayOfWeek = ScheduleDayOfWeek.Friday },
@@ -387,6 +432,12 @@ namespace Tests
                 Assert.Equal(patterns[i].RecurrenceEndMode, back[i].RecurrencePattern.RecurrenceEndMode);
                 Assert.Equal(Starts(patterns[i]), Starts(back[i].RecurrencePattern));
             }
+
+            // A night series until the 12th ends on the 13th at 2:00, and is left as it was.
+            var night = new ScheduleAppointment(new DateTime(2020, 3, 10, 22, 0, 0), new DateTime(2020, 3, 11, 2, 0, 0)) { Tag = new EventDataInfo(), RecurrencePattern = new RecurrencePattern { RecurrenceEndMode = RecurrenceEndMode.EndByDate, PatternEndDate = new DateTime(2020, 3, 12) } };
+            Assert.Equal(new DateTime(2020, 3, 13, 2, 0, 0), ConvertOut.Convert(new[] { night }).Single().RepeatUntil);
+            Assert.Equal(new[] { 10, 11, 12 }, Starts(night.RecurrencePattern).Select(d => d.Day));
+            Assert.Equal(TimeSpan.FromHours(26), night.RecurrencePattern.EndTime);
 
             // A device leaves the weekday's place in the month to the start date.
             var device = new List<EventParseInfo>

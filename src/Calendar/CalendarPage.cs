@@ -995,9 +995,9 @@ namespace Pages.Calendar
                     cnvItems = ConvertOut.Convert(tmp) as IList;
                 }
 
-                // CheckAll when every item is checked, UncheckAll when none is, and Both
-                // otherwise. For example, 5 items with 2 checked gives Both.
-                typeChk = ((cnvItems.Count == chkItems.Count) ? TypeChecked.CheckAll :
+                // CheckAll when every row is checked, UncheckAll when none is, and Both
+                // otherwise. For example, 5 rows with 2 checked gives Both.
+                typeChk = ((Count == chkItems.Count) ? TypeChecked.CheckAll :
                    ((0 == chkItems.Count) ? TypeChecked.UncheckAll : TypeChecked.Both));
 
                 return true;
@@ -1152,6 +1152,7 @@ namespace Pages.Calendar
                 {
                     if (null != printPreview)
                     {
+                        printPreview.Dispose();
                         printPreview = null;
                     }
                 }
@@ -1250,10 +1251,9 @@ namespace Pages.Calendar
                 if ((PackIsReadOnly) || (ForensicMode))
                     return;
               
-                JSchedule.GetDateAt();
-                JSchedule.GetTimeAt();
-                ProcessAppointment(new ScheduleAppointment(System.DateTime.Now,
-                    System.DateTime.Now.Add(TimeSpan.FromMinutes(30.0))), false);
+                DateTime slot = JSchedule.GetDateAt().Date.Add(JSchedule.GetTimeAt());
+                ProcessAppointment(new ScheduleAppointment(slot,
+                    slot.Add(TimeSpan.FromMinutes(30.0))), false);
             }
             
             private void DataGrid_KeyUp(object sender, KeyEventArgs e)
