@@ -1088,8 +1088,8 @@ namespace Forms
 		#region ApplyButton_Click
 		private void ApplyButton_Click(object sender, System.EventArgs e)
 		{
-			ApplySettings("");
-			SaveRequired = false;
+			if (ApplySettings(""))
+				SaveRequired = false;
 		}
 		#endregion
 
@@ -1179,6 +1179,8 @@ namespace Forms
 			{
 				#region MyRegion
 				OkButton_Click(null, null);
+				// A failed save keeps the form open, with the edits.
+				e.Cancel = System.Windows.Forms.DialogResult.OK != DialogResult;
 				#endregion
 			}
 			else if (System.Windows.Forms.DialogResult.Cancel == dr)

@@ -412,5 +412,42 @@ namespace Tests
             Assert.True(opened.FieldSectWrapper.Equals(saved.FieldSectWrapper));
             Assert.Equal(new[] { 300, 150 }, new[] { opened.LogoSectWrapper.LogoWidth, opened.LogoSectWrapper.LogoHeight });
         }
+
+        [Fact]
+        public void ReportSettingsThatFailToSaveStayOpenAndAskAgainOnClose()
+        {
+            var boxes = new List<string>();
+            var stayed = false;
+            InReportSettings(dialog =>
+            {
+                var fields = Ui.Find<GridEX>(dialog, "_FieldsJanusGrid");
+                // The question is answered Yes; the refusal of a field with no name is closed.
+                var answered = new HashSet<Form>();
+                using (Ui.Answer(box =>
+                {
+                    if (!box.GetType().FullName.Contains("MessageBox") || !answered.Add(box))
+                        return false;
+                    var question = Ui.All(box).OfType<Button>().Count() > 1;
+                    boxes.Add(question ? "asked" : "refused");
+                    box.DialogResult = question ? DialogResult.Yes : DialogResult.OK;
+                    return false;
+                }))
+                {
+                    Click(dialog, "btnAddField");
+                    Click(dialog, "buttonApply");
+                    Ui.Pump();
+                    dialog.Close();
+                    Ui.Pump();
+                    stayed = dialog.Visible;
+                }
+                Select(fields, 4);
+                ((FieldSection)fields.GetRow(4).DataRow).Name = "Officer";
+                Click(dialog, "buttonOK");
+            });
+
+            Assert.Equal(new[] { "refused", "asked", "refused" }, boxes);
+            Assert.True(stayed);
+            Assert.Equal("Officer", XmlSettings.Load(FileSettings.User.FullName).FieldSectWrapper.Last().Name);
+        }
     }
 }
