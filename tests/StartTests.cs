@@ -69,6 +69,58 @@ namespace Tests
             }
         }
 
+        /// <summary>
+        /// A page of items that loads them on a pool thread, as the backup report page does.
+        /// </summary>
+        private class PoolItemsPage<T> : ItemsPage<T>
+        {
+            public PoolItemsPage(eType type) : base(type)
+            {
+                _runDeserializeOnDispatcher = false;
+            }
+        }
+
+        [Fact]
+        public void APageThatCannotTakeThePacksItemsReportsTheErrorAndCountsItsEntries()
+        {
+            Ui.NewPack();
+            try
+            {
+                PackFile.ItemTypes[eType.Notes] = PackFile.ItemTypes[eType.CallLog] = typeof(string);
+                PackFile.Write(eType.Notes, new List<string> { "a" }, new List<int>(), TypeChecked.CheckAll);
+                PackFile.Write(eType.CallLog, new List<string> { "a" }, new List<int>(), TypeChecked.CheckAll);
+                // Pages of numbers, given text: one loads on the UI thread, the other on a pool thread.
+                Ui.WithPages(new Dictionary<eType, Func<BasePage>>
+                {
+                    { eType.Notes, () => new ItemsPage<int>(eType.Notes) },
+                    { eType.CallLog, () => new PoolItemsPage<int>(eType.CallLog) },
+                }, () =>
+                {
+                    using (var form = new MainForm())
+                    {
+                        form.Show();
+                        foreach (var page in form.Pages)
+                        {
+                            Exception error = null;
+                            string counted = null;
+                            var done = false;
+                            page.EntriesNumChanged += (sender, text) => counted = text;
+                            page.DeserializeDone += (type, e) => { error = e; done = true; };
+                            form.LoadPage(page);
+                            Ui.WaitFor(() => done);
+                            Assert.IsType<InvalidCastException>(error);
+                            Assert.Equal(page.LocalizedName, counted);
+                        }
+                    }
+                });
+            }
+            finally
+            {
+                PackFile.ItemTypes.Remove(eType.Notes);
+                PackFile.ItemTypes.Remove(eType.CallLog);
+            }
+        }
+
         [Fact]
         public void AfterASwitchAShortcutReachesTheShownPageOnly()
         {

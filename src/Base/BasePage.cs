@@ -510,17 +510,24 @@ namespace Pages.Base
                             {
                                 try
                                 {
-                                    // An exception from the subclass is swallowed here, so a
-                                    // failed load still finishes and reports success.
+                                    // An exception from the subclass is kept for DeserializeDone;
+                                    // the load still finishes below.
                                     InternalItemsDeserialize(items, chkItems, typeChk);
                                 }
-                                catch (Exception)
-                                { }
+                                catch (Exception ex)
+                                { error = ex; }
                             };
                         Invoke(del1);
                     }
                     else
-                        InternalItemsDeserialize(items, chkItems, typeChk);
+                    {
+                        try
+                        {
+                            InternalItemsDeserialize(items, chkItems, typeChk);
+                        }
+                        catch (Exception ex)
+                        { error = ex; }
+                    }
 
                     if (del2 == null)
                         del2 = () =>
@@ -556,7 +563,8 @@ namespace Pages.Base
                     {
                         if (error != null)
                         {
-                            // An error is logged twice: once in the catch and again here.
+                            // An error of Invoke is logged twice: once in the catch and again
+                            // here; an error of the subclass only here.
                             _logger.WriteEntry(error);
                         }
                         // DeserializeDone is raised on the pool thread, not the UI thread;
