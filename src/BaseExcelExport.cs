@@ -170,9 +170,8 @@ namespace Pages
             object objRange = GetRange(_Worksheet, _strCellName, _strCellName);
             SetTextFormat(objRange);
 
-            // Reading Value2 as string expects the cell to be empty or to hold text; a number
-            // stored in the cell makes the cast throw.
-            var strOldValue = (string)objRange.GetPropertyInternational("Value2", null);
+            // Value2 is read as text, so a number already in the cell is kept as its text.
+            var strOldValue = System.Convert.ToString(objRange.GetPropertyInternational("Value2", null));
             if (!string.IsNullOrEmpty(strOldValue))
             {
                 // A new value is appended on a new line under any existing text, and the row grows
@@ -183,7 +182,7 @@ namespace Pages
                 objRange.SetPropertyInternational("RowHeight", objValue);
             }
             // Value2 is read again here, so on an empty cell the new value is the whole content.
-            object[] objValue2 = { (string)objRange.GetPropertyInternational("Value2", null) + _strValue };
+            object[] objValue2 = { System.Convert.ToString(objRange.GetPropertyInternational("Value2", null)) + _strValue };
             objRange.SetPropertyInternational("Value2", objValue2);
             return objRange;
         }
