@@ -49,9 +49,9 @@ namespace Pages
                     // throws.
                     return new Regex(@"\$(.*?)\$").Matches(cellName)[0].Groups[1].ToString();
                 case XlReferenceStyle.xlR1C1:
-                    // The lazy group before an optional "C" can match nothing, so the captured
-                    // text may be empty and the conversion then throws.
-                    MatchCollection mc = new Regex(@"R(.*?)C?").Matches(cellName);
+                    // This expects an absolute address such as "R3C2" and takes the number after
+                    // the "C", the column.
+                    MatchCollection mc = new Regex(@"R\d+C(\d+)").Matches(cellName);
                     cellName = mc[0].Groups[1].ToString();
                     return GetColumnName(Convert.ToInt32(cellName));
                 default: return string.Empty;

@@ -278,6 +278,8 @@ namespace Tests
                 Assert.Equal(FieldType.Mobile, type);
                 Assert.True(lookUp.TryGetValue("$E$9", XlReferenceStyle.xlA1, out type));
                 Assert.Equal(FieldType.Email2, type);
+                Assert.True(lookUp.TryGetValue("R9C5", XlReferenceStyle.xlR1C1, out type));
+                Assert.Equal(FieldType.Email2, type);
                 Assert.False(lookUp.TryGetValue("$F$2", XlReferenceStyle.xlA1, out type));
                 Assert.False(lookUp.TryGetValue("$D$2", XlReferenceStyle.xlA1, out other));
             }
