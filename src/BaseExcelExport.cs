@@ -137,10 +137,9 @@ namespace Pages
             if (_iNumOfCells < 1)
                 return;
 
-            // The end column is worked out as a single letter, so a count above 26 runs past "Z"
-            // to a character that is not a valid column. For 3 cells in row 1 the range is "A1" to
-            // "C1".
-            object objRange = GetRange(worksheet, GetCellName(@"A", _iRow), GetCellName(((char)((int)'A' + _iNumOfCells - 1)).ToString(), _iRow));
+            // The end column is named from the count: for 3 cells in row 1 the range is "A1" to
+            // "C1", for 27 cells "A1" to "AA1".
+            object objRange = GetRange(worksheet, GetCellName(@"A", _iRow), GetCellName(_iNumOfCells, _iRow));
             SetTextFormat(objRange);
 
             // Merge is called through reflection because the range is held as a plain object, not
