@@ -122,6 +122,21 @@ namespace Tests
         }
 
         [Fact]
+        public void ASectionOfMoreThan26ColumnsIsExportedOnPastZ()
+        {
+            var table = new DataTable();
+            for (int i = 1; i <= 27; i++)
+                table.Columns.Add("C" + i);
+            table.Rows.Add(Enumerable.Range(1, 27).Select(i => (object)("v" + i)).ToArray());
+            using (var excel = new ExcelAppClassWrapper(true, false))
+            {
+                var sheet = excel.AddWorkbook().Sheets[1];
+                Assert.Equal(4, ExcelExporter.ExportReport(sheet, 1, SystemFonts.DefaultFont, "Wide", table));
+                Assert.Equal(new object[] { "Wide", "C26", "v26", "C27", "v27" }, new[] { "A1", "Z2", "Z3", "AA2", "AA3" }.Select(c => Ui.Cell(sheet, c)));
+            }
+        }
+
+        [Fact]
         public void SettingsAreSavedAndLoadedAgain()
         {
             var file = Path.Combine(Ui.NewPack(), "Settings.ufsf");

@@ -18,12 +18,11 @@ namespace Pages.Report
 			WriteTitle(worksheet, _SectionTitle, _iStartRow, _DataTable.Columns.Count);
 			_iStartRow++;
 
-			// Column letters start at 65 ('A') and step one character per column, so a table with
-			// more than 26 columns yields non-letter column names rather than "AA".
-			for (int headerIndex = 0, headerColumn = 65; headerIndex < _DataTable.Columns.Count; headerIndex++, headerColumn++)
+			// Columns are numbered from 1 ("A"), so the 27th column is "AA".
+			for (int headerIndex = 0, headerColumn = 1; headerIndex < _DataTable.Columns.Count; headerIndex++, headerColumn++)
 			{
 				FormatCell(worksheet,
-					BaseExcel.GetCellName(((char)headerColumn).ToString(), _iStartRow),
+					BaseExcel.GetCellName(headerColumn, _iStartRow),
 					_DataTable.Columns[headerIndex].Caption,
 					-1, -1, Color.LightGray, Color.Black, true, false);
 			}
@@ -35,13 +34,13 @@ namespace Pages.Report
 				object[] rows = _DataTable.Rows[rowIndex].ItemArray;
 				if (rows != null)
 				{
-					for (int i = 0, cellColumn = 65; i < rows.Length; i++, cellColumn++)
+					for (int i = 0, cellColumn = 1; i < rows.Length; i++, cellColumn++)
 					{
 						// fontSize is measured for every cell but never read.
 						Size fontSize = System.Windows.Forms.TextRenderer.MeasureText(rows[i].ToString(), font);
 
 						SetCellValue(worksheet,
-							BaseExcel.GetCellName(((char)cellColumn).ToString(), _iStartRow),
+							BaseExcel.GetCellName(cellColumn, _iStartRow),
 							rows[i].ToString(),
 							true);
 					}
