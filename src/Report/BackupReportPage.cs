@@ -614,6 +614,13 @@ namespace Pages.Report
 				{
 					components.Dispose();
 				}
+
+				// The browser clients are not controls of the page, so they are released here.
+				if(PWB != null)
+					PWB.Dispose();
+
+				if(WB != null)
+					WB.Dispose();
 			}
 			base.Dispose( disposing );		
 		}
