@@ -1127,6 +1127,7 @@ namespace Forms
 			OPFile.Filter	= Localization.Properties.Resources.g_strUFSFFilter;
 			if (System.Windows.Forms.DialogResult.OK != OPFile.ShowDialog())
 			{
+				OPFile.Dispose();
 				OPFile = null;
 				return;
 			}
@@ -1149,6 +1150,7 @@ namespace Forms
 			}
 			finally
 			{
+				OPFile.Dispose();
 				OPFile = null;
 			}
 			// Marked as changed even when the import failed, so closing will prompt.
@@ -1503,6 +1505,7 @@ namespace Forms
 			}
 			else
 				_FieldsJanusGrid.SelectedItems[0].GetRow().CancelEdit();
+			eBoxForm.Dispose();
 		}
 		#endregion //FieldsGrid_ColumnButtonClick
 		

@@ -60,6 +60,7 @@ namespace Pages.Report.Forms
                 }
                 this.Text = m_EditForm.m_TextBox.Text;
             }
+            m_EditForm.Dispose();
         }
 
         protected override void Dispose(bool disposing)
