@@ -247,6 +247,12 @@ namespace Pages.Report.Forms
                 components.Dispose();
             }
             base.Dispose(disposing);
+
+            // The logo's temporary files go with the form, once its browser is released.
+            if (disposing && _LogoHtmlFile != null)
+                File.Delete(_LogoHtmlFile.FilePath);
+            if (disposing && _LogoPngFile != null)
+                File.Delete(_LogoPngFile.FilePath);
         }
 
         void ApplyAllButton_Click(object sender, System.EventArgs e)
