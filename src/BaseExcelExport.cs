@@ -137,10 +137,9 @@ namespace Pages
             if (_iNumOfCells < 1)
                 return;
 
-            // The end column is worked out as a single letter, so a count above 26 runs past "Z"
-            // to a character that is not a valid column. For 3 cells in row 1 the range is "A1" to
-            // "C1".
-            object objRange = GetRange(worksheet, GetCellName(@"A", _iRow), GetCellName(((char)((int)'A' + _iNumOfCells - 1)).ToString(), _iRow));
+            // The end column is named from the count: for 3 cells in row 1 the range is "A1" to
+            // "C1", for 27 cells "A1" to "AA1".
+            object objRange = GetRange(worksheet, GetCellName(@"A", _iRow), GetCellName(_iNumOfCells, _iRow));
             SetTextFormat(objRange);
 
             // Merge is called through reflection because the range is held as a plain object, not
@@ -170,9 +169,8 @@ namespace Pages
             object objRange = GetRange(_Worksheet, _strCellName, _strCellName);
             SetTextFormat(objRange);
 
-            // Reading Value2 as string expects the cell to be empty or to hold text; a number
-            // stored in the cell makes the cast throw.
-            var strOldValue = (string)objRange.GetPropertyInternational("Value2", null);
+            // Value2 is read as text, so a number already in the cell is kept as its text.
+            var strOldValue = System.Convert.ToString(objRange.GetPropertyInternational("Value2", null));
             if (!string.IsNullOrEmpty(strOldValue))
             {
                 // A new value is appended on a new line under any existing text, and the row grows
@@ -183,7 +181,7 @@ namespace Pages
                 objRange.SetPropertyInternational("RowHeight", objValue);
             }
             // Value2 is read again here, so on an empty cell the new value is the whole content.
-            object[] objValue2 = { (string)objRange.GetPropertyInternational("Value2", null) + _strValue };
+            object[] objValue2 = { System.Convert.ToString(objRange.GetPropertyInternational("Value2", null)) + _strValue };
             objRange.SetPropertyInternational("Value2", objValue2);
             return objRange;
         }

@@ -1088,8 +1088,8 @@ namespace Forms
 		#region ApplyButton_Click
 		private void ApplyButton_Click(object sender, System.EventArgs e)
 		{
-			ApplySettings("");
-			SaveRequired = false;
+			if (ApplySettings(""))
+				SaveRequired = false;
 		}
 		#endregion
 
@@ -1127,6 +1127,7 @@ namespace Forms
 			OPFile.Filter	= Localization.Properties.Resources.g_strUFSFFilter;
 			if (System.Windows.Forms.DialogResult.OK != OPFile.ShowDialog())
 			{
+				OPFile.Dispose();
 				OPFile = null;
 				return;
 			}
@@ -1149,6 +1150,7 @@ namespace Forms
 			}
 			finally
 			{
+				OPFile.Dispose();
 				OPFile = null;
 			}
 			// Marked as changed even when the import failed, so closing will prompt.
@@ -1179,6 +1181,8 @@ namespace Forms
 			{
 				#region MyRegion
 				OkButton_Click(null, null);
+				// A failed save keeps the form open, with the edits.
+				e.Cancel = System.Windows.Forms.DialogResult.OK != DialogResult;
 				#endregion
 			}
 			else if (System.Windows.Forms.DialogResult.Cancel == dr)
@@ -1501,6 +1505,7 @@ namespace Forms
 			}
 			else
 				_FieldsJanusGrid.SelectedItems[0].GetRow().CancelEdit();
+			eBoxForm.Dispose();
 		}
 		#endregion //FieldsGrid_ColumnButtonClick
 		

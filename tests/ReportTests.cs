@@ -122,6 +122,21 @@ namespace Tests
         }
 
         [Fact]
+        public void ASectionOfMoreThan26ColumnsIsExportedOnPastZ()
+        {
+            var table = new DataTable();
+            for (int i = 1; i <= 27; i++)
+                table.Columns.Add("C" + i);
+            table.Rows.Add(Enumerable.Range(1, 27).Select(i => (object)("v" + i)).ToArray());
+            using (var excel = new ExcelAppClassWrapper(true, false))
+            {
+                var sheet = excel.AddWorkbook().Sheets[1];
+                Assert.Equal(4, ExcelExporter.ExportReport(sheet, 1, SystemFonts.DefaultFont, "Wide", table));
+                Assert.Equal(new object[] { "Wide", "C26", "v26", "C27", "v27" }, new[] { "A1", "Z2", "Z3", "AA2", "AA3" }.Select(c => Ui.Cell(sheet, c)));
+            }
+        }
+
+        [Fact]
         public void SettingsAreSavedAndLoadedAgain()
         {
             var file = Path.Combine(Ui.NewPack(), "Settings.ufsf");
@@ -411,6 +426,43 @@ namespace Tests
             var opened = XmlSettings.Load(FileSettings.User.FullName);
             Assert.True(opened.FieldSectWrapper.Equals(saved.FieldSectWrapper));
             Assert.Equal(new[] { 300, 150 }, new[] { opened.LogoSectWrapper.LogoWidth, opened.LogoSectWrapper.LogoHeight });
+        }
+
+        [Fact]
+        public void ReportSettingsThatFailToSaveStayOpenAndAskAgainOnClose()
+        {
+            var boxes = new List<string>();
+            var stayed = false;
+            InReportSettings(dialog =>
+            {
+                var fields = Ui.Find<GridEX>(dialog, "_FieldsJanusGrid");
+                // The question is answered Yes; the refusal of a field with no name is closed.
+                var answered = new HashSet<Form>();
+                using (Ui.Answer(box =>
+                {
+                    if (!box.GetType().FullName.Contains("MessageBox") || !answered.Add(box))
+                        return false;
+                    var question = Ui.All(box).OfType<Button>().Count() > 1;
+                    boxes.Add(question ? "asked" : "refused");
+                    box.DialogResult = question ? DialogResult.Yes : DialogResult.OK;
+                    return false;
+                }))
+                {
+                    Click(dialog, "btnAddField");
+                    Click(dialog, "buttonApply");
+                    Ui.Pump();
+                    dialog.Close();
+                    Ui.Pump();
+                    stayed = dialog.Visible;
+                }
+                Select(fields, 4);
+                ((FieldSection)fields.GetRow(4).DataRow).Name = "Officer";
+                Click(dialog, "buttonOK");
+            });
+
+            Assert.Equal(new[] { "refused", "asked", "refused" }, boxes);
+            Assert.True(stayed);
+            Assert.Equal("Officer", XmlSettings.Load(FileSettings.User.FullName).FieldSectWrapper.Last().Name);
         }
     }
 }
