@@ -11,6 +11,17 @@ namespace ContentManager.Configuration.Properties
 
         public static Settings Default { get { return defaultInstance; } }
 
+        /// <summary>
+        /// Mono writes a setting that still has its default value as empty, so that the next start
+        /// would read an empty language; each setting is given its own value before it is written.
+        /// </summary>
+        public override void Save()
+        {
+            foreach (SettingsProperty property in Properties)
+                this[property.Name] = this[property.Name];
+            base.Save();
+        }
+
         [UserScopedSetting, DefaultSettingValue("False")]
         public bool ForensicMode
         {
