@@ -24,8 +24,6 @@ namespace Pages
         CheckAll = 0,
         UncheckAll = 1,
         CheckGiven = 2,
-        Mixed = CheckGiven,
-        Both = CheckGiven,
     }
 }
 

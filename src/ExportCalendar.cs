@@ -20,7 +20,5 @@ namespace Pages
     {
         ExportAll = 0,
         ExportNameRef = 1,
-        OnlyCurrent = ExportAll,
-        frontEnd = ExportAll,
     }
 }

@@ -995,10 +995,10 @@ namespace Pages.Calendar
                     cnvItems = ConvertOut.Convert(tmp) as IList;
                 }
 
-                // CheckAll when every row is checked, UncheckAll when none is, and Both
-                // otherwise. For example, 5 rows with 2 checked gives Both.
+                // CheckAll when every row is checked, UncheckAll when none is, and CheckGiven
+                // otherwise. For example, 5 rows with 2 checked gives CheckGiven.
                 typeChk = ((Count == chkItems.Count) ? TypeChecked.CheckAll :
-                   ((0 == chkItems.Count) ? TypeChecked.UncheckAll : TypeChecked.Both));
+                   ((0 == chkItems.Count) ? TypeChecked.UncheckAll : TypeChecked.CheckGiven));
 
                 return true;
             }
@@ -1512,7 +1512,7 @@ namespace Pages.Calendar
             IList<ScheduleAppointment> items = CheckedItems;
             // Only checked items are exported, and only for a front-end export. An empty selection
             // or any other export type returns false.
-            if ((0 < items.Count) && (ExportType.frontEnd == exType))
+            if ((0 < items.Count) && (ExportType.ExportAll == exType))
             {
                 worksheet.Name = LocalizedName;
                 return ExcelExport.PageExportAll(worksheet, items);

@@ -66,7 +66,7 @@ namespace Pages.CallsLog
 
             // Duration is left blank for missed calls and when it has no value, but the column
             // stays in place.
-            if (item.Duration.HasValue && CallType.Missed != item.Type)
+            if (item.Duration.HasValue && CallType.MissedCall != item.Type)
             {
                 sWriter.Write(item.Duration);
             }

@@ -32,7 +32,7 @@ namespace Pages.CallsLog
 						item.Number,
 						item.DateTime.DTSToString());
 					// Messages never get a duration column, even when one is set.
-					if (item.Type != CallType.Message)
+					if (item.Type != CallType.MissedCall)
 					{
 						if (item.Duration.HasValue) seed.AppendFormat("\t{0}", item.Duration);
 					}

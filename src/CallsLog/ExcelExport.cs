@@ -25,7 +25,7 @@ namespace Pages.CallsLog
 			for(int i=0;i<items.Length;i++)
 			{
 				CallType type = (CallType)i;
-				iStartRow += ExportCallsStorage(wSheet, iStartRow, type.ToLocalized(), items[i], (i != (int)CallType.Missed));
+				iStartRow += ExportCallsStorage(wSheet, iStartRow, type.ToLocalized(), items[i], (i != (int)CallType.MissedCall));
 				// Leaves one blank row between sections.
 				iStartRow++;
 			}

@@ -65,8 +65,8 @@ namespace Pages.Contacts
                 string _strSource = string.Empty;
                 switch (items[n].EntrySource)
                 {
-                    case EntrySource.FromPhone: _strSource = "P"; break;
-                    case EntrySource.FromSIM: _strSource = "S"; break;
+                    case EntrySource.Phone: _strSource = "P"; break;
+                    case EntrySource.SIM: _strSource = "S"; break;
                 }
                 WriteEntry(worksheet, n + 2, items[n].FullName, _strSource);
                 for (int m = 0; m < items[n].PhoneNums.Count; m++)

@@ -57,8 +57,8 @@ namespace Pages.Contacts
 							case OtherTypes.FullName: Tbl.Contact.ReadParser.SplitName(val, ref lastName, ref firstName); continue;
 							case OtherTypes.Source:
 								// Matching is case-insensitive, so "p" and "s" are also accepted.
-								if (string.Compare("P", val, true) == 0) entrySource = Tbl.Contact.EntrySource.User;
-								else if (string.Compare("S", val, true) == 0) entrySource = Tbl.Contact.EntrySource.Custom;
+								if (string.Compare("P", val, true) == 0) entrySource = Tbl.Contact.EntrySource.Phone;
+								else if (string.Compare("S", val, true) == 0) entrySource = Tbl.Contact.EntrySource.SIM;
 								continue;
 							default: continue;
 						}

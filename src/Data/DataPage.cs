@@ -596,8 +596,8 @@ namespace Pages.Data
             CheckSerialize(out chkItems);
             // Equality with Count is tested first, so an empty grid (0 rows, 0 checked) gives
             // CheckAll. Example: 5 rows with 5 checked gives CheckAll, 0 checked gives UncheckAll,
-            // and 2 checked gives Mixed.
-            typeChk = (Count == chkItems.Count ? TypeChecked.CheckAll : (chkItems.Count == 0 ? TypeChecked.UncheckAll : TypeChecked.Mixed));
+            // and 2 checked gives CheckGiven.
+            typeChk = (Count == chkItems.Count ? TypeChecked.CheckAll : (chkItems.Count == 0 ? TypeChecked.UncheckAll : TypeChecked.CheckGiven));
             return true;
         }
 

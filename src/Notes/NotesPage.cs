@@ -25,14 +25,14 @@ namespace Pages.Notes
         #region Override Members
 
         /// <summary>
-        /// Exports only for ExportType.OnlyCurrent and only when at least one row is ticked; every
+        /// Exports only for ExportType.ExportAll and only when at least one row is ticked; every
         /// other case returns false without touching the worksheet.
         /// </summary>
         public override bool InternalExportExcel(Worksheet worksheet, ExportType exType)
         {
             if (null == worksheet)
                 return false;
-            if(ExportType.OnlyCurrent == exType)
+            if(ExportType.ExportAll == exType)
             {
                 // CheckedItems is rebuilt on each read, so the list is read again for the export
                 // instead of reusing items.

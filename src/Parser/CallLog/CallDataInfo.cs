@@ -13,10 +13,6 @@ namespace Parser.CallLog
         DialedCall,
         ReceivedCall,
         MissedCall,
-        // The exports' and the clipboard's names for the missed call. Declared after it, so that
-        // the value is still named MissedCall.
-        Missed = MissedCall,
-        Message = MissedCall,
     }
 
     /// <summary>
