@@ -202,7 +202,7 @@ namespace Pages.Calendar
             try
             {
                 this.Cursor = Cursors.WaitCursor;
-                var delList = 0 == (int)CurrentView
+                var delList = CalendarViewType.Schedule == CurrentView
                     ? JSchedule.SelectedAppointments.Cast<ScheduleAppointment>()
                         .Select(app1 => app1).ToList()
                     : SelectedItems.Select(row => row).ToList();
@@ -273,7 +273,7 @@ namespace Pages.Calendar
             bool singleOutOfSeries = false;
             // The series-or-occurrence question is asked only in the schedule view (0). In the
             // events list, a recurring appointment is edited directly.
-            if (schApp.IsRecurring && 0 == (int)CurrentView)
+            if (schApp.IsRecurring && CalendarViewType.Schedule == CurrentView)
             {
                 var rDlg = new RecurrenceOptionDialog { ShowInTaskbar = false };
 
@@ -1114,7 +1114,7 @@ namespace Pages.Calendar
             {
                 try
                 {
-                    if (0 == (int)CurrentView)
+                    if (CalendarViewType.Schedule == CurrentView)
                         SchedulePrintJanus.Print();
                     else
                         Print();
@@ -1132,7 +1132,7 @@ namespace Pages.Calendar
                 PrintPreviewDialog printPreview = null;
                 try
                 {
-                    if (0 == (int)CurrentView)
+                    if (CalendarViewType.Schedule == CurrentView)
                     {
                         printPreview = new PrintPreviewDialog();
                         printPreview.Document = SchedulePrintJanus;
