@@ -1607,13 +1607,13 @@ namespace Pages.Calendar
             {
                 switch (occInMonth)
                 {
-                    case OccurrenceInMonth.first:
+                    case OccurrenceInMonth.First:
                         return Resources.g_strFirst;
-                    case OccurrenceInMonth.second:
+                    case OccurrenceInMonth.Second:
                         return Resources.g_strSecond;
-                    case OccurrenceInMonth.third:
+                    case OccurrenceInMonth.Third:
                         return Resources.g_strThird;
-                    case OccurrenceInMonth.fourth:
+                    case OccurrenceInMonth.Fourth:
                         return Resources.g_strFourth;
                     // Any value other than first to fourth is shown as "last".
                     default:
@@ -1635,7 +1635,7 @@ namespace Pages.Calendar
                     case RecurrenceType.Daily:
                         switch (reccPattern.DailyRecurrenceMode)
                         {
-                            case DailyRecurrenceMode.EveryDays:
+                            case DailyRecurrenceMode.Interval:
                                 // An interval of 1 gives the singular "day". For example, an
                                 // interval of 3 gives "3 days".
                                 info += ((1 == reccPattern.Interval) ? Resources.g_strDay : reccPattern.Interval + " " + Resources.g_strDays);
@@ -1643,7 +1643,7 @@ namespace Pages.Calendar
                             case DailyRecurrenceMode.Weekday:
                                 info += Resources.g_strWeekday;
                                 break;
-                            case DailyRecurrenceMode.WeekEndDay:
+                            case DailyRecurrenceMode.Weekend:
                                 info += Resources.g_strWeekendDay;
                                 break;
                         }
@@ -1708,7 +1708,7 @@ namespace Pages.Calendar
                 info += " " + Resources.g_strEffective + " " + DTFormat.DToString(reccPattern.PatternStartDate);
                 // An end date is added only for patterns that end on a date. Patterns with no end
                 // or an occurrence count show no end.
-                if (RecurrenceEndMode.AfterDate == reccPattern.RecurrenceEndMode)
+                if (RecurrenceEndMode.EndByDate == reccPattern.RecurrenceEndMode)
                 {
                     info += " " + Resources.g_strUntil + " " + DTFormat.DToString(reccPattern.PatternEndDate);
                 }

@@ -197,7 +197,7 @@ namespace Pages.Calendar
             {
                 case RepeatType.EveryDay:
                     app.RecurrencePattern.RecurrenceType = RecurrenceType.Daily;
-                    app.RecurrencePattern.DailyRecurrenceMode = DailyRecurrenceMode.EveryDay;
+                    app.RecurrencePattern.DailyRecurrenceMode = DailyRecurrenceMode.Interval;
 
                     if (repPos != 0)
                     {
@@ -210,7 +210,7 @@ namespace Pages.Calendar
                         {
                             if ((schedDayOfWeek & ScheduleDayOfWeek.Sunday) != 0 || (schedDayOfWeek & ScheduleDayOfWeek.Friday) != 0)
                             {
-                                app.RecurrencePattern.DailyRecurrenceMode = DailyRecurrenceMode.WorkDays;
+                                app.RecurrencePattern.DailyRecurrenceMode = DailyRecurrenceMode.Weekday;
                             }
                         }
                         app.RecurrencePattern.DayOfWeek = schedDayOfWeek;
@@ -230,7 +230,7 @@ namespace Pages.Calendar
                     {
                         OccurrenceInMonth occMonth;
                         ParseOccurrenceInMonth(repPos, out occMonth);
-                        app.RecurrencePattern.RecurrenceType = RecurrenceType.MonthRelative;
+                        app.RecurrencePattern.RecurrenceType = RecurrenceType.MonthNth;
                         app.RecurrencePattern.DayOfWeek = AllDaysOfWeek.All;
                         app.RecurrencePattern.OccurrenceInMonth = occMonth;
                     }
@@ -242,7 +242,7 @@ namespace Pages.Calendar
 
                     break;
                 case RepeatType.EveryWeekDay:
-                    app.RecurrencePattern.RecurrenceType = RecurrenceType.MonthRelative;
+                    app.RecurrencePattern.RecurrenceType = RecurrenceType.MonthNth;
                     ParseRepeatPositionField(app, repPos);
                     break;
                 case RepeatType.EveryYear:
@@ -254,7 +254,7 @@ namespace Pages.Calendar
                     {
                         OccurrenceInMonth occInMonth2;
                         ParseOccurrenceInMonth(repPos, out occInMonth2);
-                        app.RecurrencePattern.RecurrenceType = RecurrenceType.YearRelative;
+                        app.RecurrencePattern.RecurrenceType = RecurrenceType.YearNth;
                         app.RecurrencePattern.DayOfWeek = AllDaysOfWeek.All;
                         app.RecurrencePattern.OccurrenceInMonth = occInMonth2;
                     }
@@ -266,7 +266,7 @@ namespace Pages.Calendar
 
                     break;
                 case RepeatType.EveryYearDay:
-                    app.RecurrencePattern.RecurrenceType = RecurrenceType.YearRelative;
+                    app.RecurrencePattern.RecurrenceType = RecurrenceType.YearNth;
                     app.RecurrencePattern.MonthOfYear = evData.EventStart.Value.Month;
                     ParseRepeatPositionField(app, repPos);
                     break;

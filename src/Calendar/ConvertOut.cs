@@ -125,7 +125,7 @@ namespace Pages.Calendar
         {
             // Flags the item as repeating before the type-specific fields are filled.
             evInfo.IsRecurring = true;
-            if (RecurrenceEndMode.EndAfterDate == app.RecurrencePattern.RecurrenceEndMode)
+            if (RecurrenceEndMode.EndByDate == app.RecurrencePattern.RecurrenceEndMode)
             {
                 // The pattern's end date is first brought onto its last real occurrence.
                 // RepeatUntil then adds the end time to it, for example an end date of the
@@ -142,7 +142,7 @@ namespace Pages.Calendar
                         // Work-day mode is encoded as a day bitmask in RepeatPosition, not as an
                         // interval. Sunday|Saturday is the start value, and it is replaced by
                         // WorkWeek only when the mode also equals WeekdaysOnly.
-                        if (DailyRecurrenceMode.EveryWorkDay == app.RecurrencePattern.DailyRecurrenceMode)
+                        if (DailyRecurrenceMode.Weekday == app.RecurrencePattern.DailyRecurrenceMode)
                         {
                             ScheduleDayOfWeek dayOfWeek = (ScheduleDayOfWeek.Sunday |
                                                       ScheduleDayOfWeek.Saturday);
@@ -209,7 +209,7 @@ namespace Pages.Calendar
         private static int _GmtOffset = -1; // is not initialized
         /// <summary>
         /// It may be necessarly sometime Outlook event has ill defined PatternEndDate for calendar parse usage
-        /// PatternEndDate = RecurrenceEndMode.EndAfterDate so we have to find END date for this
+        /// PatternEndDate = RecurrenceEndMode.EndByDate so we have to find END date for this
         /// reccurrence pattern by direct analysis of it
         /// </summary>
         /// <param name="recurrPattern">Pattern to fix date</param>

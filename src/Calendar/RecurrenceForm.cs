@@ -1235,7 +1235,7 @@ namespace Pages.Calendar
 
             switch (_RP.RecurrenceEndMode)
             {
-                case RecurrenceEndMode.OnDate:
+                case RecurrenceEndMode.EndByDate:
                     m_EndDateRadioBtn.Checked = true;
                     // A NoEndDate pattern leaves the end date combo at the value set by
                     // SetStartEndCombos.
@@ -1500,7 +1500,7 @@ namespace Pages.Calendar
                 // that day for an EndTime of 11:00.
                 DateTime EndDateTime = RetVal.PatternStartDate.Add(RetVal.EndTime);
 
-                RetVal.RecurrenceEndMode = m_EndDateRadioBtn.Checked ? RecurrenceEndMode.OnDate : RecurrenceEndMode.NoEndDate;
+                RetVal.RecurrenceEndMode = m_EndDateRadioBtn.Checked ? RecurrenceEndMode.EndByDate : RecurrenceEndMode.NoEndDate;
                 // A fixed end date is used only if it reaches at least the end of the first
                 // occurrence. An earlier end date, or no end date, sets PatternEndDate to the end
                 // of the first occurrence. RecurrenceEndMode still records which option was

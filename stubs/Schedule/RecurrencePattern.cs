@@ -1,5 +1,5 @@
 // Stand-in for the Janus Windows Forms Schedule control (recurrence patterns and the enums), written from the
-// project's calls. Where the project's files spell one value several ways, the other spellings are aliases.
+// project's calls.
 using System;
 using System.Collections.Generic;
 
@@ -14,32 +14,31 @@ namespace Janus.Windows.Schedule
 
     public enum OccurrenceInMonth
     {
-        First = 1, Second, Third, Fourth, Last,
-        first = First, second = Second, third = Third, fourth = Fourth
+        First = 1, Second, Third, Fourth, Last
     }
 
     public enum RecurrenceType
     {
         Daily, Weekly, Monthly, Yearly,
         // Nth weekday (or day, with all days in DayOfWeek) of every Interval months.
-        MonthNth, MonthRelative = MonthNth, WeekDay = MonthNth,
+        MonthNth,
         // Nth weekday (or day) of MonthOfYear every Interval years.
-        YearNth, YearRelative = YearNth, MonthDay = YearNth,
+        YearNth,
         MonthNthX, YearNthX
     }
 
     public enum DailyRecurrenceMode
     {
-        Interval, EveryDays = Interval, EveryDay = Interval,
-        Weekday, WorkDays = Weekday, EveryWorkDay = Weekday,
-        Weekend, WeekEndDay = Weekend,
+        Interval,
+        Weekday,
+        Weekend,
         DaysOfWeek, WeekdaysOnly
     }
 
     public enum RecurrenceEndMode
     {
         NoEndDate,
-        EndByDate, OnDate = EndByDate, AfterDate = EndByDate, EndAfterDate = EndByDate
+        EndByDate
     }
 
     public class DateRange

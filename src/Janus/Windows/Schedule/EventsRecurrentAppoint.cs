@@ -22,8 +22,8 @@ namespace Janus.Windows.Schedule
 				case RecurrenceType.Weekly: type = RepeatType.Weekly; break;
 				case RecurrenceType.Yearly: type = RepeatType.Yearly; break;
 				case RecurrenceType.Monthly: type = RepeatType.Monthly; break;
-				case RecurrenceType.WeekDay: type = RepeatType.OrderedWeekly; break;
-				case RecurrenceType.MonthDay: type = RepeatType.OrderedMonthly; break;
+				case RecurrenceType.MonthNth: type = RepeatType.OrderedWeekly; break;
+				case RecurrenceType.YearNth: type = RepeatType.OrderedMonthly; break;
 			}
 
 			return type;
