@@ -36,7 +36,7 @@ namespace Tests
                 new EventParseInfo { Subject = "Dentist", Description = "Check-up", Location = "Clinic", SubType = EventSubType.Meeting, EventStart = new DateTime(2020, 3, 3, 10, 0, 0), EventEnd = new DateTime(2020, 3, 3, 11, 0, 0), AlarmTime = new DateTime(2020, 3, 3, 9, 45, 0) },
                 new EventParseInfo { Subject = "Team call", SubType = EventSubType.PhoneCall, EventStart = new DateTime(2020, 3, 2, 9, 0, 0), EventEnd = new DateTime(2020, 3, 2, 9, 30, 0), RepeatType = RepeatType.Weekly, RepeatPosition = 10, RepeatEvery = 1 },
                 // A monthly task on the first Monday, as a phone gives it: the position is left to the start date.
-                new EventParseInfo { Subject = "Report", Type = EventType.Task, Priority = Priority.High, Status = Status.InProgress, EventStart = new DateTime(2020, 3, 2, 14, 0, 0), EventEnd = new DateTime(2020, 3, 2, 15, 0, 0), RepeatType = RepeatType.EveryWeekDay, RepeatUntil = new DateTime(2020, 12, 31, 15, 0, 0) },
+                new EventParseInfo { Subject = "Report", Type = EventType.Task, Priority = Priority.High, Status = Status.InProgress, EventStart = new DateTime(2020, 3, 2, 14, 0, 0), EventEnd = new DateTime(2020, 3, 2, 15, 0, 0), RepeatType = RepeatType.OrderedWeekly, RepeatUntil = new DateTime(2020, 12, 31, 15, 0, 0) },
             };
         }
 
@@ -442,8 +442,8 @@ namespace Tests
             // A device leaves the weekday's place in the month to the start date.
             var device = new List<EventParseInfo>
             {
-                new EventParseInfo { EventStart = new DateTime(2020, 3, 2, 9, 0, 0), RepeatType = RepeatType.EveryWeekDay },
-                new EventParseInfo { EventStart = new DateTime(2020, 3, 30, 9, 0, 0), RepeatType = RepeatType.EveryWeekDay },
+                new EventParseInfo { EventStart = new DateTime(2020, 3, 2, 9, 0, 0), RepeatType = RepeatType.OrderedWeekly },
+                new EventParseInfo { EventStart = new DateTime(2020, 3, 30, 9, 0, 0), RepeatType = RepeatType.OrderedWeekly },
             };
             Assert.Equal(new[] { (int)OccurrenceInMonth.First, (int)OccurrenceInMonth.Last }, ConvertIn.Convert(device).Select(a => (int)a.RecurrencePattern.OccurrenceInMonth));
         }

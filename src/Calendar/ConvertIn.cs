@@ -195,7 +195,7 @@ namespace Pages.Calendar
 
             switch (evData.RepeatType)
             {
-                case RepeatType.EveryDay:
+                case RepeatType.Daily:
                     app.RecurrencePattern.RecurrenceType = RecurrenceType.Daily;
                     app.RecurrencePattern.DailyRecurrenceMode = DailyRecurrenceMode.Interval;
 
@@ -217,13 +217,13 @@ namespace Pages.Calendar
                     }
 
                     break;
-                case RepeatType.EveryWeek:
+                case RepeatType.Weekly:
                     app.RecurrencePattern.RecurrenceType = RecurrenceType.Weekly;
                     // With no position given, the weekday of the start is used. The shift by
                     // DayOfWeek (Sunday = 0) turns it into a single flag.
                     app.RecurrencePattern.DayOfWeek = repPos != 0 ? (ScheduleDayOfWeek)repPos : (ScheduleDayOfWeek)(1 << (int)evData.EventStart.Value.DayOfWeek);
                     break;
-                case RepeatType.EveryMonth:
+                case RepeatType.Monthly:
                     // Month-relative is used only when the high byte holds an occurrence;
                     // otherwise the day of the start's month is repeated.
                     if (repPos != 0 && 0 < (repPos & 0xFF00))
@@ -241,11 +241,11 @@ namespace Pages.Calendar
                     }
 
                     break;
-                case RepeatType.EveryWeekDay:
+                case RepeatType.OrderedWeekly:
                     app.RecurrencePattern.RecurrenceType = RecurrenceType.MonthNth;
                     ParseRepeatPositionField(app, repPos);
                     break;
-                case RepeatType.EveryYear:
+                case RepeatType.Yearly:
                     // The month is set before the branch because both the yearly and the
                     // year-relative patterns use it.
                     app.RecurrencePattern.MonthOfYear = evData.EventStart.Value.Month;
@@ -265,7 +265,7 @@ namespace Pages.Calendar
                     }
 
                     break;
-                case RepeatType.EveryYearDay:
+                case RepeatType.OrderedMonthly:
                     app.RecurrencePattern.RecurrenceType = RecurrenceType.YearNth;
                     app.RecurrencePattern.MonthOfYear = evData.EventStart.Value.Month;
                     ParseRepeatPositionField(app, repPos);

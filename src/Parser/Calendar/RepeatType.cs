@@ -1,10 +1,8 @@
-using System.Xml.Serialization;
-
 namespace Parser.Calendar
 {
     /// <summary>
     /// How an event repeats. OrderedWeekly: on the nth weekday of the month; OrderedMonthly: on the nth
-    /// weekday of a month of the year. The Every* names are other spellings of the same values.
+    /// weekday of a month of the year.
     /// </summary>
     public enum RepeatType
     {
@@ -15,11 +13,5 @@ namespace Parser.Calendar
         Yearly,
         OrderedWeekly,
         OrderedMonthly,
-        [XmlIgnore] EveryDay = Daily,
-        [XmlIgnore] EveryWeek = Weekly,
-        [XmlIgnore] EveryMonth = Monthly,
-        [XmlIgnore] EveryYear = Yearly,
-        [XmlIgnore] EveryWeekDay = OrderedWeekly,
-        [XmlIgnore] EveryYearDay = OrderedMonthly,
     }
 }
