@@ -590,22 +590,22 @@ namespace Pages.Calendar
         {
             _RecurrStartDateCalCombo.MaxDate = DateTimePattern.MaxDate;
             _RecurrStartDateCalCombo.MinDate = DateTimePattern.MinDate;
-            _RecurrStartDateCalCombo.DateFormat = Janus.Windows.CalendarCombo.DateFormat.CustomFormat;
+            _RecurrStartDateCalCombo.DateFormat = Janus.Windows.CalendarCombo.DateFormat.Custom;
             _RecurrStartDateCalCombo.CustomFormat = DateTimePattern.ShortDatePattern;
 
             _RecurrEndDateCalCombo.MaxDate = DateTimePattern.MaxDate;
             _RecurrEndDateCalCombo.MinDate = DateTimePattern.MinDate;
-            _RecurrEndDateCalCombo.DateFormat = Janus.Windows.CalendarCombo.DateFormat.CustomFormat;
+            _RecurrEndDateCalCombo.DateFormat = Janus.Windows.CalendarCombo.DateFormat.Custom;
             _RecurrEndDateCalCombo.CustomFormat = DateTimePattern.ShortDatePattern;
 
             _StartTimeCalCombo.MaxDate = DateTimePattern.MaxDate;
             _StartTimeCalCombo.MinDate = DateTimePattern.MinDate;
-            _StartTimeCalCombo.DateFormat = Janus.Windows.CalendarCombo.DateFormat.CustomFormat;
+            _StartTimeCalCombo.DateFormat = Janus.Windows.CalendarCombo.DateFormat.Custom;
             _StartTimeCalCombo.CustomFormat = DateTimePattern.ShortTimePattern;
 
             _EndTimeCalCombo.MaxDate = DateTimePattern.MaxDate;
             _EndTimeCalCombo.MinDate = DateTimePattern.MinDate;
-            _EndTimeCalCombo.DateFormat = Janus.Windows.CalendarCombo.DateFormat.CustomFormat;
+            _EndTimeCalCombo.DateFormat = Janus.Windows.CalendarCombo.DateFormat.Custom;
             _EndTimeCalCombo.CustomFormat = DateTimePattern.ShortTimePattern;
 
         }
@@ -1812,7 +1812,7 @@ namespace Pages.Calendar
             // 
             resources.ApplyResources(this._RecurrStartDateCalCombo, "_RecurrStartDateCalCombo");
             this._RecurrStartDateCalCombo.DropDownCalendar.VisualStyle = Janus.Windows.CalendarCombo.VisualStyle.Office2003;
-            this._RecurrStartDateCalCombo.DateFormat = Janus.Windows.CalendarCombo.DateFormat.CustomFormat;
+            this._RecurrStartDateCalCombo.DateFormat = Janus.Windows.CalendarCombo.DateFormat.Custom;
             this._RecurrStartDateCalCombo.Name = "_RecurrStartDateCalCombo";
             this._RecurrStartDateCalCombo.ValueChanged += new System.EventHandler(this.OnReccStartDateCalCombo_ValueChanged);
             this._RecurrStartDateCalCombo.Leave += new System.EventHandler(this.OnReccDateCalCombo_Leave);
@@ -1822,7 +1822,7 @@ namespace Pages.Calendar
             resources.ApplyResources(this._RecurrEndDateCalCombo, "_RecurrEndDateCalCombo");
             this._RecurrEndDateCalCombo.DropDownCalendar.VisualStyle = Janus.Windows.CalendarCombo.VisualStyle.Office2003;
             this._RecurrEndDateCalCombo.Name = "_RecurrEndDateCalCombo";
-            this._RecurrEndDateCalCombo.DateFormat = Janus.Windows.CalendarCombo.DateFormat.CustomFormat;
+            this._RecurrEndDateCalCombo.DateFormat = Janus.Windows.CalendarCombo.DateFormat.Custom;
             this._RecurrEndDateCalCombo.Leave += new System.EventHandler(this.OnReccDateCalCombo_Leave);
             // 
             // _StartTimeCalCombo
@@ -1830,7 +1830,7 @@ namespace Pages.Calendar
             resources.ApplyResources(this._StartTimeCalCombo, "_StartTimeCalCombo");
             this._StartTimeCalCombo.DropDownCalendar.Enabled = ((bool)(resources.GetObject("_StartTimeCalCombo.DropDownCalendar.Enabled")));
             this._StartTimeCalCombo.DropDownCalendar.VisualStyle = Janus.Windows.CalendarCombo.VisualStyle.Office2003;
-            this._StartTimeCalCombo.DateFormat = Janus.Windows.CalendarCombo.DateFormat.CustomFormat;
+            this._StartTimeCalCombo.DateFormat = Janus.Windows.CalendarCombo.DateFormat.Custom;
             this._StartTimeCalCombo.Name = "_StartTimeCalCombo";
             this._StartTimeCalCombo.ShowDropDown = false;
             this._StartTimeCalCombo.ShowUpDown = true;
@@ -1841,7 +1841,7 @@ namespace Pages.Calendar
             resources.ApplyResources(this._EndTimeCalCombo, "_EndTimeCalCombo");
             this._EndTimeCalCombo.DropDownCalendar.Enabled = ((bool)(resources.GetObject("_EndTimeCalCombo.DropDownCalendar.Enabled")));
             this._EndTimeCalCombo.DropDownCalendar.VisualStyle = Janus.Windows.CalendarCombo.VisualStyle.Office2003;
-            this._EndTimeCalCombo.DateFormat = Janus.Windows.CalendarCombo.DateFormat.CustomFormat;
+            this._EndTimeCalCombo.DateFormat = Janus.Windows.CalendarCombo.DateFormat.Custom;
             this._EndTimeCalCombo.Name = "_EndTimeCalCombo";
             this._EndTimeCalCombo.ShowDropDown = false;
             this._EndTimeCalCombo.ShowUpDown = true;

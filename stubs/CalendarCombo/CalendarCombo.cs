@@ -6,7 +6,7 @@ using System.Windows.Forms;
 
 namespace Janus.Windows.CalendarCombo
 {
-    public enum DateFormat { Custom, LongTime, CustomFormat = Custom }
+    public enum DateFormat { Custom, LongTime }
 
     public enum VisualStyle { Office2003 }
 
