@@ -134,7 +134,7 @@ namespace Pages.Calendar
                 evInfo.RepeatUntil = app.RecurrencePattern.PatternEndDate.Add(app.RecurrencePattern.EndTime);
             }
            
-            evInfo.RepeatType = OccurrenceInMonthEnum.ToRepeatType(app.RecurrencePattern.RecurrenceType);
+            evInfo.RepeatType = RecurrenceTypeEnum.ToRepeatType(app.RecurrencePattern.RecurrenceType);
             switch (app.RecurrencePattern.RecurrenceType)
             {
                 case RecurrenceType.Daily:
@@ -183,7 +183,7 @@ namespace Pages.Calendar
                         {   // it is a typo in Janus componont contruction 
                             // MonthNthX has int as a value RepeatPosition that is an error
                             evInfo.RepeatPosition = (Int32) app.RecurrencePattern.DayOfWeek |
-                                                    (Int32) RecurrenceTypeEnum.ToRepeatOrder(
+                                                    (Int32) OccurrenceInMonthEnum.ToRepeatOrder(
                                                         app.RecurrencePattern.OccurrenceInMonth);
                         }
                         evInfo.RepeatEvery = app.RecurrencePattern.Interval;
@@ -197,7 +197,7 @@ namespace Pages.Calendar
                         {   // it is a typo in Janus componont contruction 
                             // YearNthX has int as a value RepeatPosition that is an error
                             evInfo.RepeatPosition = (Int32) app.RecurrencePattern.DayOfWeek |
-                                                    (Int32)RecurrenceTypeEnum.ToRepeatOrder(
+                                                    (Int32)OccurrenceInMonthEnum.ToRepeatOrder(
                                                         app.RecurrencePattern.OccurrenceInMonth);
                         }
                         evInfo.RepeatEvery = app.RecurrencePattern.Interval;

@@ -8,7 +8,7 @@ namespace Janus.Windows.Schedule
 		public static readonly ScheduleDayOfWeek All = ScheduleDayOfWeek.Monday | ScheduleDayOfWeek.Tuesday | ScheduleDayOfWeek.Wednesday | ScheduleDayOfWeek.Thursday | ScheduleDayOfWeek.Friday | ScheduleDayOfWeek.Saturday | ScheduleDayOfWeek.Sunday;
 	}
 
-	public static class OccurrenceInMonthEnum
+	public static class RecurrenceTypeEnum
 	{
 		/// <summary>
 		/// Any type not listed here maps to RepeatType.None.
@@ -30,7 +30,7 @@ namespace Janus.Windows.Schedule
 		}
 	}
 
-	public static class RecurrenceTypeEnum
+	public static class OccurrenceInMonthEnum
 	{
 		public static RepeatOrder ToRepeatOrder(this OccurrenceInMonth _Type)
 		{
