@@ -1686,7 +1686,7 @@ namespace Pages.Calendar
                     case RecurrenceType.YearNth:
                         if (RecurrenceType.Yearly == reccPattern.RecurrenceType)
                         {
-                            info += DateTimeFormatInfo.CurrentInfo.GetMonthName((int)reccPattern.MonthOfYear) + " " +
+                            info += DateTimeFormatInfo.CurrentInfo.GetMonthName(reccPattern.MonthOfYear) + " " +
                                 reccPattern.DayOfMonth;
                         }
                         else
@@ -1694,7 +1694,7 @@ namespace Pages.Calendar
                             info += GetOccurrenceInMonth(reccPattern.OccurrenceInMonth) + " ";
                             info += AllDaysOfWeek.All == reccPattern.DayOfWeek ? Resources.g_strDay : GetDayOfWeekText(reccPattern.DayOfWeek);
                             info += " ";
-                            info += Resources.g_strOf + " " + DateTimeFormatInfo.CurrentInfo.GetMonthName((int)reccPattern.MonthOfYear);
+                            info += Resources.g_strOf + " " + DateTimeFormatInfo.CurrentInfo.GetMonthName(reccPattern.MonthOfYear);
                         }
                         // Yearly patterns mention the interval only when it is greater than 1.
                         if (1 < reccPattern.Interval)

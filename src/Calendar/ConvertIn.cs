@@ -121,7 +121,7 @@ namespace Pages.Calendar
                 newApp = new ScheduleAppointment(
                     evData.EventStart.Value, 
                     evData.EventEnd.Value, 
-                    String.IsNullOrEmpty(evData.Subject) ? String.Empty : (string)evData.Subject.Clone());
+                    String.IsNullOrEmpty(evData.Subject) ? String.Empty : evData.Subject);
 
                 if (evData.AlarmTime.HasValue)
                 {
