@@ -1324,11 +1324,10 @@ namespace Pages.Calendar
                     _DataGrid.SetDataBinding(ConvertIn.Convert(items)
                         .Aggregate(new BindingList<Aggregated<ScheduleAppointment>>(),
                         (seed, item) => {
-                            var i = seed;
                             // Object initializer members are evaluated in order, so IsChecked
                             // tests the current index before Index = index++ advances it. For
                             // example, the third item tests chkItems.Contains(3) and gets Index 3.
-                            i.Add(new Aggregated<ScheduleAppointment>
+                            seed.Add(new Aggregated<ScheduleAppointment>
                             {
                                 Item = item,
                                 IsChecked = ((TypeChecked.CheckAll == typeChk) || 

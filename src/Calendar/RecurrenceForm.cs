@@ -540,8 +540,7 @@ namespace Pages.Calendar
             }
             if (_EndTimeCalCombo.Value < _StartTimeCalCombo.Value)
             {
-                DateTime NewStartDate = _StartTimeCalCombo.Value;
-                _EndTimeCalCombo.Value = NewStartDate;
+                _EndTimeCalCombo.Value = _StartTimeCalCombo.Value;
             }
             // Get the duration entered in the combo
             TimeSpan outTS;
@@ -549,10 +548,9 @@ namespace Pages.Calendar
             // hours" and a new start of 13:00, the end becomes 15:00. Text that cannot be parsed
             // gives a zero duration, so the end equals the start.
             TextToTimeSpan(m_DurationComboBox.Text, out outTS);
-            DateTime NewStart = _StartTimeCalCombo.Value;
             // This assignment raises OnEndTimeCalCombo_ValueChanged, which rewrites the duration
             // text from the new start and end.
-            _EndTimeCalCombo.Value = NewStart.Add(outTS);
+            _EndTimeCalCombo.Value = _StartTimeCalCombo.Value.Add(outTS);
         }
         /// <summary>
         /// End of date time control
@@ -575,8 +573,7 @@ namespace Pages.Calendar
             // ValueChanged raised by this assignment finds the two equal and sets the text.
             if (_EndTimeCalCombo.Value < _StartTimeCalCombo.Value)
             {
-                DateTime NewEndDate = _StartTimeCalCombo.Value;
-                _EndTimeCalCombo.Value = NewEndDate;
+                _EndTimeCalCombo.Value = _StartTimeCalCombo.Value;
             }
             // 09:00 to 09:45 shows 45 minutes, and 09:00 to 10:30 shows 1.5 hours.
             m_DurationComboBox.Text = TimeSpanToUserFriendly(_EndTimeCalCombo.Value - _StartTimeCalCombo.Value);
