@@ -398,7 +398,7 @@ namespace Pages.Calendar
             }
 
             // The last day of the month maps to 5, the last, whatever its count.
-            occurrenceInMonth = (OccurrenceInMonth)((dateTime.Day == DateTime.DaysInMonth(dateTime.Year, dateTime.Month)) ? 5 : occ);
+            occurrenceInMonth = (dateTime.Day == DateTime.DaysInMonth(dateTime.Year, dateTime.Month)) ? OccurrenceInMonth.Last : (OccurrenceInMonth)occ;
         }
 
         /// <summary>

@@ -760,27 +760,27 @@ namespace Pages.Calendar
             m_MonthlyOccurrenceComboBox.Items.Add(
                 new ComboItem(
                 Localization.Properties.Resources.g_strFirst,
-                1
+                OccurrenceInMonth.First
                 ));
             m_MonthlyOccurrenceComboBox.Items.Add(
                 new ComboItem(
                 Localization.Properties.Resources.g_strSecond,
-                2
+                OccurrenceInMonth.Second
                 ));
             m_MonthlyOccurrenceComboBox.Items.Add(
                 new ComboItem(
                 Localization.Properties.Resources.g_strThird,
-                3
+                OccurrenceInMonth.Third
                 ));
             m_MonthlyOccurrenceComboBox.Items.Add(
                 new ComboItem(
                 Localization.Properties.Resources.g_strFourth,
-                4
+                OccurrenceInMonth.Fourth
                 ));
             m_MonthlyOccurrenceComboBox.Items.Add(
                 new ComboItem(
                 Localization.Properties.Resources.g_strLast,
-                5
+                OccurrenceInMonth.Last
                 ));
 
             m_MonthlyOccurrenceComboBox.SelectedIndex = 0;
@@ -795,27 +795,27 @@ namespace Pages.Calendar
             m_YearlyOccurrenceComboBox.Items.Add(
                 new ComboItem(
                 Localization.Properties.Resources.g_strFirst,
-                1
+                OccurrenceInMonth.First
                 ));
             m_YearlyOccurrenceComboBox.Items.Add(
                 new ComboItem(
                 Localization.Properties.Resources.g_strSecond,
-                2
+                OccurrenceInMonth.Second
                 ));
             m_YearlyOccurrenceComboBox.Items.Add(
                 new ComboItem(
                 Localization.Properties.Resources.g_strThird,
-                3
+                OccurrenceInMonth.Third
                 ));
             m_YearlyOccurrenceComboBox.Items.Add(
                 new ComboItem(
                 Localization.Properties.Resources.g_strFourth,
-                4
+                OccurrenceInMonth.Fourth
                 ));
             m_YearlyOccurrenceComboBox.Items.Add(
                 new ComboItem(
                 Localization.Properties.Resources.g_strLast,
-                5
+                OccurrenceInMonth.Last
                 ));
 
             m_YearlyOccurrenceComboBox.SelectedIndex = 0;
