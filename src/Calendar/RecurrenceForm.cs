@@ -1580,22 +1580,22 @@ namespace Pages.Calendar
             double.TryParse(data.Remove(data.Length - splitStrVal[1].Length, splitStrVal[1].Length), out numVal);
             splitStrVal[1] = splitStrVal[1].Trim();
             // minutes
-            string zeroResRegExp =
+            string unitRegExp =
                 string.Format(@"{0}|{1}|{2}|{3}|{4}", @"min", @"minute", @"minutes", Localization.Properties.Resources.g_strMinute,
                               Localization.Properties.Resources.g_strMinutes);
             // Minutes are checked first and truncated to whole minutes. "90min" gives 90 minutes
             // and "2.9min" gives 2 minutes. More than 259200 minutes (180 days) is capped.
-            if (new Regex(zeroResRegExp, RegexOptions.IgnoreCase).IsMatch(data))
+            if (new Regex(unitRegExp, RegexOptions.IgnoreCase).IsMatch(data))
             {
                 outTS =
                     TimeSpan.FromMinutes(numVal > TS_MaxDuration.TotalMinutes ? (int)TS_MaxDuration.TotalMinutes : (int)numVal);
                 return true;
             }
             // days
-            zeroResRegExp =
+            unitRegExp =
                 string.Format(@"{0}|{1}|{2}|{3}", @"day", @"days", Localization.Properties.Resources.g_strDay, Localization.Properties.Resources.g_strDays);
             // "1.5days" gives 36 hours. More than 180 days is capped at 180.
-            if (new Regex(zeroResRegExp, RegexOptions.IgnoreCase).IsMatch(data))
+            if (new Regex(unitRegExp, RegexOptions.IgnoreCase).IsMatch(data))
             {
                 outTS =
                     TimeSpan.FromDays(numVal > TS_MaxDuration.TotalDays
@@ -1604,13 +1604,13 @@ namespace Pages.Calendar
                 return true;
             }
             // weeks
-            zeroResRegExp =
+            unitRegExp =
                 string.Format(@"{0}|{1}|{2}|{3}", @"week", @"weeks", Localization.Properties.Resources.g_strWeek,
                               Localization.Properties.Resources.g_strWeeks);
             // Weeks are multiplied by 7, so "2weeks" gives 14 days. More than 180 / 7 ≈ 25.7 weeks
             // gives 180 days. Text with no recognised unit, such as "3h", falls through to hours
             // below.
-            if (new Regex(zeroResRegExp, RegexOptions.IgnoreCase).IsMatch(data))
+            if (new Regex(unitRegExp, RegexOptions.IgnoreCase).IsMatch(data))
             {
                 outTS =
                     TimeSpan.FromDays(numVal > TS_MaxDuration.TotalDays / 7 ? Math.Ceiling(TS_MaxDuration.TotalDays) : numVal * 7);
