@@ -471,8 +471,8 @@ namespace Pages.CallsLog
             m_SData.NameMatchCase = m_MatchCaseCheckBox.Checked; 
             
             //Time Settings
-            m_SData.CallTimeFrom = (DateTime)_FromTimeCalendarCombo.Value;
-            m_SData.CallTimeTo = (DateTime)_ToTimeCalendarCombo.Value;
+            m_SData.CallTimeFrom = _FromTimeCalendarCombo.Value;
+            m_SData.CallTimeTo = _ToTimeCalendarCombo.Value;
 
             //Duration Settings   
             m_SData.CallDurationFrom = _FromDurationCalendarCombo.Value.TimeOfDay;

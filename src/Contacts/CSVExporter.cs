@@ -94,7 +94,7 @@ namespace Pages.Contacts
         {
             sWriter.Write(index);
             sWriter.Write("{0}{1}",","
-                , ((EntrySource)EntrySource.Phone == entry.EntrySource || (EntrySource)EntrySource.SIM == entry.EntrySource) ? entry.LocEntrySource : string.Empty);
+                , (EntrySource.Phone == entry.EntrySource || EntrySource.SIM == entry.EntrySource) ? entry.LocEntrySource : string.Empty);
             sWriter.Write("{0}{1}",","
                 , EncloseInQuotes(entry.FullName));
 

@@ -46,7 +46,7 @@ namespace Pages.Images
         	// Only stored values 0 and 1 are cast back to a ViewMode; anything larger falls back
         	// to the base default, so an out-of-range setting never reaches the control.
         	get { return (ContentManager.Configuration.Properties.Settings.Default.ImagesViewMode <= 1u
-        	              	? (MediaCtrl.MediaControl.ViewMode) (int) ContentManager.Configuration.Properties.Settings.Default.ImagesViewMode
+        	              	? (MediaCtrl.MediaControl.ViewMode) ContentManager.Configuration.Properties.Settings.Default.ImagesViewMode
         	              	: base.DefaultView); }
         }
     }

@@ -38,9 +38,7 @@ namespace Pages.Notes
                 // The appending overload is used, so if the sheet already holds text in these
                 // cells the new value goes under it on a new line.
                 SetCellValue(worksheet, GetCellName(@"A", iRow), items[i].Subject);
-                // Each note is cast to the calendar base type to read its start time; an item of
-                // any other type throws here.
-                SetCellValue(worksheet, GetCellName(@"B", iRow), DTFormat.DTToString(((Parser.Calendar.CalendarBase)items[i]).EventStart));
+                SetCellValue(worksheet, GetCellName(@"B", iRow), DTFormat.DTToString(items[i].EventStart));
             }
         }
     }

@@ -85,7 +85,7 @@ namespace Pages.SMS
             for (int query = 0; query < items.Count; query++)
             {
                 /* Folder */
-                BaseExcelExport.SetCellValue(sheet, BaseExcel.GetCellName("A", row),    ((SMSBase)items[query]).LocFolder);
+                BaseExcelExport.SetCellValue(sheet, BaseExcel.GetCellName("A", row),    items[query].LocFolder);
 
                 /* Number */
                 BaseExcelExport.SetCellValue(sheet, BaseExcel.GetCellName("B", row),    items[query].Number);
@@ -103,13 +103,13 @@ namespace Pages.SMS
 				BaseExcelExport.SetCellValue(sheet, BaseExcel.GetCellName("F", row),    items[query].SMSC);
 
                 /* STATUS */
-                BaseExcelExport.SetCellValue(sheet, BaseExcel.GetCellName("G", row),    ((SMSBase)items[query]).LocStatus);
+                BaseExcelExport.SetCellValue(sheet, BaseExcel.GetCellName("G", row),    items[query].LocStatus);
 
                 /* STORAGE */
-                BaseExcelExport.SetCellValue(sheet, BaseExcel.GetCellName("H", row),    ((SMSBase)items[query]).LocSource);
+                BaseExcelExport.SetCellValue(sheet, BaseExcel.GetCellName("H", row),    items[query].LocSource);
 
                 /* TYPE */
-                BaseExcelExport.SetCellValue(sheet, BaseExcel.GetCellName("I", row),    ((SMSBase)items[query]).LocType);
+                BaseExcelExport.SetCellValue(sheet, BaseExcel.GetCellName("I", row),    items[query].LocType);
 
                 row++;
             }
