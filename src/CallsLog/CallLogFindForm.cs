@@ -417,10 +417,9 @@ namespace Pages.CallsLog
         {
             if (m_DurationSelectCheckBox.Checked)
             {
-                var valueFrom = _FromDurationCalendarCombo.Value;
                 // Durations are compared by TimeOfDay alone, since the date part of a duration
                 // combo has no meaning; e.g. 00:02:00 to 00:01:30 is rejected.
-                if (valueFrom.TimeOfDay > _ToDurationCalendarCombo.Value.TimeOfDay)
+                if (_FromDurationCalendarCombo.Value.TimeOfDay > _ToDurationCalendarCombo.Value.TimeOfDay)
                 {
                     MessageBox.Show(string.Format(Resources.g_strValueMustBeBigger, m_DurationBetweenGroupBox.Text, Resources.g_strEnd,
                         Resources.g_strStart), ContentManager.Configuration.AppConfig.Title, MessageBoxButtons.OK, MessageBoxIcon.Error);                    

@@ -23,7 +23,7 @@ namespace Pages.CallsLog
 			{
 				Clipboard.Clear();
 				DataObject box = new DataObject();
-				string box2 = items.Aggregate(new StringBuilder(), (seed, item) =>
+				box.SetData("Text", items.Aggregate(new StringBuilder(), (seed, item) =>
 				{
 					// Columns: type, name, number, date and time, and then an optional duration.
 					seed.AppendFormat("{0}\t{1}\t{2}\t{3}",
@@ -38,8 +38,7 @@ namespace Pages.CallsLog
 					}
 					seed.Append("\r\n");
 					return seed;
-				}).ToString();
-				box.SetData("Text", box2);
+				}).ToString());
 				Clipboard.SetDataObject(box, true);
 			}
 			catch (Exception ex)

@@ -32,7 +32,7 @@ namespace Pages.Contacts
 				DataObject box = new DataObject();
 				// One line per contact: source, full name, then type short name and value for each
 				// phone, an extra tab, then text fields.
-				string box2 = items.Aggregate(new StringBuilder(), (seed, item) =>
+				box.SetData("Text", items.Aggregate(new StringBuilder(), (seed, item) =>
 				{
 					seed.AppendFormat("{0}\t{1}\t", item.LocEntrySource, item.FullName);
 					int i = 0;
@@ -49,8 +49,7 @@ namespace Pages.Contacts
 					}
 					seed.Append("\r\n");
 					return seed;
-				}).ToString();
-				box.SetData("Text", box2);
+				}).ToString());
 				// Passing true keeps the text on the clipboard after the application exits.
 				Clipboard.SetDataObject(box, true);
 			}

@@ -26,7 +26,6 @@ namespace Pages.Contacts
                 Outlook.ContactItem _NewEntry = (Outlook.ContactItem)_CFolderItems.Add(Outlook.OlItemType.olContactItem);
                 if (_NewEntry != null)
                 {
-                    var _Tmpt = _NewEntry.ItemProperties;
                     _NewEntry.ItemProperties["FirstName"].Value = items[n].FirstName;
                     _NewEntry.ItemProperties["LastName"].Value = items[n].LastName;
                     List<string> _SubArray = null;

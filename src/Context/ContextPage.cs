@@ -166,7 +166,7 @@ namespace Pages.Context
 				else
 				{
 					// Row order is kept, so the clipboard receives rows in grid order.
-					return this.ContextCtrl.ItemsSource.Aggregate(new List<Aggregated<MMsDataInfo>>(), (seed, item) => { var tag = item; if ((tag != null) && tag.IsSelected) { seed.Add(tag); } return seed; });
+					return this.ContextCtrl.ItemsSource.Aggregate(new List<Aggregated<MMsDataInfo>>(), (seed, item) => { if ((item != null) && item.IsSelected) { seed.Add(item); } return seed; });
 				}
 			}
 		}
@@ -268,8 +268,7 @@ namespace Pages.Context
 				int index = 1;
 				this.ContextCtrl.ItemsSource = lstMMsDataInfo.Aggregate(new ObservableCollection<Aggregated<MMsDataInfo>>(), (seed, item) =>
 				{
-					var tag = seed;
-					tag.Add(new Aggregated<MMsDataInfo>()
+					seed.Add(new Aggregated<MMsDataInfo>()
 					{
 						Item = item,
 						IsChecked = (TypeChecked.CheckAll == typeChk) || ((TypeChecked.UncheckAll != typeChk) && chkItems.Contains<int>(index)),
