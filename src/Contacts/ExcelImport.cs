@@ -35,8 +35,8 @@ namespace Pages.Contacts
 				BindingList<Tbl.Contact.Entry> phoneNums = new BindingList<Tbl.Contact.Entry>();
 				BindingList<Tbl.Contact.Entry> textFields = new BindingList<Tbl.Contact.Entry>();
 				string firstName = string.Empty, lastName = string.Empty;
-				// Minus one marks a source that is neither "P" nor "S".
-				Tbl.Contact.EntrySource entrySource = (Tbl.Contact.EntrySource)(-1);
+				// Unknown marks a source that is neither "P" nor "S".
+				Tbl.Contact.EntrySource entrySource = Tbl.Contact.EntrySource.Unknown;
 				for (int col = 1; col <= rng.Columns.Count; col++)
 				{
 					Range cell = rng.Cells[row, col] as Range;
@@ -65,9 +65,9 @@ namespace Pages.Contacts
 					}
 					else if (_LUpTable.TryGetValue(cell.get_Address(Type.Missing, Type.Missing, XlReferenceStyle.xlA1, Type.Missing, Type.Missing), XlReferenceStyle.xlA1, out ty))
 					{
-						// Field types below 65536 are stored as phone numbers and all others as
+						// Field types below TextField are stored as phone numbers and all others as
 						// text fields.
-						if (ty < (FieldType)65536) phoneNums.Add(new Tbl.Contact.Entry(ty, val));
+						if (ty < FieldType.TextField) phoneNums.Add(new Tbl.Contact.Entry(ty, val));
 						else textFields.Add(new Tbl.Contact.Entry(ty, val));
 					}
 				}
