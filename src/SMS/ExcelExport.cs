@@ -82,34 +82,34 @@ namespace Pages.SMS
         {
             // Row 1 holds the captions, so data starts at row 2; each item takes exactly one row.
             int row = 2;
-            for (int query = 0; query < items.Count; query++)
+            for (int i = 0; i < items.Count; i++)
             {
                 /* Folder */
-                BaseExcelExport.SetCellValue(sheet, BaseExcel.GetCellName("A", row),    items[query].LocFolder);
+                BaseExcelExport.SetCellValue(sheet, BaseExcel.GetCellName("A", row),    items[i].LocFolder);
 
                 /* Number */
-                BaseExcelExport.SetCellValue(sheet, BaseExcel.GetCellName("B", row),    items[query].Number);
+                BaseExcelExport.SetCellValue(sheet, BaseExcel.GetCellName("B", row),    items[i].Number);
 
                 /* Name */
-                BaseExcelExport.SetCellValue(sheet, BaseExcel.GetCellName("C", row),    items[query].Name);
+                BaseExcelExport.SetCellValue(sheet, BaseExcel.GetCellName("C", row),    items[i].Name);
 
                 /* Message */
-                BaseExcelExport.SetCellValue(sheet, BaseExcel.GetCellName("D", row),    items[query].Message);
+                BaseExcelExport.SetCellValue(sheet, BaseExcel.GetCellName("D", row),    items[i].Message);
 
                 /* Date Time */
-                BaseExcelExport.SetCellValue(sheet, BaseExcel.GetCellName("E", row),    DTFormat.DTSToString(items[query].DateTime));
+                BaseExcelExport.SetCellValue(sheet, BaseExcel.GetCellName("E", row),    DTFormat.DTSToString(items[i].DateTime));
 
                 /* SMSC */
-				BaseExcelExport.SetCellValue(sheet, BaseExcel.GetCellName("F", row),    items[query].SMSC);
+				BaseExcelExport.SetCellValue(sheet, BaseExcel.GetCellName("F", row),    items[i].SMSC);
 
                 /* STATUS */
-                BaseExcelExport.SetCellValue(sheet, BaseExcel.GetCellName("G", row),    items[query].LocStatus);
+                BaseExcelExport.SetCellValue(sheet, BaseExcel.GetCellName("G", row),    items[i].LocStatus);
 
                 /* STORAGE */
-                BaseExcelExport.SetCellValue(sheet, BaseExcel.GetCellName("H", row),    items[query].LocSource);
+                BaseExcelExport.SetCellValue(sheet, BaseExcel.GetCellName("H", row),    items[i].LocSource);
 
                 /* TYPE */
-                BaseExcelExport.SetCellValue(sheet, BaseExcel.GetCellName("I", row),    items[query].LocType);
+                BaseExcelExport.SetCellValue(sheet, BaseExcel.GetCellName("I", row),    items[i].LocType);
 
                 row++;
             }
