@@ -31,7 +31,7 @@ namespace Pages.CallsLog
 						item.Name,
 						item.Number,
 						item.DateTime.DTSToString());
-					// Messages never get a duration column, even when one is set.
+					// Missed calls never get a duration column, even when one is set.
 					if (item.Type != CallType.MissedCall)
 					{
 						if (item.Duration.HasValue) seed.AppendFormat("\t{0}", item.Duration);
