@@ -69,7 +69,7 @@ namespace Parser.Contact
         public EntrySource EntrySource { get; set; }
 
         /// <summary>
-        /// The place as the user reads it (named here: the place's value has several names); empty when unknown.
+        /// The place as the user reads it; empty when unknown.
         /// </summary>
         public string LocEntrySource
         {
