@@ -490,7 +490,7 @@ namespace Pages.Report
 					SC.FieldSectWrapper.Add(new FieldSection(_FieldSectWrap[i]));
 				}
 				if(!string.IsNullOrEmpty(_FieldSectWrap.Title))
-					SC.FieldSectWrapper.Title = (string)_FieldSectWrap.Title.Clone();
+					SC.FieldSectWrapper.Title = _FieldSectWrap.Title;
 			}
 			else
 				SC.FieldSectWrapper = null;

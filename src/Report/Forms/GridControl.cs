@@ -33,12 +33,12 @@ namespace Pages.Report.Forms
 			if( _ControlsList == null || (_ControlsList.Count == 0) )
 				return new ReportManager.ReportParsers.FieldSectWrapper();		
 
-			return _ControlsList.Aggregate( (FieldSectWrapper)new FieldSectWrapper(),
+			return _ControlsList.Aggregate( new FieldSectWrapper(),
 								( (FieldSectWrapper seed, Control ctrl )=> {
 									FieldSection	_section = new FieldSection( ctrl.Tag as FieldSection );
 
 									// The editor's current text becomes the section's Info.
-									_section.Info = (string)ctrl.Text.Clone();
+									_section.Info = ctrl.Text;
 									seed.Add( _section);
 
 									return seed;
@@ -150,7 +150,7 @@ namespace Pages.Report.Forms
 								 ((ComboBox)_ctrl).Size				= new System.Drawing.Size( editorWidt, 21);
 								 ((ComboBox)_ctrl).Location			= new System.Drawing.Point( horizontForm + LABEL_TO_EDITOR_GAP + tb.Width, vertForm );
 								 ((ComboBox)_ctrl).DropDownStyle	= ComboBoxStyle.DropDownList;
-								 ((ComboBox)_ctrl).Items.AddRange(((FieldSection)_FieldContainer[i]).ComboToArray());
+								 ((ComboBox)_ctrl).Items.AddRange(_FieldContainer[i].ComboToArray());
 
 								// An empty Info selects the first item; an Info missing from the
 								// list gives -1, which leaves the box with no selection.

@@ -908,7 +908,7 @@ namespace Forms
 				{
 					if (0 == m_YLimitTextBox.IntValue)
 					{
-						m_XLimitTextBox.Text = (int.Parse( "0" )).ToString();
+						m_XLimitTextBox.Text = "0";
 						return;
 					}
 
@@ -919,7 +919,7 @@ namespace Forms
 				{
 					if (0 == m_XLimitTextBox.IntValue)
 					{
-						m_YLimitTextBox.Text = (int.Parse( "0" )).ToString();
+						m_YLimitTextBox.Text = "0";
 						return;
 					}
 
@@ -1300,7 +1300,7 @@ namespace Forms
 			// Index 1 is the middle of the three alignment items.
 			m_LogoAlignmentCombo.SelectedIndex = 1;
 
-			m_YLimitTextBox.Text = m_XLimitTextBox.Text = int.Parse( "0" ).ToString();
+			m_YLimitTextBox.Text = m_XLimitTextBox.Text = "0";
 			btnAddLogo.Enabled				= true;
 			m_YLimitTextBox.Enabled			=
 				m_XLimitTextBox.Enabled				=
@@ -1345,7 +1345,7 @@ namespace Forms
 			// An emptied box is reset to "0". That re-enters this handler once with non-empty
 			// text.
 			if (string.IsNullOrEmpty(m_XLimitTextBox.Text))
-				m_XLimitTextBox.Text = int.Parse( "0" ).ToString();
+				m_XLimitTextBox.Text = "0";
 
 			if (m_MaintainRatioCheckBox.Checked)
 				UpdateRatioXY(false);
@@ -1361,7 +1361,7 @@ namespace Forms
 				return;
 		
 			if (string.IsNullOrEmpty(m_YLimitTextBox.Text))
-				m_YLimitTextBox.Text = int.Parse( "0" ).ToString();
+				m_YLimitTextBox.Text = "0";
 
 			if (m_MaintainRatioCheckBox.Checked)
 				UpdateRatioXY(true);
@@ -1645,7 +1645,7 @@ namespace Forms
 			if (string.IsNullOrEmpty(_FilePath))
 				return;
 			
-			if (!System.IO.File.Exists((string) _FilePath))
+			if (!System.IO.File.Exists(_FilePath))
 				return;
 
 			SectWrapContainer.FieldSectWrapper = ReportManager.XmlSettings.LoadFields(_FilePath);
