@@ -111,8 +111,7 @@ namespace Pages.Data
                 // before counting; otherwise the last click would be missed.
                 _DataGrid.UpdateData();
                 _DataGrid.Refresh();
-                var listChecked = _DataGrid.GetDataRows().Count(row => ((IIsChecked)row.DataRow).IsChecked);
-                return listChecked;
+                return _DataGrid.GetDataRows().Count(row => ((IIsChecked)row.DataRow).IsChecked);
             }
         }
 

@@ -1601,8 +1601,7 @@ namespace Forms
 			if (null == _fitem)
 				return;
 
-			ReportManager.ReportParsers.ComboItem __citem = new ReportManager.ReportParsers.ComboItem();
-			_fitem.ComboValuesList.Add(__citem);
+			_fitem.ComboValuesList.Add(new ReportManager.ReportParsers.ComboItem());
 			// With more than one row, moves to the last row, where the new item appears. Otherwise
 			// moves to row 0.
 			_ComboValuesGrid.MoveToRowIndex(_ComboValuesGrid.RowCount > 1 ? _ComboValuesGrid.RowCount - 1 : 0);
@@ -1695,8 +1694,7 @@ namespace Forms
 			// localized name.
 			foreach (ReportManager.ReportParsers.FieldType _t in System.Enum.GetValues(typeof(ReportManager.ReportParsers.FieldType)))
 			{
-				Janus.Windows.GridEX.GridEXValueListItem _valItem = new Janus.Windows.GridEX.GridEXValueListItem(_t, ReportManager.ReportParsers.FieldTypeEnum.ToLocalized(_t));
-				_listItemCollection.Add(_valItem);
+				_listItemCollection.Add(new Janus.Windows.GridEX.GridEXValueListItem(_t, ReportManager.ReportParsers.FieldTypeEnum.ToLocalized(_t)));
 			}
 			#endregion
 
