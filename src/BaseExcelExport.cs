@@ -151,10 +151,10 @@ namespace Pages
                            null);
 
             // The width is left as it is (-1) and the row height is fixed at 15 for the title.
-            SetRangeStyle(objRange, -1, 15, _InteriorColor, _FontColor, true, false);
+            SetRangeStyle(objRange, (int)Utilities.ExcelColumnState.NOT_SET, 15, _InteriorColor, _FontColor, true, false);
 
             // -4108 is Excel's centre value for horizontal alignment.
-            objRange.SetPropertyInternational("HorizontalAlignment", -4108); // Center value
+            objRange.SetPropertyInternational("HorizontalAlignment", (int)ExcelFormatting.xlCenter); // Center value
             objRange.SetPropertyInternational("Value2", _Title);
         }
 

@@ -24,7 +24,7 @@ namespace Pages.Report
 				FormatCell(worksheet,
 					BaseExcel.GetCellName(headerColumn, _iStartRow),
 					_DataTable.Columns[headerIndex].Caption,
-					-1, -1, Color.LightGray, Color.Black, true, false);
+					(int)Utilities.ExcelColumnState.NOT_SET, (int)Utilities.ExcelColumnState.NOT_SET, Color.LightGray, Color.Black, true, false);
 			}
 
 			_iStartRow++;

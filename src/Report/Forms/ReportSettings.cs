@@ -1298,7 +1298,7 @@ namespace Forms
 			}
 
 			// Index 1 is the middle of the three alignment items.
-			m_LogoAlignmentCombo.SelectedIndex = 1;
+			m_LogoAlignmentCombo.SelectedIndex = (int) ReportManager.ReportParsers.eDivAlign.Center;
 
 			m_YLimitTextBox.Text = m_XLimitTextBox.Text = "0";
 			btnAddLogo.Enabled				= true;
