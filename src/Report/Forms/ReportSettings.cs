@@ -799,8 +799,8 @@ namespace Forms
 			this.Name = "ReportSettings";
 			this.ShowIcon = false;
 			this.ShowInTaskbar = false;
-			this.Shown += new System.EventHandler(this.ReportDetails_Shown);
-			this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.ReportDetails_Closing);
+			this.Shown += new System.EventHandler(this.ReportSettings_Shown);
+			this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.ReportSettings_Closing);
 			this.panelControlButtons.ResumeLayout(false);
 			this.TabsPlaceHolderPanel.ResumeLayout(false);
 			this.m_TabControl.ResumeLayout(false);
@@ -1168,8 +1168,8 @@ namespace Forms
 		}
 		#endregion
 
-		#region ReportDetails_Closing
-		private void ReportDetails_Closing(object sender, System.Windows.Forms.FormClosingEventArgs e)
+		#region ReportSettings_Closing
+		private void ReportSettings_Closing(object sender, System.Windows.Forms.FormClosingEventArgs e)
 		{
 			// Prompts only when there are unsaved changes and the user closed the form.
 			if (!SaveRequired || System.Windows.Forms.CloseReason.UserClosing != e.CloseReason)
@@ -1207,16 +1207,16 @@ namespace Forms
 
 		#endregion // ControlsData_Changed
 
-		#region ReportDetails_Shown
+		#region ReportSettings_Shown
 
-		void ReportDetails_Shown(object sender, System.EventArgs e)
+		void ReportSettings_Shown(object sender, System.EventArgs e)
 		{
 			// Loading the controls fires ControlsData_Changed, so the changed flag is cleared once
 			// the form is shown.
 			SaveRequired = false;
 		}
 
-		#endregion // ReportDetails_Show
+		#endregion // ReportSettings_Show
 
 		#region TextAboveLogo_CheckedChanged
 		private void TextAboveLogo_CheckedChanged(object sender, System.EventArgs e)
