@@ -500,13 +500,13 @@ namespace Pages.Base
             // UI-touching steps back on the control's thread.
             ThreadPool.QueueUserWorkItem(state =>
             {
-                Action del1 = null, del2 = null;
+                Action deserializeItems = null, completeLoad = null;
                 try
                 {
                     if (_runDeserializeOnDispatcher)
                     {
-                        if (del1 == null)
-                            del1 = () =>
+                        if (deserializeItems == null)
+                            deserializeItems = () =>
                             {
                                 try
                                 {
@@ -517,7 +517,7 @@ namespace Pages.Base
                                 catch (Exception ex)
                                 { error = ex; }
                             };
-                        Invoke(del1);
+                        Invoke(deserializeItems);
                     }
                     else
                     {
@@ -529,8 +529,8 @@ namespace Pages.Base
                         { error = ex; }
                     }
 
-                    if (del2 == null)
-                        del2 = () =>
+                    if (completeLoad == null)
+                        completeLoad = () =>
                         {
                             try
                             {
@@ -550,7 +550,7 @@ namespace Pages.Base
 
                     // If the control has been disposed or has no handle, Invoke throws and the
                     // error is passed to DeserializeDone.
-                    Invoke(del2);
+                    Invoke(completeLoad);
                 }
                 catch (Exception e)
                 {
