@@ -799,8 +799,8 @@ namespace Forms
 			this.Name = "ReportSettings";
 			this.ShowIcon = false;
 			this.ShowInTaskbar = false;
-			this.Shown += new System.EventHandler(this.ReportDetails_Shown);
-			this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.ReportDetails_Closing);
+			this.Shown += new System.EventHandler(this.ReportSettings_Shown);
+			this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.ReportSettings_Closing);
 			this.panelControlButtons.ResumeLayout(false);
 			this.TabsPlaceHolderPanel.ResumeLayout(false);
 			this.m_TabControl.ResumeLayout(false);
@@ -908,7 +908,7 @@ namespace Forms
 				{
 					if (0 == m_YLimitTextBox.IntValue)
 					{
-						m_XLimitTextBox.Text = (int.Parse( "0" )).ToString();
+						m_XLimitTextBox.Text = "0";
 						return;
 					}
 
@@ -919,7 +919,7 @@ namespace Forms
 				{
 					if (0 == m_XLimitTextBox.IntValue)
 					{
-						m_YLimitTextBox.Text = (int.Parse( "0" )).ToString();
+						m_YLimitTextBox.Text = "0";
 						return;
 					}
 
@@ -1168,8 +1168,8 @@ namespace Forms
 		}
 		#endregion
 
-		#region ReportDetails_Closing
-		private void ReportDetails_Closing(object sender, System.Windows.Forms.FormClosingEventArgs e)
+		#region ReportSettings_Closing
+		private void ReportSettings_Closing(object sender, System.Windows.Forms.FormClosingEventArgs e)
 		{
 			// Prompts only when there are unsaved changes and the user closed the form.
 			if (!SaveRequired || System.Windows.Forms.CloseReason.UserClosing != e.CloseReason)
@@ -1207,16 +1207,16 @@ namespace Forms
 
 		#endregion // ControlsData_Changed
 
-		#region ReportDetails_Shown
+		#region ReportSettings_Shown
 
-		void ReportDetails_Shown(object sender, System.EventArgs e)
+		void ReportSettings_Shown(object sender, System.EventArgs e)
 		{
 			// Loading the controls fires ControlsData_Changed, so the changed flag is cleared once
 			// the form is shown.
 			SaveRequired = false;
 		}
 
-		#endregion // ReportDetails_Show
+		#endregion // ReportSettings_Show
 
 		#region TextAboveLogo_CheckedChanged
 		private void TextAboveLogo_CheckedChanged(object sender, System.EventArgs e)
@@ -1298,9 +1298,9 @@ namespace Forms
 			}
 
 			// Index 1 is the middle of the three alignment items.
-			m_LogoAlignmentCombo.SelectedIndex = 1;
+			m_LogoAlignmentCombo.SelectedIndex = (int) ReportManager.ReportParsers.eDivAlign.Center;
 
-			m_YLimitTextBox.Text = m_XLimitTextBox.Text = int.Parse( "0" ).ToString();
+			m_YLimitTextBox.Text = m_XLimitTextBox.Text = "0";
 			btnAddLogo.Enabled				= true;
 			m_YLimitTextBox.Enabled			=
 				m_XLimitTextBox.Enabled				=
@@ -1345,7 +1345,7 @@ namespace Forms
 			// An emptied box is reset to "0". That re-enters this handler once with non-empty
 			// text.
 			if (string.IsNullOrEmpty(m_XLimitTextBox.Text))
-				m_XLimitTextBox.Text = int.Parse( "0" ).ToString();
+				m_XLimitTextBox.Text = "0";
 
 			if (m_MaintainRatioCheckBox.Checked)
 				UpdateRatioXY(false);
@@ -1361,7 +1361,7 @@ namespace Forms
 				return;
 		
 			if (string.IsNullOrEmpty(m_YLimitTextBox.Text))
-				m_YLimitTextBox.Text = int.Parse( "0" ).ToString();
+				m_YLimitTextBox.Text = "0";
 
 			if (m_MaintainRatioCheckBox.Checked)
 				UpdateRatioXY(true);
@@ -1601,8 +1601,7 @@ namespace Forms
 			if (null == _fitem)
 				return;
 
-			ReportManager.ReportParsers.ComboItem __citem = new ReportManager.ReportParsers.ComboItem();
-			_fitem.ComboValuesList.Add(__citem);
+			_fitem.ComboValuesList.Add(new ReportManager.ReportParsers.ComboItem());
 			// With more than one row, moves to the last row, where the new item appears. Otherwise
 			// moves to row 0.
 			_ComboValuesGrid.MoveToRowIndex(_ComboValuesGrid.RowCount > 1 ? _ComboValuesGrid.RowCount - 1 : 0);
@@ -1645,7 +1644,7 @@ namespace Forms
 			if (string.IsNullOrEmpty(_FilePath))
 				return;
 			
-			if (!System.IO.File.Exists((string) _FilePath))
+			if (!System.IO.File.Exists(_FilePath))
 				return;
 
 			SectWrapContainer.FieldSectWrapper = ReportManager.XmlSettings.LoadFields(_FilePath);
@@ -1695,8 +1694,7 @@ namespace Forms
 			// localized name.
 			foreach (ReportManager.ReportParsers.FieldType _t in System.Enum.GetValues(typeof(ReportManager.ReportParsers.FieldType)))
 			{
-				Janus.Windows.GridEX.GridEXValueListItem _valItem = new Janus.Windows.GridEX.GridEXValueListItem(_t, ReportManager.ReportParsers.FieldTypeEnum.ToLocalized(_t));
-				_listItemCollection.Add(_valItem);
+				_listItemCollection.Add(new Janus.Windows.GridEX.GridEXValueListItem(_t, ReportManager.ReportParsers.FieldTypeEnum.ToLocalized(_t)));
 			}
 			#endregion
 
