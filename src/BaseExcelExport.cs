@@ -22,7 +22,7 @@ namespace Pages
         /// <param name="_bItalic">Курсив</param>
         public static void SetRangeStyle(object _RangeObj, int _iWidth, int _iHeight, Color _InteriorColor, Color _FontColor, bool _bBold, bool _bItalic)
         {
-            // A negative width or height leaves that dimension as it is; callers pass -1 to skip
+            // A negative width or height leaves that dimension as it is; callers pass NOT_SET to skip
             // it.
             if (_iWidth > -1)
                 _RangeObj.SetPropertyInternational("ColumnWidth", _iWidth);
@@ -150,10 +150,10 @@ namespace Pages
                            objRange,
                            null);
 
-            // The width is left as it is (-1) and the row height is fixed at 15 for the title.
+            // The width is left as it is (NOT_SET) and the row height is fixed at 15 for the title.
             SetRangeStyle(objRange, (int)Utilities.ExcelColumnState.NOT_SET, 15, _InteriorColor, _FontColor, true, false);
 
-            // -4108 is Excel's centre value for horizontal alignment.
+            // xlCenter is Excel's centre value for horizontal alignment.
             objRange.SetPropertyInternational("HorizontalAlignment", (int)ExcelFormatting.xlCenter); // Center value
             objRange.SetPropertyInternational("Value2", _Title);
         }

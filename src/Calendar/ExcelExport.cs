@@ -42,15 +42,15 @@ namespace Pages.Calendar
 		{
 			Color titleBackColor = Color.LightGray;
 			Color titleForeColor = Color.Black;
-			FormatCell(sheet, BaseExcel.GetCellName("A", 1), L.g_strType, 20, -1, titleBackColor);
-			FormatCell(sheet, BaseExcel.GetCellName("B", 1), L.g_strSubType, 20, -1, titleBackColor);
-			FormatCell(sheet, BaseExcel.GetCellName("C", 1), L.g_strSubject, 20, -1, titleBackColor);
-			FormatCell(sheet, BaseExcel.GetCellName("D", 1), L.g_strStartTime, 20, -1, titleBackColor);
-			FormatCell(sheet, BaseExcel.GetCellName("E", 1), L.g_strEndTime, 20, -1, titleBackColor);
-			FormatCell(sheet, BaseExcel.GetCellName("F", 1), L.g_strDescription, 20, -1, titleBackColor);
-			FormatCell(sheet, BaseExcel.GetCellName("G", 1), L.g_strRecurrencePattern, 20, -1, titleBackColor);
-			FormatCell(sheet, BaseExcel.GetCellName("H", 1), L.g_strPriority, 20, -1, titleBackColor);
-			FormatCell(sheet, BaseExcel.GetCellName("I", 1), L.g_strStatus, 20, -1, titleBackColor);
+			FormatCell(sheet, BaseExcel.GetCellName("A", 1), L.g_strType, 20, (int)Utilities.ExcelColumnState.NOT_SET, titleBackColor);
+			FormatCell(sheet, BaseExcel.GetCellName("B", 1), L.g_strSubType, 20, (int)Utilities.ExcelColumnState.NOT_SET, titleBackColor);
+			FormatCell(sheet, BaseExcel.GetCellName("C", 1), L.g_strSubject, 20, (int)Utilities.ExcelColumnState.NOT_SET, titleBackColor);
+			FormatCell(sheet, BaseExcel.GetCellName("D", 1), L.g_strStartTime, 20, (int)Utilities.ExcelColumnState.NOT_SET, titleBackColor);
+			FormatCell(sheet, BaseExcel.GetCellName("E", 1), L.g_strEndTime, 20, (int)Utilities.ExcelColumnState.NOT_SET, titleBackColor);
+			FormatCell(sheet, BaseExcel.GetCellName("F", 1), L.g_strDescription, 20, (int)Utilities.ExcelColumnState.NOT_SET, titleBackColor);
+			FormatCell(sheet, BaseExcel.GetCellName("G", 1), L.g_strRecurrencePattern, 20, (int)Utilities.ExcelColumnState.NOT_SET, titleBackColor);
+			FormatCell(sheet, BaseExcel.GetCellName("H", 1), L.g_strPriority, 20, (int)Utilities.ExcelColumnState.NOT_SET, titleBackColor);
+			FormatCell(sheet, BaseExcel.GetCellName("I", 1), L.g_strStatus, 20, (int)Utilities.ExcelColumnState.NOT_SET, titleBackColor);
 		}
 
 		public static void WriteCalendar(Microsoft.Office.Interop.Excel.Worksheet sheet, IList<ScheduleAppointment> items)

@@ -26,8 +26,8 @@ namespace Pages.Notes
 
             // The width of 20 is set before AutoFit, which then resizes the columns to their
             // content.
-            FormatCell(worksheet, GetCellName(@"A", 1), Localization.Properties.Resources.g_strNoteText, 20, -1, bcgColor);
-            FormatCell(worksheet, GetCellName(@"B", 1), Localization.Properties.Resources.g_strStartTime, 20, -1, bcgColor);
+            FormatCell(worksheet, GetCellName(@"A", 1), Localization.Properties.Resources.g_strNoteText, 20, (int)Utilities.ExcelColumnState.NOT_SET, bcgColor);
+            FormatCell(worksheet, GetCellName(@"B", 1), Localization.Properties.Resources.g_strStartTime, 20, (int)Utilities.ExcelColumnState.NOT_SET, bcgColor);
         }
 
         public static void WriteCalendar(Worksheet worksheet, IList<NoteDataInfo> items)

@@ -69,7 +69,7 @@ namespace Pages.SMS
             {
                 // The column letter plus "1" makes a cell name such as "A1". The column width of
                 // 20.0 is the default set for every caption column.
-                BaseExcelExport.FormatCell(sheet, ((char)chCell).ToString() + 1, ExcelExport.FieldsCaption[indx], 20.0, -1, color);
+                BaseExcelExport.FormatCell(sheet, ((char)chCell).ToString() + 1, ExcelExport.FieldsCaption[indx], 20.0, (int)Utilities.ExcelColumnState.NOT_SET, color);
             }
         }
 
