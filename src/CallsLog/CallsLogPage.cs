@@ -1097,9 +1097,9 @@ namespace Pages.CallsLog
         {
             get
             {
-                // One slot per enum value (an alias adds a name, not a value). Slots stay null for
-                // types with no checked call, so callers must skip nulls rather than expect empty lists.
-                var valuesCount = Enum.GetValues(typeof(CallType)).Cast<CallType>().Distinct().Count();
+                // One slot per enum name. Slots stay null for types with no checked call, so
+                // callers must skip nulls rather than expect empty lists.
+                var valuesCount = Enum.GetNames(typeof(CallType)).Length;
 
                 return _DataGrid
                     .GetDataRows()

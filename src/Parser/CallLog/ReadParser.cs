@@ -23,7 +23,7 @@ namespace Parser.CallLog
         /// </summary>
         public static string[] CallTypeNames
         {
-            get { return Enum.GetValues(typeof(CallType)).Cast<CallType>().Distinct().Select(type => type.ToLocalized()).ToArray(); }
+            get { return Enum.GetValues(typeof(CallType)).Cast<CallType>().Select(type => type.ToLocalized()).ToArray(); }
         }
     }
 }
