@@ -397,7 +397,7 @@ namespace Pages.Calendar
                 occ = 1;
             }
 
-            // The last day of the month maps to 5, the last, whatever its count.
+            // The last day of the month maps to Last, whatever its count.
             occurrenceInMonth = (dateTime.Day == DateTime.DaysInMonth(dateTime.Year, dateTime.Month)) ? OccurrenceInMonth.Last : (OccurrenceInMonth)occ;
         }
 

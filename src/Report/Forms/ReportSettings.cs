@@ -1297,7 +1297,7 @@ namespace Forms
 				m_LogoPictureBox.Image = null;
 			}
 
-			// Index 1 is the middle of the three alignment items.
+			// The three alignment items stand in the order of eDivAlign.
 			m_LogoAlignmentCombo.SelectedIndex = (int) ReportManager.ReportParsers.eDivAlign.Center;
 
 			m_YLimitTextBox.Text = m_XLimitTextBox.Text = "0";
